@@ -3265,13 +3265,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             {
                 switch (i.DebugType)
                 {
-                    case _DebugType.INFO:
+                    case _DebugType.Info:
                         CsLog.Log(@"INFO   : " + i.DebugText);
                         break;
-                    case _DebugType.ERROR:
+                    case _DebugType.Error:
                         CsLog.Log(@"ERROR  : " + i.DebugText);
                         break;
-                    case _DebugType.WARNING:
+                    case _DebugType.Warning:
                         CsLog.Log(@"WARNING: " + i.DebugText);
                         break;
                 }

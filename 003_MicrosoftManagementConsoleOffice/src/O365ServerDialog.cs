@@ -1203,7 +1203,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             BCSConnectorWorkMode mode = BCSConnectorWorkMode.BCSConnectorDefault;
             MMCUserListItem item = this.GetTennantData();
 
-            if (item.Type == MMCUserEntryType.OFFICE365)
+            if (item.Type == MMCUserEntryType.MMCUserEntryTypeO365)
             {
                 if (item.O365_UseADSUserConfiguration || item.O365_UseLocalADS)
                 {

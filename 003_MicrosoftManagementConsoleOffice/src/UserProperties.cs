@@ -2525,15 +2525,15 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     CsLog.Log("Apply(): Internal Debug Infos -begin------------------");
                     foreach (_DebugInfo debug in m_o365.GetDebugInfo())
                     {
-                        if (debug.DebugType == _DebugType.dbINFO)
+                        if (debug.DebugType == _DebugType.Info)
                         {
                             CsLog.Log("INFO   : " + debug.DebugText);
                         }
-                        else if (debug.DebugType == _DebugType.dbFAIL)
+                        else if (debug.DebugType == _DebugType.Error)
                         {
                             CsLog.Log("ERROR  : " + debug.DebugText);
                         }
-                        else if (debug.DebugType == _DebugType.dbWARNING)
+                        else if (debug.DebugType == _DebugType.Warning)
                         {
                             CsLog.Log("WARNING: " + debug.DebugText);
                         }

@@ -243,7 +243,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 MMCUserListItem myItem = new MMCUserListItem();
 
                 myItem.DisplayName = m_displayname.Text;
-                myItem.Type = MMCUserEntryType.ADS_USER;
+                myItem.Type = MMCUserEntryType.MMCUserEntryTypeADS;
                 myItem.UniqueId = m_UniqueID;
                 
                 foreach (ListViewItem lvi in m_list_dc.Items)

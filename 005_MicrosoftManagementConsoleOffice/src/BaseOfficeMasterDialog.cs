@@ -268,7 +268,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                             ui.DisplayName = lcs.CommonNames[0];
                             cfp.OpenChapter(ui.DisplayName);
 
-                            ui.Type = MMCUserEntryType.MMCUserEntryTypeCloudTennant;
+                            ui.Type = MMCUserEntryType.MMCUserEntryTypeO365;
                             ui.UniqueId = Guid.NewGuid().ToString();
                             ui.O365_uri = "outlook.office365.com";
                             ui.O365_Username = "";
@@ -534,13 +534,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 {
                     switch (i.Type)
                     {
-                        case MMCUserEntryType.MMCUserEntryTypeAD:
+                        case MMCUserEntryType.MMCUserEntryTypeADS:
                             {
                                 ADSTennantListItem ai = new ADSTennantListItem(i);
                                 m_list_ad.Items.Add(ai);
                                 break;
                             }
-                        case MMCUserEntryType.MMCUserEntryTypeCloudTennant:
+                        case MMCUserEntryType.MMCUserEntryTypeO365:
                             {
                                 CloudTennantListItem ci = new CloudTennantListItem(i);
                                 m_list_cloud.Items.Add(ci);

@@ -151,7 +151,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
           Item.ADS_Use_GC = GetElementBool( node, "ADS_UseGC" );
           Item.ADS_Port = GetElementShort( node, "ADS_Port" );
           Item.ADS_Username = GetElementString( node, "ADS_Username" );
-          Item.ADS_Password = GetElementString( node, "ADS_Password" );
+          Item.ADS_Password = Decode( GetElementString( node, "ADS_Password" ) );
           Item.ADS_BaseDN = GetElementString( node, "ADS_BaseDN" );
           Item.O365_uri = GetElementString( node, "O365_Uri" );
           Item.O365_Port = GetElementShort( node, "O365_Port" );
@@ -162,7 +162,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
           Item.O365_UseADSUserConfiguration = GetElementBool( node, "O365_UserADS" );
           Item.O365_UseADSBasenode = GetElementBool( node, "O365_UseADSBasenode" );
           Item.O365_Username = GetElementString( node, "O365_Username" );
-          Item.O365_Password = GetElementString( node, "O365_Password" );
+          Item.O365_Password = Decode( GetElementString( node, "O365_Password" ) );
           Item.O365_Connector = GetElementString( node, "O365_Connector" );
           Item.O365_ConnectorName = GetElementString( node, "O365_ConnectorName" );
           Item.O365_Basenode = GetElementString( node, "O365_Basenode" );
@@ -288,7 +288,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
         writer.WriteElementString( "ADS_UseGC", list.ADS_Use_GC == true ? "true" : "false" );
         writer.WriteElementString( "ADS_Port", string.Format( "{0}", list.ADS_Port ) );
         writer.WriteElementString( "ADS_Username", list.ADS_Username );
-        writer.WriteElementString( "ADS_Password", list.ADS_Password );
+        writer.WriteElementString( "ADS_Password", Encode( list.ADS_Password ) );
         writer.WriteElementString( "ADS_BaseDN", list.ADS_BaseDN );
 
         // The list element is always written, even when empty, so load finds it and returns an
@@ -322,7 +322,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
         writer.WriteElementString( "O365_UserADS", list.O365_UseADSUserConfiguration == true ? "true" : "false" );
         writer.WriteElementString( "O365_UseADSBasenode", list.O365_UseADSBasenode == true ? "true" : "false" );
         writer.WriteElementString( "O365_Username", list.O365_Username );
-        writer.WriteElementString( "O365_Password", list.O365_Password );
+        writer.WriteElementString( "O365_Password", Encode( list.O365_Password ) );
         writer.WriteElementString( "O365_Connector", list.O365_Connector );
         writer.WriteElementString( "O365_ConnectorName", list.O365_ConnectorName );
         writer.WriteElementString( "O365_Basenode", list.O365_Basenode );

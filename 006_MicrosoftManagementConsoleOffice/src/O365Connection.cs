@@ -5,6 +5,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     using System.Security;
     using System.Management.Automation;
     using System.Management.Automation.Runspaces;
+    using System.Management.Automation.Remoting;
     using System.Collections;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -236,8 +237,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         /// </summary>
         /// <param name="Useraddress">The useraddress e.g user@example.com</param>
         /// <param name="password">The password.</param>
+        /// <param name="ProxyAccess">Index of the proxy setting: none, IE, WinHTTP, auto-detect, no proxy server.</param>
         /// <returns>True on success.</returns>
-        public Boolean Authenticate(String Useraddress, String Password)
+        public Boolean Authenticate(String Useraddress, String Password, int ProxyAccess = 0)
         {
             ResetLastError();
             _debugbegin(_DebugType.Info, "Authenticate '{0}'.", Useraddress);
@@ -257,6 +259,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 // Allows the connection to follow up to four redirects from the service endpoint
                 // before failing.
                 connInfo.MaximumConnectionRedirectionCount = 4;
+                connInfo.ProxyAccessType = new[] { ProxyAccessType.None, ProxyAccessType.IEConfig, ProxyAccessType.WinHttpConfig, ProxyAccessType.AutoDetect, ProxyAccessType.NoProxyServer }[ProxyAccess];
 
                 // Create instance and open connection
                 m_instance = RunspaceFactory.CreateRunspace(connInfo);
@@ -895,6 +898,136 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 _debug(_DebugType.Error, m_lasterror);
             }
             return false;
+        }
+
+        /// <summary>
+        /// Gets the default accepted domain of the O365 installation.
+        /// </summary>
+        /// <returns>The domain name, or empty string (check GetLastErrorText()).</returns>
+        public String GetPrimaryDomain()
+        {
+            ResetLastError();
+            _debugbegin(_DebugType.Info, "GetPrimaryDomain");
+
+            try
+            {
+                if (!m_authenticated)
+                {
+                    m_lasterror = "The interface is not authenticated.";
+                    _debug(_DebugType.Error, m_lasterror);
+                    return "";
+                }
+
+                foreach (PSObject result in _Invoke(m_instance, new Command("Get-AcceptedDomain")))
+                {
+                    if (result != null && (Boolean)result.Members["Default"].Value)
+                        return result.Members["DomainName"].Value.ToString();
+                }
+            }
+            catch (Exception e)
+            {
+                m_lasterror = e.Message;
+                _debug(_DebugType.Error, m_lasterror);
+            }
+            return "";
+        }
+
+        public Boolean AddMemberToGroup(String GroupAddress, String MemberAddress)
+        {
+            return _ChangeGroupMember("Add-DistributionGroupMember", GroupAddress, MemberAddress);
+        }
+
+        public Boolean RemoveMemberFromGroup(String GroupAddress, String MemberAddress)
+        {
+            return _ChangeGroupMember("Remove-DistributionGroupMember", GroupAddress, MemberAddress);
+        }
+
+        private Boolean _ChangeGroupMember(String CommandName, String GroupAddress, String MemberAddress)
+        {
+            ResetLastError();
+            _debugbegin(_DebugType.Info, "{0} {1} / {2}.", CommandName, GroupAddress, MemberAddress);
+
+            try
+            {
+                if (!m_authenticated)
+                {
+                    m_lasterror = "The interface is not authenticated.";
+                    _debug(_DebugType.Error, m_lasterror);
+                    return false;
+                }
+
+                Command command = new Command(CommandName);
+                command.Parameters.Add("Identity", GroupAddress);
+                command.Parameters.Add("Member", MemberAddress);
+                // Removal asks for confirmation unless it is switched off.
+                if (CommandName.StartsWith("Remove")) command.Parameters.Add("Confirm", false);
+                _Invoke(m_instance, command);
+                return true;
+            }
+            catch (Exception e)
+            {
+                m_lasterror = e.Message;
+                _debug(_DebugType.Error, m_lasterror);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Gets the tenant id (the company object id) through the MSOnline runspace, so
+        /// LoadAzureADModule must have succeeded first.
+        /// </summary>
+        /// <returns>The tenant id, or empty string (check GetLastErrorText()).</returns>
+        public String RetrieveTennantId()
+        {
+            ResetLastError();
+            _debugbegin(_DebugType.Info, "RetrieveTennantId");
+
+            try
+            {
+                if (!m_msmodule_loaded)
+                {
+                    m_lasterror = "The online module is not loaded.";
+                    _debug(_DebugType.Error, m_lasterror);
+                    return "";
+                }
+
+                foreach (PSObject result in _Invoke(m_msolspace, new Command("Get-MsolCompanyInformation")))
+                {
+                    if (result != null)
+                        return result.Members["ObjectId"].Value.ToString();
+                }
+            }
+            catch (Exception e)
+            {
+                m_lasterror = e.Message;
+                _debug(_DebugType.Error, m_lasterror);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Runs one command; errors written to the error stream are thrown as one exception.
+        /// </summary>
+        private Collection<PSObject> _Invoke(Runspace Space, Command Cmd)
+        {
+            Pipeline pipe = Space.CreatePipeline();
+            pipe.Commands.Add(Cmd);
+            Collection<PSObject> results = pipe.Invoke();
+
+            if (pipe.Error.Count > 0)
+            {
+                StringBuilder sb = new StringBuilder();
+                while (!pipe.Error.EndOfPipeline)
+                {
+                    sb.AppendLine(pipe.Error.Read().ToString());
+                }
+
+                throw new Exception(sb.ToString());
+            }
+
+            pipe.Stop();
+            pipe.Dispose();
+            return results;
         }
 
         /// <summary>
