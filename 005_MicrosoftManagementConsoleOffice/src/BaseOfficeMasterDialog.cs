@@ -287,12 +287,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                             {
                                 ui.ADS_Port = 0;
                             }
-                            ui.O365_SSL = (cfp.GetFerrariAttribute("ESL") == "1");
-                            ui.O365_Cert = (cfp.GetFerrariAttribute("ECT") == "1");
+                            ui.O365_SSL = (cfp.GetPrirozaAttribute("ESL") == "1");
+                            ui.O365_Cert = (cfp.GetPrirozaAttribute("ECT") == "1");
                             ui.O365_UseLocalADS = (cfp.GetAttribute("AssociatedLocalADS") == "1");
                             // The attribute is inverted. A value of "1" means the user
                             // configuration does not come from the directory.
-                            ui.O365_UseADSUserConfiguration = !(cfp.GetFerrariAttribute("USM") == "1"); 
+                            ui.O365_UseADSUserConfiguration = !(cfp.GetPrirozaAttribute("USM") == "1"); 
                             ui.O365_UseADSBasenode = (cfp.GetAttribute("AssociatedBasenodeADS") == "1");
                             ui.ADS_Username = "";
                             ui.ADS_Password = "";

@@ -1,6 +1,5 @@
 using Microsoft.ManagementConsole;
 using Microsoft.ManagementConsole.OfficeMaster;
-using OfficeMaster.Administration.Core;
 using System;
 using System.Windows.Forms;
 

@@ -1749,4 +1749,221 @@ public class Fadsi2
     {
         return m_iError;
     }
+
+    /// <summary>
+    /// The name is the relative name of the new child under the open object, as
+    /// DirectoryEntries.Add expects, for example "CN=Temp".
+    /// </summary>
+    public bool CreateSimpleObject(String ObjectClass, String Name)
+    {
+        try
+        {
+            DirectoryEntry newChild = m_entry.Children.Add(Name, ObjectClass);
+
+            if (newChild != null)
+            {
+                newChild.CommitChanges();
+                m_entry.CommitChanges();
+            }
+
+            return true;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return false;
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// The output is aligned by index with the requested names, and a missing attribute gives "".
+    /// Returns null on error.
+    /// </summary>
+    public String[] GetAttributes(String[] AttributeList)
+    {
+        try
+        {
+            ResetLastError();
+
+            String[] attributes = new String[AttributeList.Length];
+
+            m_entry.RefreshCache(AttributeList);
+
+            for (int i = 0; i < AttributeList.Length; i++)
+            {
+                if (m_entry.Properties[AttributeList[i]].Value != null)
+                    attributes[i] = m_entry.Properties[AttributeList[i]].Value.ToString();
+                else
+                    attributes[i] = "";
+            }
+
+            return attributes;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return null;
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The last objectClass value is taken as the most specific class; for example top, person,
+    /// organizationalPerson, user gives user. An error or an empty list gives "".
+    /// </summary>
+    public String GetMainObjectClass()
+    {
+        String MainClass = "";
+
+        String[] ValueList = GetMultiValueAttributes("objectClass");
+
+        if (ValueList != null && ValueList.Length > 0)
+        {
+            MainClass = ValueList[(ValueList.Length - 1)];
+        }
+
+        return MainClass;
+    }
+
+    /// <summary>
+    /// With RefreshCache false, staged values that have not been committed are returned.
+    /// </summary>
+    public String[] GetMultiValueAttributes(String Attribute, Boolean RefreshCache)
+    {
+        try
+        {
+            ResetLastError();
+
+            if (RefreshCache)
+                m_entry.RefreshCache(new String[] { Attribute });
+
+            if (m_entry.Properties[Attribute].Count > 0)
+            {
+                String[] values = new String[m_entry.Properties[Attribute].Count];
+
+                int index = 0;
+
+                foreach (object o in m_entry.Properties[Attribute])
+                {
+                    values[index] = o.ToString();
+                    index++;
+                }
+
+                return values;
+            }
+
+            return new String[] { "" };
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return new String[] { "" };
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return new String[] { "" };
+        }
+    }
+
+    /// <summary>
+    /// Only stages the change. Nothing reaches the directory until WriteCacheToAD is called.
+    /// </summary>
+    public Boolean SetMultiValueAttributesToCache(String Attribute, String[] Value)
+    {
+        try
+        {
+            ResetLastError();
+
+            m_entry.Properties[Attribute].Value = Value;
+
+            return true;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return false;
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// An empty Value stages a removal. Nothing is written until WriteCacheToAD is called.
+    /// </summary>
+    public Boolean SetAttributeCache(String Attribute, String Value)
+    {
+        try
+        {
+            ResetLastError();
+
+            if (Value == "")
+                m_entry.Properties[Attribute].Clear();
+            else
+                m_entry.Properties[Attribute].Value = Value;
+
+            return true;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return false;
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Commits all staged changes in one write, then reloads the cache so later reads see the
+    /// stored values.
+    /// </summary>
+    public Boolean WriteCacheToAD()
+    {
+        try
+        {
+            ResetLastError();
+
+            m_entry.CommitChanges();
+            m_entry.RefreshCache();
+
+            return true;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            m_ErrorMessage = ex.Message.ToString();
+            m_iError = ex.ErrorCode;
+            return false;
+        }
+        catch
+        {
+            m_ErrorMessage = "An unknown error occured.";
+            m_iError = -1;
+            return false;
+        }
+    }
 }
