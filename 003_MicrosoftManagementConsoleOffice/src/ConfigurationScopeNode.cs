@@ -9,8 +9,6 @@ using System.Resources;
 using Microsoft.ManagementConsole;
 using Microsoft.ManagementConsole.Advanced;
 using Microsoft.ManagementConsole.OfficeMaster.Core;
-using Microsoft.ManagementConsole.OfficeMaster.Administration;
-using Microsoft.ManagementConsole.OfficeMaster.CommandConfig;
 
 
 namespace Microsoft.ManagementConsole.OfficeMaster

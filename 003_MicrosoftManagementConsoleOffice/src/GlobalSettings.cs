@@ -1,5 +1,4 @@
 using fenrilin;
-using OfficeMaster.Administration.Core;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;

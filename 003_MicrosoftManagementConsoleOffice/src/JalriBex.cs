@@ -14,7 +14,6 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     using System.Windows.Forms;
     using Microsoft.ManagementConsole;
     using Microsoft.Win32;
-    using OfficeMaster.Administration.Core;
 
     /// <summary>
     /// Process-wide holder for server names; any code in the process can read or replace the array,

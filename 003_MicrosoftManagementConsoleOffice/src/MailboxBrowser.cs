@@ -57,7 +57,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     private string m_fmsrv_password = "";
 
   // Constructor
-  public MailboxBrowser(O365Connection Interface, ScopeObject Scope, bool ComponentFinder, string LocationServer)
+  public MailboxBrowser(O365Connection Interface, ScopeObject Scope, bool ComponentFinder = false, string LocationServer = "")
   {
     // Controls must exist before the constructor touches them; every later step uses the
     // designer-created fields.

@@ -1069,7 +1069,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			string resourceString = m_snapinhelper.GetResourceString("ids_get_cwd");
 			if (m_snapinhelper.IsOffice365Connection())
 			{
-				MailboxBrowser mailboxBrowser = new MailboxBrowser(m_snapinhelper.GetOffice365Interface(), ScopeObject.ScopeObjectMailbox, isMultiSelect: false, "");
+				MailboxBrowser mailboxBrowser = new MailboxBrowser(m_snapinhelper.GetOffice365Interface(), ScopeObject.ScopeObjectMailbox, false, "");
 				if (mailboxBrowser.ShowDialog(this) == DialogResult.OK)
 				{
 					m_ewd_1.Text = mailboxBrowser.SelectionInfo.UserPrincipalName;

@@ -2,7 +2,6 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 {
     using Microsoft.ManagementConsole;
     using OfficeMaster;
-    using OfficeMaster.Administration.Core;
     using System;
     using System.Security.Cryptography;
     using System.Windows.Forms;

@@ -7,8 +7,6 @@ using System.Security.Cryptography;
 using Microsoft.ManagementConsole;
 using Microsoft.ManagementConsole.Advanced;
 using Microsoft.ManagementConsole.OfficeMaster.Core;
-using Microsoft.ManagementConsole.OfficeMaster.Administration;
-using Microsoft.ManagementConsole.OfficeMaster.CommandConfig;
 using System.DirectoryServices;
 
 namespace Microsoft.ManagementConsole.OfficeMaster

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Management.Automation;
-using OfficeMaster.Administration.Core;
 using System.Management.Automation.Runspaces;
 using System.DirectoryServices;
 

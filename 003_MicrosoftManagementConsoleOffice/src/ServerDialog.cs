@@ -5,7 +5,6 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     using System.DirectoryServices;
     using System.Drawing;
     using System.IO;
-    using System.Management.Automation.Host;
     using System.Resources;
     using System.Text;
     using System.Windows.Forms;

@@ -5,7 +5,6 @@ using System.Security.Principal;
 using System.Threading;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using System.Management.Automation.Host;
 using System.Timers;
 
 

@@ -2,7 +2,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
-using OfficeMaster.Administration.Core;
 
 namespace Microsoft.ManagementConsole.OfficeMaster
 {

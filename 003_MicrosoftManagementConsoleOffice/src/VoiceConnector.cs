@@ -583,11 +583,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				else
 				{
 					m_pom.AddSnapInBoxItem(browser.GetObjectAttribute("cn"),
-						m_snapinhelper.GetDefaultFont(),FMMCStyle.NORMAL,
-						SnapInBoxItemImages.NONE,SnapInBoxItemTypes.FULLTEXT,
-						System.Drawing.Color.Black,
-						path,SnapInBoxIndent.LEVEL_0,
-						SnapInBoxItemStates.BASIC,"","");
+						m_snapinhelper.GetDefaultFont(), 0, 0, 0, System.Drawing.Color.Black, path, 0, 1, "", "");
 					m_pom.SetCurSel(1);
 				}
 				SetModified();

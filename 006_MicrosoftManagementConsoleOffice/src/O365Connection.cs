@@ -1127,6 +1127,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         // No canonical name is read here; it is always set to an empty string.
                         item.CanonicalName = "";
                         item.HomeServer = result.Members["ServerName"].Value.ToString();
+                        item.UserPrincipalName = result.Members["UserPrincipalName"].Value.ToString();
 
                         _debug(_DebugType.Info, "List User: {0}", item.Address);
 

@@ -11,7 +11,7 @@ using Xunit;
 
 public class StandaloneSnapInTests
 {
-    private static Configuration TwoTenants(bool showLocal)
+    internal static Configuration TwoTenants(bool showLocal)
     {
         var config = new Configuration { ShowLogonDomainAsDefault = showLocal, HideInitialConfigurationMessage = true };
         var ads = new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeADS, DisplayName = "Corp directory", UniqueId = "11111111-0000-0000-0000-000000000001", ADS_Username = "Administrator@officemaster.test" };
@@ -228,7 +228,7 @@ public class StandaloneSnapInTests
         }
     }
 
-    private static void Run(string file, string arguments, string folder = "/tmp")
+    internal static void Run(string file, string arguments, string folder = "/tmp")
     {
         var info = new System.Diagnostics.ProcessStartInfo(file, arguments) { UseShellExecute = false, WorkingDirectory = folder };
         using (var p = System.Diagnostics.Process.Start(info)) { p.WaitForExit(); Assert.Equal(0, p.ExitCode); }
