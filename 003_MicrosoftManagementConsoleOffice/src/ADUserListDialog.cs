@@ -146,7 +146,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     continue;
                 string objectclass = entry.GetMainObjectClass();
                 string name = entry.GetAttribute("displayName");
-                ListViewItem item = new ListViewItem(name != "" ? name : entry.GetAttribute("cn"));
+                ListViewItem item = new ListViewItem(name != "" ? name : entry.GetAttribute("name"));
                 item.ImageIndex = Array.IndexOf(new string[] { "user", "contact", "group", "publicFolder", "organizationalUnit" }, objectclass);
                 item.SubItems.Add(GetTypeText(objectclass));
                 item.SubItems.Add(entry.GetAttribute("mail"));
