@@ -279,6 +279,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             // be -1.
             currObj = GetSelectedObjectIndex();
 
+            m_objects.BeginUpdate();
             m_objects.Items.Clear();
 
             // Items are appended in this order, so indexes in m_objects follow it; the groups
@@ -289,6 +290,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             GetAddressTypes();
             GetDisplaySpecifier();
             GetZombies();
+            m_objects.EndUpdate();
 
             // Restore selection in object list
 
