@@ -275,7 +275,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             }
             if (IsFlagSet(ExporterOption.OptionUseSMS))
             {
-                s = s + ";SMS1;SMS2;SMS3;FF_SMS_PROVIDER_NUMBER";
+                s = s + ";SMS1;SMS2;SMS3";
             }
 
             // Support OfficeMaster

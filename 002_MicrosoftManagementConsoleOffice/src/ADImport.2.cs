@@ -50,6 +50,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     {
         LogTypeInfo = 0,
         LogTypeWarning = 1,
-        LogTypeError = 2
+        LogTypeError = 2,
+        LogTypeEmpty = 3
     }
 }
