@@ -40,11 +40,20 @@ namespace System.Management.Automation
 
         private void Save() { File.WriteAllText(m_path, m_data.ToString(Formatting.Indented)); }
 
+        /// <summary>An empty password leaves the sign-in to the service's own window (SignInWindow.cs).</summary>
         public void CheckLogon(PSCredential credential, string server)
         {
+            if (credential != null && credential.PlainPassword == "")
+                SignInWindow.SignIn(m_path, credential.UserName, server, password => CheckLogon(credential.UserName, password, server));
+            else
+                CheckLogon(credential == null ? null : credential.UserName, credential == null ? null : credential.PlainPassword, server);
+        }
+
+        private void CheckLogon(string userName, string password, string server)
+        {
             JObject admin = (JObject)m_data["Admin"];
-            if (credential == null || !string.Equals((string)admin["UserPrincipalName"], credential.UserName, StringComparison.OrdinalIgnoreCase)
-                || (string)admin["Password"] != credential.PlainPassword)
+            if (userName == null || !string.Equals((string)admin["UserPrincipalName"], userName, StringComparison.OrdinalIgnoreCase)
+                || (string)admin["Password"] != password)
                 throw new PSRemotingTransportException(string.Format("Connecting to remote server {0} failed with the following error message : Access is denied.", server));
         }
 
