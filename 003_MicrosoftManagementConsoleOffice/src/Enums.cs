@@ -67,8 +67,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     public enum CSSnapInType
     {
         Basenode,
-        TypeGlobal,
-        ITGlobal,
+        TypeGlobal = Basenode,
+        ITGlobal = Basenode,
         TypeConnector
     }
 

@@ -509,9 +509,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					if (item.BasenodeType == BasenodeType.LocalConfig)
 					{
 						// Remove from registry .. must be implicitly
-						m_basenodelist.Items.Clear();
+						m_basenodelist.Items.Remove(item);
 
 						SaveConfigToReg();
+						m_basenodelist.Items.Clear();
 						RefreshView();
 					}
 					else
