@@ -25,6 +25,7 @@ public class BaseNodeTests : IDisposable
     static readonly string DomainNode = "CN=Priroza electronic UMS,CN=System," + Domain;
     static readonly string[] LocalOrg = { "OfficeMaster", Environment.UserDomainName, "Configuration" };
     static readonly string[] ExchangeOrg = { "Microsoft Exchange (stand-in)", "Organization Configuration", "Configuration" };
+    const string DirectoryTenant = "i13 directory", CloudTenant = "i13 cloud";
 
     readonly string assembly = typeof(OfficeMasterSnapIn).Assembly.Location;
     readonly object[] savedFiles;
@@ -35,8 +36,17 @@ public class BaseNodeTests : IDisposable
     {
         StandaloneSnapInTests.Run("mono", "/usr/lib/mono/4.5/installutil.exe " + Path.GetFileName(assembly), Path.GetDirectoryName(assembly));
         savedFiles = RegisteredFiles();
+        SetRegisteredFiles();
         Directory.CreateDirectory(folder);
-        new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true }.Save(Console.ConfigFile);
+        var config = new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true };
+        var ads = new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeADS, DisplayName = DirectoryTenant, UniqueId = "13131313-0000-0000-0000-000000000001", ADS_Username = "Administrator@officemaster.test" };
+        ads.ADS_DC.Add("127.0.0.1");
+        var cloud = new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeO365, DisplayName = CloudTenant, UniqueId = "13131313-0000-0000-0000-000000000002", O365_Username = "admin@omtest.onmicrosoft.com",
+                                          O365_UseADSBasenode = true, ADS_Username = "Administrator@officemaster.test", ADS_Password = "OfficeMaster-Adm1n", O365_Basenode = Path.Combine(folder, "cloud.cfg") };
+        cloud.ADS_DC.Add("127.0.0.1");
+        config.UserListTennants.Add(ads);
+        config.UserListTennants.Add(cloud);
+        config.Save(Console.ConfigFile);
         host = new ConsoleHost(new BaseOfficeMasterSnapIn(), null, true);
         host.Show();
         Console.Pump();
@@ -155,7 +165,8 @@ public class BaseNodeTests : IDisposable
         finally
         {
             if (!Exists(DomainNode))
-                Assert.StartsWith("0:", Ldap("ldapadd", "", saved.Substring(2)));
+                Assert.StartsWith("0:", Ldap("ldapadd", "", string.Join("\n\n", saved.Substring(2).Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries)
+                                                                      .OrderBy(e => e.Split('\n')[0].Split(',').Length)) + "\n"));
         }
         Assert.Empty(host.Errors);
     }
@@ -337,6 +348,80 @@ public class BaseNodeTests : IDisposable
             SetValues(data, dataBefore);
             SetValues(core, coreBefore);
         }
+        Assert.Empty(host.Errors);
+    }
+
+    // ---- the jobs under a signed-in directory tenant and the cloud tenant ----
+
+    [Fact]
+    public void BaseNodesOfSignedInDirectoryTenant()
+    {
+        host.SelectNode("OfficeMaster", DirectoryTenant, host.GetChildren("OfficeMaster", DirectoryTenant).Single());
+        Console.Pump();
+        Console.Find<TextBox>(host.ResultControl, "m_password_ad").Text = "OfficeMaster-Adm1n";
+        Console.Click(Console.Find<Button>(host.ResultControl, "m_authenticate"));
+        Console.Pump();
+        Assert.Contains("Configuration", host.GetChildren("OfficeMaster", DirectoryTenant));
+
+        UserControl dialog = Open(new[] { "OfficeMaster", DirectoryTenant, "Configuration" });
+        Assert.Equal(new[] { "Global configuration|Organisation|1.0.0.0|CN=MSXEnterpriseSettings," + GlobalNode,
+                             "Domain configurations|Domain|1.0.0.0|CN=MSXEnterpriseSettings," + DomainNode }, Rows(dialog));
+        string backup = Path.Combine(folder, "tenant.bak");
+        AnswerFileDialog(backup);
+        Menu(dialog, 1, "idm_menu_saveas");
+        Assert.Equal("BasenodeData=" + Values("CN=MSXEnterpriseSettings," + DomainNode).Single(), File.ReadAllLines(backup)[1]);
+
+        GlobalSettings settings = Properties(dialog, 0);
+        Assert.Equal("Administrator@officemaster.test", Console.Field<string>(settings, "m_username"));
+        Assert.Equal(Values("CN=MSXEnterpriseSettings," + GlobalNode).Single().Contains("LAN=1") ? 1 : 0, Combo(settings, "m_lan").SelectedIndex);
+        Console.Click(Console.Find<Button>(settings, "m_cancel"));
+        Assert.Empty(host.Errors);
+    }
+
+    [Fact]
+    public void BaseNodesOfCloudTenant()
+    {
+        string file = BaseFile("cloud.cfg", "1", "SOY=1##LAN=0");
+        host.SelectNode("OfficeMaster", CloudTenant, host.GetChildren("OfficeMaster", CloudTenant).Single());
+        Console.Pump();
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form signIn = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "SignInWindow");
+            if (signIn == null) return;
+            timer.Stop();
+            Console.Find<TextBox>(signIn, "m_password").Text = "Cloud-Pa55word";
+            Console.Find<Button>(signIn, "m_signin").PerformClick();
+        };
+        timer.Start();
+        Console.Click(Console.Find<Button>(host.ResultControl, "m_authenticate"));
+        Console.Pump();
+        timer.Stop();
+        Assert.Contains("Configuration", host.GetChildren("OfficeMaster", CloudTenant));
+
+        UserControl dialog = Open(new[] { "OfficeMaster", CloudTenant, "Configuration" });
+        Assert.Equal(new[] { "Global configuration|Organisation|" + CloudTenant + "|CN=MSXEnterpriseSettings," + GlobalNode,
+                             "Domain configurations|Domain|" + CloudTenant + "|CN=MSXEnterpriseSettings," + DomainNode,
+                             "Local configurations|Local|" + CloudTenant + "|" + file }, Rows(dialog));
+
+        string backup = Path.Combine(folder, "cloud.bak");
+        AnswerFileDialog(backup);
+        Menu(dialog, 2, "idm_menu_saveas");
+        Assert.Equal("BasenodeData=SOY=1##LAN=0", File.ReadAllLines(backup)[1]);
+        Assert.Null(Recover(dialog, 2, Backup("cloud-new.bak", "Type=Basenode", "BasenodeData=SOY=2##LAN=1", "UserAttributeType=0##extensionAttribute13", "Version=1")));
+        var cfg = new ConfigurationPath(file);
+        cfg.OpenSystemChapter();
+        Assert.Equal("SOY=2##LAN=1", cfg.GetAttribute("BasenodeData"));
+
+        GlobalSettings settings = Properties(dialog, 2);
+        Assert.Equal(1, Combo(settings, "m_lan").SelectedIndex);
+        Console.Click(Console.Find<Button>(settings, "m_cancel"));
+
+        // removing the tenant's own file only reloads the list
+        WhenMessage(text => DialogResult.Yes);
+        Menu(dialog, 2, "idm_menu_remove");
+        Assert.Equal(3, Items(dialog).Length);
+        Assert.True(File.Exists(file));
         Assert.Empty(host.Errors);
     }
 
