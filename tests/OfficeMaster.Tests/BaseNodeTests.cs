@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.ManagementConsole.OfficeMaster;
 using Microsoft.ManagementConsole.OfficeMaster.Core;
-using Microsoft.Win32;
 using MmcHost;
 using Xunit;
 
@@ -19,7 +18,6 @@ using Xunit;
 /// </summary>
 public class BaseNodeTests : IDisposable
 {
-    const string RegKey = @"Software\Priroza\mmc_config";
     static readonly string Domain = "DC=" + Env("AD_REALM", "OFFICEMASTER.TEST").ToLowerInvariant().Replace(".", ",DC=");
     static readonly string GlobalNode = "CN=Priroza electronic UMS,CN=Microsoft Exchange,CN=Services,CN=Configuration," + Domain;
     static readonly string DomainNode = "CN=Priroza electronic UMS,CN=System," + Domain;
