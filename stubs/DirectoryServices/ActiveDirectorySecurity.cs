@@ -1,8 +1,10 @@
 // Stand-in for the framework's System.DirectoryServices for this project, speaking LDAP through
 // Novell.Directory.Ldap. This file: an object's security descriptor (nTSecurityDescriptor) as
 // ActiveDirectorySecurity with its access rules, built on System.Security.AccessControl's raw
-// descriptor and ACL types. Account names and SIDs are translated through the directory
-// (sAMAccountName / objectSid), since Mono cannot ask a domain for them.
+// descriptor and ACL types. Mono's runtime maps only well-known accounts between names and SIDs:
+// as .NET does for an identity the machine cannot map, rules asked for by NTAccount carry the
+// SecurityIdentifier of the other accounts, and an NTAccount handed in is resolved to its SID
+// through the directory (sAMAccountName / userPrincipalName to objectSid).
 using System;
 using System.Collections.Generic;
 using System.Security.AccessControl;
@@ -48,7 +50,7 @@ namespace System.DirectoryServices
     public class ActiveDirectoryAccessRule : ObjectAccessRule
     {
         public ActiveDirectoryAccessRule(IdentityReference identity, ActiveDirectoryRights adRights, AccessControlType type, ActiveDirectorySecurityInheritance inheritanceType)
-            : base(identity, (int)adRights, false, Inheritance(inheritanceType), Propagation(inheritanceType), Guid.Empty, Guid.Empty, type)
+            : base(Translator.Mappable(identity), (int)adRights, false, Inheritance(inheritanceType), Propagation(inheritanceType), Guid.Empty, Guid.Empty, type)
         {
         }
 
@@ -287,54 +289,39 @@ namespace System.DirectoryServices
     /// <summary>SID and account-name translation through the directory the entry is bound to.</summary>
     internal static class Translator
     {
-        static readonly Dictionary<string, IdentityReference> s_names = new Dictionary<string, IdentityReference>();
-
         static DirectoryEntry DomainRoot(DirectoryEntry entry)
         {
             AdsPath p = entry?.Parsed ?? new AdsPath();
             return new DirectoryEntry(new AdsPath { Server = p.Server, Port = p.IsGC ? 0 : p.Port }.Prefix, entry?.Username, entry?.Password);
         }
 
+        /// <summary>The account name where the runtime maps the SID (well-known ones), else the SID.</summary>
         public static IdentityReference ToTarget(SecurityIdentifier sid, Type targetType, DirectoryEntry entry)
         {
             if (targetType != typeof(NTAccount))
                 return sid;
-            lock (s_names)
-            {
-                IdentityReference known;
-                if (s_names.TryGetValue(sid.Value, out known))
-                    return known;
-            }
-            IdentityReference result = sid;
             try
             {
-                result = sid.Translate(typeof(NTAccount));
+                return sid.Translate(typeof(NTAccount));
             }
-            catch
+            catch (IdentityNotMappedException)
             {
-                try
-                {
-                    byte[] bin = new byte[sid.BinaryLength];
-                    sid.GetBinaryForm(bin, 0);
-                    StringBuilder f = new StringBuilder("(objectSid=");
-                    foreach (byte b in bin) f.Append('\\').Append(b.ToString("x2"));
-                    f.Append(')');
-                    DirectorySearcher ds = new DirectorySearcher(DomainRoot(entry)) { Filter = f.ToString(), SizeLimit = 1 };
-                    var found = ds.FindEntries("sAMAccountName");
-                    if (found.Count > 0 && found[0].Value.ContainsKey("sAMAccountName"))
-                    {
-                        string dn = found[0].Key;
-                        string domain = dn.IndexOf(",CN=Builtin,", StringComparison.OrdinalIgnoreCase) >= 0 ? "BUILTIN" : Settings.Domain;
-                        result = new NTAccount(domain, found[0].Value["sAMAccountName"][0]);
-                    }
-                }
-                catch
-                {
-                }
+                return sid;
             }
-            lock (s_names)
-                s_names[sid.Value] = result;
-            return result;
+        }
+
+        /// <summary>The identity as given where the runtime maps it, else its SID from the directory.</summary>
+        public static IdentityReference Mappable(IdentityReference identity)
+        {
+            try
+            {
+                identity.Translate(typeof(SecurityIdentifier));
+                return identity;
+            }
+            catch (IdentityNotMappedException)
+            {
+                return ToSid(identity, null);
+            }
         }
 
         public static SecurityIdentifier ToSid(IdentityReference identity, DirectoryEntry entry)
