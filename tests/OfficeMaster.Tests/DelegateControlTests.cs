@@ -27,9 +27,9 @@ public class DelegateControlTests : IDisposable
     {
         StandaloneSnapInTests.Run("mono", InstallUtil + Path.GetFileName(Assembly), Path.GetDirectoryName(Assembly));
         string domain = (string)new DirectoryEntry("LDAP://rootDSE").Properties["defaultNamingContext"].Value;
-        group = "CN=i16-delegates,OU=OfficeMaster," + domain;
+        group = "CN=i16-delegates,CN=Users," + domain;
         Delete(group);
-        DirectoryEntry entry = new DirectoryEntry("LDAP://OU=OfficeMaster," + domain).Children.Add("CN=i16-delegates", "group");
+        DirectoryEntry entry = new DirectoryEntry("LDAP://CN=Users," + domain).Children.Add("CN=i16-delegates", "group");
         entry.Properties["sAMAccountName"].Value = "i16-delegates";
         entry.CommitChanges();
         sid = new SecurityIdentifier((byte[])new DirectoryEntry("LDAP://" + group).Properties["objectSid"].Value, 0);
