@@ -1052,9 +1052,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                 try
                                 {
                                     string Type = sr.ReadLine();
-                                    // Directory recovery ignores the saved name and checks
-                                    // compatibility against the selected item's name instead.
-                                    sr.ReadLine();
+                                    // The saved name decides which channel keys may be restored.
+                                    string Conn = sr.ReadLine();
                                     string Data = sr.ReadLine();
                                     sr.Close();
 
@@ -1065,7 +1064,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                     }
                                     else
                                     {
-                                        this.RecoverGatewayNode(lvi.Path, Data, lvi.Text);
+                                        this.RecoverGatewayNode(lvi.Path, Data, Conn);
                                     }
                                 }
                                 catch (IOException E)
@@ -1481,6 +1480,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         private void OnSetFilter(object sender, EventArgs e)
         {
+            this.m_server_list.Items.Clear();
+            this.m_connector_list.Items.Clear();
+            this.FillServerList();
+            this.FillConnectorList();
         }
 
         private void OnMenuDelegateConfiguration(object sender, EventArgs e)

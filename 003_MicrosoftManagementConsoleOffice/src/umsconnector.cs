@@ -3973,6 +3973,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnDialogClosing);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
+			this.KeyPreview = true;
 			this.m_tab.ResumeLayout(false);
 			this.m_tab_1.ResumeLayout(false);
 			this.m_tab_1.PerformLayout();

@@ -1,0 +1,353 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.ManagementConsole.OfficeMaster;
+using Microsoft.ManagementConsole.OfficeMaster.Core;
+using Microsoft.Win32;
+using Xunit;
+
+/// <summary>
+/// Servers and connectors (jobs D1-D6, D12): the server node under the logon domain (and under the
+/// stand-in Exchange server node), driven as a user drives it; the directory or file is checked
+/// afterwards. Objects and files made here are named "i14-".
+/// </summary>
+public class ServerTests : IDisposable
+{
+    static readonly string SnapInAssembly = typeof(OfficeMasterSnapIn).Assembly.Location;
+    const string InstallUtil = "/usr/lib/mono/4.5/installutil.exe ";
+    const string FaxSettings = "CN=Settings,CN=Connector for FAX (EXSRV1),CN=EXSRV1,CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services,CN=Configuration,DC=officemaster,DC=test";
+    const string Bcs = "Connector for BCS (i14)";
+    readonly string m_folder = Path.Combine(Path.GetTempPath(), "i14-" + Guid.NewGuid().ToString("N"));
+
+    public ServerTests()
+    {
+        Directory.CreateDirectory(m_folder);
+        StandaloneSnapInTests.Run("mono", InstallUtil + Path.GetFileName(SnapInAssembly), Path.GetDirectoryName(SnapInAssembly));
+    }
+
+    public void Dispose()
+    {
+        StandaloneSnapInTests.Run("mono", InstallUtil + "/u " + Path.GetFileName(SnapInAssembly), Path.GetDirectoryName(SnapInAssembly));
+        UnregisterMine();
+        Directory.Delete(m_folder, true);
+    }
+
+    // ---- helpers ----------------------------------------------------------------------------
+
+    static Console OpenConsole()
+    {
+        return new Console(new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true });
+    }
+
+    /// <summary>Selects the Servers node under the logon domain and returns its view.</summary>
+    static ServerDialog Servers(Console console)
+    {
+        string local = Environment.UserDomainName;
+        for (int i = 0; i < 100 && console.Host.GetChildren(local).Length < 3; i++)
+            Console.Pump(100);
+        console.Host.SelectNode("OfficeMaster", local, "Servers");
+        Console.Pump();
+        return (ServerDialog)console.Host.ResultControl;
+    }
+
+    static ListView ServerList(ServerDialog d) { return Console.Find<ListView>(d, "m_server_list"); }
+    static ListView ConnectorList(ServerDialog d) { return Console.Find<ListView>(d, "m_connector_list"); }
+
+    /// <summary>Clicks a server in the server list; returns the connectors then listed.</summary>
+    static List<ListViewItem> ClickServer(ServerDialog d, string server)
+    {
+        ListView list = ServerList(d);
+        foreach (ListViewItem item in list.Items) item.Selected = item.Text == server;
+        Console.Invoke(list, "OnClick", EventArgs.Empty);
+        return ConnectorList(d).Items.Cast<ListViewItem>().ToList();
+    }
+
+    /// <summary>Selects a connector and opens its context menu, as a right-click does.</summary>
+    static void SelectConnector(ServerDialog d, string connector)
+    {
+        ListView list = ConnectorList(d);
+        foreach (ListViewItem item in list.Items) item.Selected = item.Text == connector;
+        Assert.Single(list.SelectedItems.Cast<ListViewItem>());
+        Console.Invoke(Console.Field<ContextMenuStrip>(d, "connectorPropMenu"), "OnOpening", new CancelEventArgs());
+    }
+
+    static void Menu(ServerDialog d, string item)
+    {
+        ToolStripMenuItem menu = Console.Field<ToolStripMenuItem>(d, item);
+        Assert.True(menu.Enabled, item + " is disabled.");
+        menu.PerformClick();
+        Console.Pump(100);
+    }
+
+    /// <summary>Runs the answer on the next visible form that matches, once it is open.</summary>
+    static void WhenOpen(Func<Form, bool> match, Action<Form> answer)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+            if (form == null) return;
+            timer.Stop();
+            answer(form);
+        };
+        timer.Start();
+    }
+
+    /// <summary>Answers the next message boxes in turn, noting each caption.</summary>
+    static List<string> AnswerMessageBoxes(params DialogResult[] answers)
+    {
+        var captions = new List<string>();
+        var queue = new Queue<DialogResult>(answers);
+        Action next = null;
+        next = () => WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
+        {
+            captions.Add(box.Text);
+            box.DialogResult = queue.Dequeue();
+            if (queue.Count > 0) next();
+        });
+        next();
+        return captions;
+    }
+
+    /// <summary>Types the file name into the next file dialog and presses its Open/Save button.</summary>
+    static void AnswerFileDialog(string path)
+    {
+        WhenOpen(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", form =>
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var owner = (FileDialog)form.GetType().GetField("owner", flags).GetValue(form);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(owner, new object[] { null, EventArgs.Empty });
+        });
+    }
+
+    static string ReadSettings(string dn)
+    {
+        var fadsi = new Fadsi2();
+        Assert.True(fadsi.OpenObject(dn));
+        return fadsi.GetAttribute("serviceBindingInformation");
+    }
+
+    static void WriteSettings(string dn, string value)
+    {
+        var fadsi = new Fadsi2();
+        Assert.True(fadsi.OpenObject(dn));
+        Assert.True(fadsi.SetAttribute("serviceBindingInformation", value));
+    }
+
+    /// <summary>A local connector file with one BCS gateway chapter.</summary>
+    string BcsFile(string data = "MSX=i14-BCSSRV##LOC=i14-LOC##DEL=20##MCI=IPM.Note##DIR=\\\\i14\\FF\\")
+    {
+        string file = Path.Combine(m_folder, "connector.cfg");
+        File.WriteAllText(file, "[" + Bcs + "]\r\nType=Gatewaynode\r\nConn=" + Bcs + "\r\nGatewaynodeData=" + data + "\r\n");
+        return file;
+    }
+
+    static string[] RegisteredGateways()
+    {
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Priroza\mmc_config"))
+            return key == null ? new string[0] : key.GetValueNames().Where(n => n.StartsWith("GatewayConfigurationPath_")).Select(n => (string)key.GetValue(n)).ToArray();
+    }
+
+    void UnregisterMine()
+    {
+        if (RegisteredGateways().Any(v => v.StartsWith(m_folder)))
+            new LocalConfig().RemoveConnectorFromReg(m_folder, Bcs);
+    }
+
+    static string Prop(object item, string name)
+    {
+        return Convert.ToString(item.GetType().GetProperty(name).GetValue(item));
+    }
+
+    /// <summary>Changes the directory stand-in with ldap-utils, as the admin account.</summary>
+    static void Ldap(string command, string ldif, string argument = "")
+    {
+        var info = new System.Diagnostics.ProcessStartInfo(command, "-x -H ldap://127.0.0.1 -D Administrator@officemaster.test -w OfficeMaster-Adm1n \"" + argument + "\"")
+        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+        if (argument == "") info.Arguments = info.Arguments.Replace(" \"\"", "");
+        using (var p = System.Diagnostics.Process.Start(info))
+        {
+            if (ldif != null) p.StandardInput.Write(ldif);
+            p.StandardInput.Close();
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+        }
+    }
+
+    static ListViewItem Connector(ServerDialog d, string name)
+    {
+        return ConnectorList(d).Items.Cast<ListViewItem>().Single(i => i.Text == name);
+    }
+
+    // ---- D1 ---------------------------------------------------------------------------------
+
+    [Fact]
+    public void ServersAndConnectorsWithHealthCheckAndRefresh()
+    {
+        using (Console console = OpenConsole())
+        {
+            ServerDialog d = Servers(console);
+            ListViewItem srv1 = ServerList(d).Items.Cast<ListViewItem>().Single(i => i.Text == "EXSRV1");
+            Assert.Equal("Hub transport, Client access, Mailbox", srv1.SubItems[1].Text);
+            Assert.Equal("Version 15.2 (Build 1118.7)", srv1.SubItems[2].Text);
+
+            ClickServer(d, "EXSRV2");
+            ListViewItem fax = Connector(d, "Connector for FAX (EXSRV2)"), sms = Connector(d, "Connector for SMS (EXSRV2)");
+            ListViewItem voice = Connector(d, "Connector for Voice (EXSRV2)"), ums = Connector(d, "Connector for UMS (EXSRV2)");
+            Assert.Equal("FaxConnector", Prop(fax, "Type"));
+            Assert.Equal("EXSRV2", Prop(fax, "ExchangeSrv"));
+            Assert.Equal("MS2", Prop(fax, "Server"));
+            Assert.Same(ConnectorList(d).Groups[0], fax.Group);
+            Assert.Equal("UMS_Connector", Prop(ums, "Type"));
+            Assert.Same(ConnectorList(d).Groups[1], ums.Group);
+            // the health check: no settings object (1), no send connector (2)
+            Assert.Equal("ErrorConnector", Prop(sms, "Type"));
+            Assert.Equal(d.GetString("ids_connector_error_1"), Prop(sms, "ErrorText"));
+            Assert.Equal("ErrorConnector", Prop(voice, "Type"));
+            Assert.Equal(d.GetString("ids_connector_error_2"), Prop(voice, "ErrorText"));
+            List<string> shown = AnswerMessageBoxes(DialogResult.OK);
+            SelectConnector(d, "Connector for Voice (EXSRV2)");
+            Menu(d, "idm_connector_properties");
+            Assert.Equal(new[] { "Connector for Voice (EXSRV2)" }, shown);
+
+            // Refresh reads the directory again: a new server appears.
+            const string dn = "CN=i14-EXSRV3,CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services,CN=Configuration,DC=officemaster,DC=test";
+            Ldap("ldapmodify", "dn: " + dn + "\nchangetype: add\nobjectClass: container\nobjectClass: msExchExchangeServer\nmsExchCurrentServerRoles: 2\nserialNumber: Version 15.2 (Build 1118.7)\n");
+            try
+            {
+                Assert.DoesNotContain("i14-EXSRV3", ServerList(d).Items.Cast<ListViewItem>().Select(i => i.Text));
+                Console.Field<ToolStripButton>(d, "m_filterbutton").PerformClick();
+                Assert.Contains("i14-EXSRV3", ServerList(d).Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Contains("Connector for FAX (EXSRV1)", ConnectorList(d).Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+            finally
+            {
+                Ldap("ldapdelete", null, dn);
+            }
+
+            // the same list under the stand-in Exchange console's server node
+            using (var host = new MmcHost.ConsoleHost(new BaseOfficeMasterSnapIn(), null, true))
+            {
+                host.Show();
+                host.GetChildren("Microsoft Exchange (stand-in)", "Server Configuration");
+                host.SelectNode("Microsoft Exchange (stand-in)", "Server Configuration", "Servers");
+                Console.Pump();
+                Assert.Contains("EXSRV2", ServerList((ServerDialog)host.ResultControl).Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Empty(host.Errors);
+                host.Close();
+            }
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    // ---- D2, D3 -----------------------------------------------------------------------------
+
+    [Fact]
+    public void RegisterLocalConnectorFile()
+    {
+        string file = BcsFile();
+        using (Console console = OpenConsole())
+        {
+            ServerDialog d = Servers(console);
+            AnswerFileDialog(file);
+            WhenOpen(f => f is LocalConnectorSelection, f =>
+            {
+                Console.Find<ListView>(f, "m_connector_list").Items[0].Checked = true;
+                Console.Find<Button>(f, "m_ok").PerformClick();
+            });
+            console.Host.InvokeAction(d.GetString("ids_basenode_addbcs"));
+            Console.Pump();
+
+            Assert.Contains(file + ";" + Bcs + ";i14-BCSSRV", RegisteredGateways());
+            ListViewItem server = ServerList(d).Items.Cast<ListViewItem>().Single(i => i.Text == "i14-BCSSRV");
+            Assert.Equal(d.GetString("ids_bcs_connector"), server.SubItems[1].Text);
+            ListViewItem connector = ClickServer(d, "i14-BCSSRV").Single();
+            Assert.Equal(Bcs, connector.Text);
+            Assert.Equal("BCSConnector", Prop(connector, "Type"));
+            Assert.Equal("i14-LOC", Prop(connector, "Server"));
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    [Fact]
+    public void UnregisterLocalConnectorFile()
+    {
+        string file = BcsFile();
+        Assert.True(new LocalConfig().AddConnectorToReg(file, "i14-BCSSRV", Bcs));
+        using (Console console = OpenConsole())
+        {
+            ServerDialog d = Servers(console);
+            ClickServer(d, "i14-BCSSRV");
+            SelectConnector(d, Bcs);
+            Menu(d, "idm_connector_remove");
+
+            Assert.DoesNotContain(RegisteredGateways(), v => v.StartsWith(file));
+            Assert.Empty(ConnectorList(d).Items);
+            Assert.True(File.Exists(file));
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    // ---- D4, D5 -----------------------------------------------------------------------------
+
+    [Fact]
+    public void SaveConnectorToBackupFile()
+    {
+        string backup = Path.Combine(m_folder, "fax.bak");
+        using (Console console = OpenConsole())
+        {
+            ServerDialog d = Servers(console);
+            ClickServer(d, "EXSRV1");
+            SelectConnector(d, "Connector for FAX (EXSRV1)");
+            AnswerFileDialog(backup);
+            Menu(d, "idm_connector_saveas");
+            Console.Pump();
+            Assert.Equal(new[] { "Type=Gatewaynode", "Conn=Connector for FAX (EXSRV1)", "GatewaynodeData=" + ReadSettings(FaxSettings) }, File.ReadAllLines(backup));
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    /// <summary>Restores a backup file onto the selected connector; returns the message boxes' captions.</summary>
+    static List<string> Recover(ServerDialog d, string connector, string backup, int boxes)
+    {
+        SelectConnector(d, connector);
+        List<string> captions = AnswerMessageBoxes(Enumerable.Repeat(DialogResult.Yes, boxes).ToArray());
+        AnswerFileDialog(backup);
+        Menu(d, "idm_connector_recover");
+        Console.Pump();
+        Assert.Equal(boxes, captions.Count);
+        return captions;
+    }
+
+    [Fact]
+    public void RecoverConnectorFromBackupFile()
+    {
+        string original = ReadSettings(FaxSettings);
+        string backup = Path.Combine(m_folder, "fax.bak");
+        File.WriteAllLines(backup, new[] { "Type=Gatewaynode", "Conn=Connector for FAX (EXSRV1)", "GatewaynodeData=DEL=30##MCI=IPM.Note.i14##DIR=\\\\i14\\X\\##I14=1" });
+        try
+        {
+            using (Console console = OpenConsole())
+            {
+                ServerDialog d = Servers(console);
+                ClickServer(d, "EXSRV1");
+                List<string> captions = Recover(d, "Connector for FAX (EXSRV1)", backup, 2);
+                Assert.Equal(d.GetString("ids_gatewaynode_rebuild_title"), captions[1]);
+                string merged = ReadSettings(FaxSettings);
+                // backup values win, in the current order; DIR is never restored; new keys are appended
+                Assert.Equal(original.Replace("DEL=20", "DEL=30").Replace("MCI=IPM.Note;IPM.Note;IPM.Note.FFVoice", "MCI=IPM.Note.i14") + "##I14=1", merged);
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            WriteSettings(FaxSettings, original);
+        }
+    }
+}
