@@ -350,4 +350,146 @@ public class ServerTests : IDisposable
             WriteSettings(FaxSettings, original);
         }
     }
+
+    // ---- D12 --------------------------------------------------------------------------------
+
+    const string UmsSettings = "CN=Settings,CN=Connector for UMS (EXSRV1),CN=EXSRV1,CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services,CN=Configuration,DC=officemaster,DC=test";
+    const string Exsrv2Receive = "CN=SMTP Receive Connectors,CN=Protocols,CN=EXSRV2,CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services,CN=Configuration,DC=officemaster,DC=test";
+
+    static bool Exists(string dn)
+    {
+        return new Fadsi2().OpenObject(dn);
+    }
+
+    /// <summary>Opens the connector's properties, presses Ctrl+F5 and runs the answer on the extended settings.</summary>
+    static void Extended(ServerDialog d, string connector, Action<Form> answer)
+    {
+        Exception failure = null;
+        bool opened = false;
+        WhenOpen(f => f is UMSConnector, ums =>
+        {
+            WhenOpen(f => f.GetType().Name == "UMSConnectorEx", ex =>
+            {
+                opened = true;
+                try { answer(ex); }
+                catch (Exception e) { failure = e; }
+                finally { if (ex.Visible) ex.Close(); }
+            });
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ums, new object[] { new KeyEventArgs(Keys.Control | Keys.F5) });
+            Console.Find<Button>(ums, "m_ok").PerformClick();
+        });
+        SelectConnector(d, connector);
+        Menu(d, "idm_connector_properties");
+        Assert.True(opened, "The extended settings did not open.");
+        if (failure != null) throw new Exception("In the extended settings: " + failure.Message, failure);
+    }
+
+    static IEnumerable<TreeNode> Descendants(TreeNodeCollection nodes)
+    {
+        foreach (TreeNode n in nodes)
+        {
+            yield return n;
+            foreach (TreeNode c in Descendants(n.Nodes)) yield return c;
+        }
+    }
+
+    /// <summary>Shows the tab page that holds the button, then clicks it.</summary>
+    static void Press(Form form, string button)
+    {
+        Button b = Console.Find<Button>(form, button);
+        for (Control c = b; c != null; c = c.Parent)
+            if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+        Console.Pump(100);
+        b.PerformClick();
+    }
+
+    /// <summary>Points at a failover server and clicks an entry of its context menu.</summary>
+    static void ServerMenu(Form ex, ListViewItem server, string entry)
+    {
+        ListView chd = Console.Find<ListView>(ex, "m_chd");
+        server.Selected = true;
+        System.Drawing.Rectangle bounds = server.Bounds;
+        Cursor.Position = chd.PointToScreen(new System.Drawing.Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
+        Console.Invoke(Console.Field<ContextMenuStrip>(ex, "m_server_context_menu"), "OnOpening", new CancelEventArgs());
+        ToolStripMenuItem item = Console.Field<ToolStripMenuItem>(ex, entry);
+        Assert.True(item.Enabled, entry + " is disabled.");
+        item.PerformClick();
+    }
+
+    [Fact]
+    public void ExtendedConnectorSettings()
+    {
+        string original = ReadSettings(UmsSettings);
+        try
+        {
+            using (Console console = OpenConsole())
+            {
+                ServerDialog d = Servers(console);
+                ClickServer(d, "EXSRV1");
+                Extended(d, "Connector for UMS (EXSRV1)", ex =>
+                {
+                    // failover server picked in the directory browser
+                    string browsed = "not opened";
+                    WhenOpen(f => f is ADsBrowser, browser =>
+                    {
+                        try
+                        {
+                            TreeView tree = Console.Find<TreeView>(browser, "m_tree");
+                            TreeNodeCollection level = tree.Nodes;
+                            TreeNode node = null;
+                            foreach (string name in new[] { "Exchange Administrative Group (FYDIBOHF23SPDLT)", "Servers", "EXSRV2" })
+                            {
+                                node = Descendants(level).First(n => n.Text == name);
+                                node.Expand();
+                                level = node.Nodes;
+                            }
+                            tree.SelectedNode = node;
+                            Cursor.Position = tree.PointToScreen(new System.Drawing.Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
+                            Console.Invoke(tree, "OnClick", EventArgs.Empty);
+                            Press(browser, "m_open");
+                            browsed = "opened";
+                        }
+                        catch (Exception e) { browsed = e.ToString(); browser.Close(); }
+                    });
+                    Press(ex, "m_add");
+                    Assert.Equal("opened", browsed);
+                    ListViewItem server = Console.Find<ListView>(ex, "m_chd").Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("EXSRV2", server.Text);
+                    Assert.Equal("", server.SubItems[1].Text);
+
+                    // receive connector installed and removed through the native library
+                    List<string> created = AnswerMessageBoxes(DialogResult.OK);
+                    ServerMenu(ex, server, "m_create");
+                    Console.Pump();
+                    Assert.Equal(new[] { d.GetString("ids_conf") }, created);
+                    Assert.Equal("Failover-MS1", server.SubItems[1].Text);
+                    Assert.True(Exists("CN=Failover-MS1," + Exsrv2Receive));
+                    List<string> removed = AnswerMessageBoxes(DialogResult.OK);
+                    ServerMenu(ex, server, "m_remove");
+                    Console.Pump();
+                    Assert.Equal(new[] { d.GetString("ids_conf") }, removed);
+                    Assert.Equal("", server.SubItems[1].Text);
+                    Assert.False(Exists("CN=Failover-MS1," + Exsrv2Receive));
+
+                    // raw attribute editor: written at once
+                    ComboBox attr = Console.Find<ComboBox>(ex, "m_attr_combo");
+                    attr.SelectedItem = "DEL";
+                    Assert.Equal("20", Console.Find<TextBox>(ex, "m_value").Text);
+                    Console.Find<TextBox>(ex, "m_value").Text = "25";
+                    Press(ex, "m_set");
+                    Assert.Contains("##DEL=25##", ReadSettings(UmsSettings));
+                    Press(ex, "m_ok");
+                });
+                Console.Pump();
+                // the failover list is saved with the connector
+                Assert.Contains("CHD=EXSRV2", ReadSettings(UmsSettings).Split(new[] { "##" }, StringSplitOptions.None));
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            WriteSettings(UmsSettings, original);
+            if (Exists("CN=Failover-MS1," + Exsrv2Receive)) Ldap("ldapdelete", null, "CN=Failover-MS1," + Exsrv2Receive);
+        }
+    }
 }
