@@ -71,7 +71,10 @@ public class ServerTests : IDisposable
     {
         ListView list = ConnectorList(d);
         foreach (ListViewItem item in list.Items) item.Selected = item.Text == connector;
-        Assert.Single(list.SelectedItems.Cast<ListViewItem>());
+        ListViewItem selected = list.SelectedItems.Cast<ListViewItem>().Single();
+        var point = new System.Drawing.Point(selected.Bounds.X + 5, selected.Bounds.Y + selected.Bounds.Height / 2);
+        Cursor.Position = list.PointToScreen(point);
+        Console.Invoke(list, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0));
         Console.Invoke(Console.Field<ContextMenuStrip>(d, "connectorPropMenu"), "OnOpening", new CancelEventArgs());
     }
 
@@ -348,6 +351,106 @@ public class ServerTests : IDisposable
         finally
         {
             WriteSettings(FaxSettings, original);
+        }
+    }
+
+    [Fact]
+    public void RecoverRules()
+    {
+        string original = ReadSettings(FaxSettings);
+        string other = Path.Combine(m_folder, "sms.bak"), wrong = Path.Combine(m_folder, "wrong.bak"), local = Path.Combine(m_folder, "bcs.bak");
+        File.WriteAllLines(other, new[] { "Type=Gatewaynode", "Conn=Connector for SMS (EXSRV1)", "GatewaynodeData=DEL=31##MCI=IPM.Note.SMS##ODC=1" });
+        File.WriteAllLines(wrong, new[] { "Type=Basenode", "Conn=Connector for FAX (EXSRV1)", "GatewaynodeData=DEL=32" });
+        File.WriteAllLines(local, new[] { "Type=Gatewaynode", "Conn=" + Bcs, "GatewaynodeData=DEL=40##MCI=IPM.X##DIR=\\\\x\\##I14=1" });
+        string file = BcsFile();
+        Assert.True(new LocalConfig().AddConnectorToReg(file, "i14-BCSSRV", Bcs));
+        try
+        {
+            using (Console console = OpenConsole())
+            {
+                ServerDialog d = Servers(console);
+                ClickServer(d, "EXSRV1");
+                // a backup of another connector type: the channel keys stay, the rest is taken
+                Recover(d, "Connector for FAX (EXSRV1)", other, 2);
+                Assert.Equal(original.Replace("DEL=20", "DEL=31") + "##ODC=1", ReadSettings(FaxSettings));
+                // not a backup file: refused, nothing written
+                WriteSettings(FaxSettings, original);
+                Assert.Equal(d.GetString("ids_error"), Recover(d, "Connector for FAX (EXSRV1)", wrong, 2)[1]);
+                Assert.Equal(original, ReadSettings(FaxSettings));
+                // a local connector file: the protected keys are never taken from the backup
+                ClickServer(d, "i14-BCSSRV");
+                Recover(d, Bcs, local, 2);
+                var config = new ConfigurationPath(file);
+                config.OpenChapter(Bcs);
+                Assert.Equal("MSX=i14-BCSSRV##LOC=i14-LOC##DEL=40##MCI=IPM.Note##DIR=\\\\i14\\FF\\##I14=1", config.GetRawData());
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            WriteSettings(FaxSettings, original);
+        }
+    }
+
+    // ---- D6 ---------------------------------------------------------------------------------
+
+    static object SnapInSettings()
+    {
+        Type type = typeof(OfficeMasterSnapIn).Assembly.GetType("Microsoft.ManagementConsole.OfficeMaster.Properties.Settings");
+        return type.GetProperty("Default", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+    }
+
+    [Fact]
+    public void DomainCache()
+    {
+        try
+        {
+            using (Console console = OpenConsole())
+            {
+                ServerDialog d = Servers(console);
+                int listed = -1;
+                WhenOpen(f => f is ADDomainSettings, f =>
+                {
+                    Console.Click(Console.Find<CheckBox>(f, "m_enable_cache"));
+                    Press(f, "m_refresh_cache");
+                    ListView list = Console.Find<ListView>(f, "m_list");
+                    for (int i = 0; i < 300 && !Console.Find<Button>(f, "m_ok").Enabled; i++) Console.Pump(100);
+                    listed = list.Items.Count;
+                    Press(f, "m_ok");
+                });
+                console.Host.InvokeAction(d.GetString("ids_domain_cache"));
+                Console.Pump();
+                Assert.True(listed > 0, "No domain was found.");
+
+                // saved in the settings
+                object settings = SnapInSettings();
+                settings.GetType().GetMethod("Reload").Invoke(settings, null);
+                Assert.True(ADDomainSettings.GetDomainCache());
+                Assert.Contains("True##True##DC=officemaster,DC=test##officemaster.test", ((System.Collections.Specialized.StringCollection)settings.GetType().GetProperty("DomainCache").GetValue(settings)).Cast<string>());
+
+                // the next directory search (the connector's search domains) takes the cache
+                ClickServer(d, "EXSRV1");
+                DomainList used = null;
+                bool searching = true;
+                WhenOpen(f => f is UMSConnector, f =>
+                {
+                    used = Console.Field<DomainList>(f, "m_domainlist");
+                    searching = Console.Field<BackgroundWorker>(f, "m_usd_worker").IsBusy;
+                    f.Close();
+                });
+                SelectConnector(d, "Connector for UMS (EXSRV1)");
+                Menu(d, "idm_connector_properties");
+                Assert.False(searching);
+                Assert.Equal("officemaster.test", used.Cast<DomainListItem>().Single(i => i.RootDomain).FQDN);
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            object settings = SnapInSettings();
+            settings.GetType().GetProperty("DomainCacheEnabled").SetValue(settings, false);
+            settings.GetType().GetProperty("DomainCache").SetValue(settings, new System.Collections.Specialized.StringCollection());
+            settings.GetType().GetMethod("Save").Invoke(settings, null);
         }
     }
 
