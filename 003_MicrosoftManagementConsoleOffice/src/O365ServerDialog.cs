@@ -1566,6 +1566,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             this.m_connector_list.UseCompatibleStateImageBehavior = false;
             this.m_connector_list.View = System.Windows.Forms.View.Details;
             this.m_connector_list.Click += new System.EventHandler(this.OnConnectorListClick);
+            this.m_connector_list.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnMouseClick);
             // 
             // m_conn_name
             // 

@@ -249,6 +249,69 @@ public class ServerTests : IDisposable
         }
     }
 
+    [Fact]
+    public void ServersUnderSignedInTenants()
+    {
+        string file = BcsFile();
+        string tenantFile = Path.GetTempFileName();
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenant.json"), tenantFile, true);
+        Environment.SetEnvironmentVariable("O365_TENANT_FILE", tenantFile);
+        var config = new Configuration { ShowLogonDomainAsDefault = false, HideInitialConfigurationMessage = true };
+        var ads = new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeADS, DisplayName = "i14-Directory", UniqueId = "11111111-0000-0000-0000-000000000014", ADS_Username = "Administrator@officemaster.test" };
+        ads.ADS_DC.Add("127.0.0.1");
+        config.UserListTennants.Add(ads);
+        config.UserListTennants.Add(new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeO365, DisplayName = "i14-Cloud", UniqueId = "22222222-0000-0000-0000-000000000014", O365_Username = "admin@omtest.onmicrosoft.com", O365_Connector = file, O365_ConnectorName = Bcs });
+        try
+        {
+            using (var console = new Console(config))
+            using (var window = new SignInWindowAnswer("Cloud-Pa55word"))
+            {
+                // the signed-in directory tenant: its own credentials for the lists and the check
+                console.Host.SelectNode("OfficeMaster", "i14-Directory", "Sign-in");
+                Console.Pump();
+                Console.Find<TextBox>(console.Host.ResultControl, "m_password_ad").Text = "OfficeMaster-Adm1n";
+                Console.Find<Button>(console.Host.ResultControl, "m_authenticate").PerformClick();
+                Console.Pump(1000);
+                console.Host.SelectNode("OfficeMaster", "i14-Directory", "Servers");
+                Console.Pump();
+                var d = (ServerDialog)console.Host.ResultControl;
+                Assert.Contains("EXSRV1", ServerList(d).Items.Cast<ListViewItem>().Select(i => i.Text));
+                ClickServer(d, "EXSRV2");
+                Assert.Equal("ErrorConnector", Prop(Connector(d, "Connector for SMS (EXSRV2)"), "Type"));
+                Assert.Equal("FaxConnector", Prop(Connector(d, "Connector for FAX (EXSRV2)"), "Type"));
+                Assert.DoesNotContain(d.GetString("ids_basenode_addbcs"), console.Host.ActionNames);
+
+                // the cloud tenant lists its own connector file; saved to a backup from there
+                console.Host.SelectNode("OfficeMaster", "i14-Cloud", "Sign-in");
+                Console.Pump();
+                Console.Find<Button>(console.Host.ResultControl, "m_authenticate").PerformClick();
+                Console.Pump(1000);
+                console.Host.SelectNode("OfficeMaster", "i14-Cloud", "Servers");
+                Console.Pump();
+                var cloud = (O365ServerDialog)console.Host.ResultControl;
+                ListView servers = Console.Find<ListView>(cloud, "m_server_list"), connectors = Console.Find<ListView>(cloud, "m_connector_list");
+                Assert.Equal(new[] { "i14-BCSSRV" }, servers.Items.Cast<ListViewItem>().Select(i => i.Text));
+                ListViewItem connector = connectors.Items.Cast<ListViewItem>().Single();
+                Assert.Equal(Bcs, connector.Text);
+                string backup = Path.Combine(m_folder, "cloud.bak");
+                var point = new System.Drawing.Point(connector.Bounds.X + 5, connector.Bounds.Y + connector.Bounds.Height / 2);
+                Cursor.Position = connectors.PointToScreen(point);
+                Console.Invoke(connectors, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0));
+                Console.Invoke(Console.Field<ContextMenuStrip>(cloud, "connectorPropMenu"), "OnOpening", new CancelEventArgs());
+                AnswerFileDialog(backup);
+                Console.Field<ToolStripMenuItem>(cloud, "idm_connector_saveas").PerformClick();
+                Console.Pump();
+                Assert.Equal("Conn=" + Bcs, File.ReadAllLines(backup)[1]);
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("O365_TENANT_FILE", null);
+            File.Delete(tenantFile);
+        }
+    }
+
     // ---- D2, D3 -----------------------------------------------------------------------------
 
     [Fact]
