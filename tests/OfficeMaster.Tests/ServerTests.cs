@@ -644,6 +644,18 @@ public class ServerTests : IDisposable
                     Console.Find<TextBox>(ex, "m_value").Text = "25";
                     Press(ex, "m_set");
                     Assert.Contains("##DEL=25##", ReadSettings(UmsSettings));
+                    // a user/global attribute is refused; an unknown name is written and listed
+                    List<string> refused = AnswerMessageBoxes(DialogResult.OK);
+                    attr.Text = "SID";
+                    Console.Find<TextBox>(ex, "m_value").Text = "i14";
+                    Press(ex, "m_set");
+                    Assert.Equal(new[] { d.GetString("ids_error") }, refused);
+                    Assert.DoesNotContain("SID=", ReadSettings(UmsSettings));
+                    attr.Text = "I14";
+                    Console.Find<TextBox>(ex, "m_value").Text = "1";
+                    Press(ex, "m_set");
+                    Assert.EndsWith("##I14=1", ReadSettings(UmsSettings));
+                    Assert.Contains("I14", attr.Items.Cast<string>());
                     Press(ex, "m_ok");
                 });
                 Console.Pump();
