@@ -495,16 +495,34 @@ public class ServerTests : IDisposable
                 ClickServer(d, "EXSRV1");
                 DomainList used = null;
                 bool searching = true;
+                List<string> trusts = null, chosen = null;
                 WhenOpen(f => f is UMSConnector, f =>
                 {
                     used = Console.Field<DomainList>(f, "m_domainlist");
                     searching = Console.Field<BackgroundWorker>(f, "m_usd_worker").IsBusy;
+                    // the trust browser lists the forest's domains and their trusts
+                    WhenOpen(b => b is ADSDomainTrustBrowser, b =>
+                    {
+                        TreeView tree = Console.Find<TreeView>(b, "m_tree");
+                        for (int i = 0; i < 300 && tree.Nodes[0].Nodes.Count == 0; i++) Console.Pump(100);
+                        trusts = Descendants(tree.Nodes).Select(n => n.Text).ToList();
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        Press(b, "m_ok");
+                    });
+                    ToolStripButton add = Console.Field<ToolStripButton>(f, "m_add_domain");
+                    for (Control c = add.Owner; c != null; c = c.Parent)
+                        if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+                    Console.Pump(100);
+                    add.PerformClick();
+                    chosen = Console.Find<ListView>(f, "m_usd_list").Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
                     f.Close();
                 });
                 SelectConnector(d, "Connector for UMS (EXSRV1)");
                 Menu(d, "idm_connector_properties");
                 Assert.False(searching);
                 Assert.Equal("officemaster.test", used.Cast<DomainListItem>().Single(i => i.RootDomain).FQDN);
+                Assert.Contains("officemaster.test", trusts);
+                Assert.Contains("officemaster.test", chosen);
                 Assert.Empty(console.Host.Errors);
             }
         }
