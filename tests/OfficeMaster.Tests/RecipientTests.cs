@@ -20,7 +20,7 @@ public class RecipientTests : IDisposable
     private const string InstallUtil = "/usr/lib/mono/4.5/installutil.exe ";
     private static readonly string Domain = new Fadsi2().GetCurrentDomain();
     private static readonly string Ou = "OU=i12-recipients,OU=OfficeMaster," + Domain;
-    private static readonly string User = "CN=i12-user," + Ou, Contact = "CN=i12-contact," + Ou, Group = "CN=i12-group," + Ou;
+    private static readonly string User = "CN=i12-user," + Ou, Contact = "CN=i12-contact," + Ou, Group = "CN=i12-group," + Ou, Group2 = "CN=i12-group2," + Ou;
     private static readonly string Folder = "CN=i12-folder,CN=Microsoft Exchange System Objects," + Domain;
 
     public RecipientTests()
@@ -33,6 +33,7 @@ public class RecipientTests : IDisposable
         Ldif("add", Contact, "objectClass: contact", "displayName: i12 Contact", "mail: i12-contact@partner.example",
             "proxyAddresses: SMTP:i12-contact@partner.example");
         Ldif("add", Group, "objectClass: group", "sAMAccountName: i12-group", "displayName: i12 Group", "member: " + User);
+        Ldif("add", Group2, "objectClass: group", "sAMAccountName: i12-group2", "displayName: i12 Group2");
         Ldif("add", Folder, "objectClass: publicFolder", "displayName: i12 Folder", "mailNickname: i12-folder",
             "proxyAddresses: SMTP:i12-folder@officemaster.test");
     }
@@ -108,17 +109,28 @@ public class RecipientTests : IDisposable
         Console.Pump(100);
         console.Host.InvokeAction(action);
         Console.Pump();
+        Assert.Empty(Failures);
     }
+
+    private static readonly List<Exception> Failures = new List<Exception>();
 
     /// <summary>Answers the dialog of type T once its loading is done (its OK button enabled).</summary>
     private static void WhenReady<T>(Action<T> answer) where T : Form
     {
         Console.WhenOpen<T>(form =>
         {
-            Button ok = Console.Field<Button>(form, "m_ok");
+            Button ok = Console.Find<Button>(form, "m_ok");
             for (int i = 0; i < 300 && !ok.Enabled; i++)
                 Console.Pump(100);
-            answer(form);
+            try
+            {
+                answer(form);
+            }
+            catch (Exception ex)
+            {
+                Failures.Add(ex);
+                form.Close();
+            }
         });
     }
 
@@ -149,6 +161,7 @@ public class RecipientTests : IDisposable
             if (edit.Visible)
                 Console.Find<Button>(edit, "m_cancel").PerformClick();
         });
+        Shown(Console.Find<ListView>(dialog, "m_list_proxyAddresses"));
         Console.Field<ToolStripButton>(dialog, "m_address_add").PerformClick();
         Console.Pump();
     }
@@ -158,12 +171,14 @@ public class RecipientTests : IDisposable
     {
         Console.WhenOpen<ADsBrowser>(browser =>
         {
+            Console.Field<TabControl>(browser, "m_tabpages").SelectedIndex = 1;
+            Console.Pump(100);
             Console.Field<TextBox>(browser, "m_name").Text = name;
             Console.Field<Button>(browser, "m_find_button").PerformClick();
             for (int i = 0; i < 100 && Console.Field<ListView>(browser, "m_result_list").Items.Count == 0; i++)
                 Console.Pump(100);
-            Console.Field<TabControl>(browser, "m_tabpages").SelectedIndex = 1;
             Console.Field<ListView>(browser, "m_result_list").Items[0].Selected = true;
+            Console.Click(Console.Field<ListView>(browser, "m_result_list"));
             Console.Field<Button>(browser, "m_open").PerformClick();
         });
     }
@@ -210,6 +225,219 @@ public class RecipientTests : IDisposable
             {
                 if (saved == null) key.DeleteValue("MaxRecipients", false); else key.SetValue("MaxRecipients", saved);
             }
+        }
+    }
+
+    /// <summary>Brings the tab holding the control to the front, as a user's click on the tab does.</summary>
+    private static T Shown<T>(T control) where T : Control
+    {
+        for (Control c = control; c != null; c = c.Parent)
+            if (c is TabPage)
+                ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+        Console.Pump(100);
+        return control;
+    }
+
+    private static string DN(ListViewItem item)
+    {
+        return (string)item.GetType().GetProperty("DN").GetValue(item);
+    }
+
+    [Fact]
+    public void UserEditedInItsPropertiesAndDetails()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            WhenReady<UserProperties>(form =>
+            {
+                Console.Find<TextBox>(form, "m_displayName").Text = "i12 User Edited";
+                AddAddress(form, "FAX", "+4930555111");
+                ListView memberOf = Shown(Console.Find<ListView>(form, "m_list_memberOf"));
+                memberOf.Items.Cast<ListViewItem>().Single(i => DN(i) == Group).Selected = true;
+                Console.Field<ToolStripButton>(form, "m_memberOf_remove").PerformClick();
+                Browse("i12-group2");
+                Console.Field<ToolStripButton>(form, "m_memberOf_add").PerformClick();
+                Console.Find<TextBox>(form, "m_vpn").Text = "4711";
+                WhenReady<DetailsDialog>(details =>
+                {
+                    Console.Find<TextBox>(details, "m_cnr").Text = "+4930999";
+                    Console.Find<Button>(details, "m_ok").PerformClick();
+                });
+                Shown(Console.Find<Button>(form, "m_details")).PerformClick();
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 User", "Properties");
+
+            Assert.Equal(new[] { "i12 User Edited" }, Read(User, "displayName"));
+            Assert.Contains("FAX:+4930555111", Read(User, "proxyAddresses"));
+            Assert.Equal(new[] { Group2 }, Read(User, "memberOf"));
+            string chain = Read(User, "extensionAttribute15").Single();
+            Assert.Contains("CNR=+4930999", chain.Split(new[] { "##" }, StringSplitOptions.None));
+            Assert.Contains("VPN=4711", chain.Split(new[] { "##" }, StringSplitOptions.None));
+
+            string[] shown = null;
+            WhenReady<UserProperties>(form =>
+            {
+                shown = new[] { Console.Find<TextBox>(form, "m_displayName").Text, Console.Find<ListView>(form, "m_list_memberOf").Items[0].Text }
+                    .Concat(Console.Find<ListView>(form, "m_list_proxyAddresses").Items.Cast<ListViewItem>().Select(i => i.Text)).ToArray();
+                Console.Find<Button>(form, "m_cancel").PerformClick();
+            });
+            Act(console, list, "i12 User Edited", "Properties");
+            Assert.Equal("i12 User Edited", shown[0]);
+            Assert.Equal("i12-group2", shown[1]);
+            Assert.Contains("+4930555111", shown);
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    [Fact]
+    public void ContactAndPublicFolderEditedInTheirProperties()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            WhenReady<UserProperties>(form =>
+            {
+                Console.Find<TextBox>(form, "m_displayName").Text = "i12 Contact Edited";
+                Console.Find<TextBox>(form, "m_l").Text = "Hamburg";
+                AddAddress(form, "FAX", "+4940555999");
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 Contact", "Properties");
+            Assert.Equal(new[] { "i12 Contact Edited" }, Read(Contact, "displayName"));
+            Assert.Equal(new[] { "Hamburg" }, Read(Contact, "l"));
+            Assert.Contains("FAX:+4940555999", Read(Contact, "proxyAddresses"));
+
+            WhenReady<UserProperties>(form =>
+            {
+                Console.Find<TextBox>(form, "m_mailNickname").Text = "i12-folder-edited";
+                AddAddress(form, "VOX", "+4930555222");
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 Folder", "Properties");
+            Assert.Equal(new[] { "i12-folder-edited" }, Read(Folder, "mailNickname"));
+            Assert.Contains("VOX:+4930555222", Read(Folder, "proxyAddresses"));
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    /// <summary>An empty address, one another recipient holds and one already in the list are refused.</summary>
+    [Fact]
+    public void EmptyTakenAndRepeatedAddressesAreRefused()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            List<string> messages = Messages();
+            int shownAddresses = -1;
+            WhenReady<UserProperties>(form =>
+            {
+                AddAddress(form, "SMTP", "");
+                AddAddress(form, "SMTP", "bob@officemaster.test");
+                AddAddress(form, "SMTP", "i12-user@officemaster.test");
+                shownAddresses = Console.Find<ListView>(form, "m_list_proxyAddresses").Items.Count;
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 User", "Properties");
+            Assert.Equal(3, messages.Count);
+            Assert.Equal("The address is not valid. Enter an address in the form type:address.", messages[0]);
+            Assert.StartsWith("The address is already used by Bob Baker", messages[1]);
+            Assert.Equal("This address already exists.", messages[2]);
+            Assert.Equal(1, shownAddresses);
+            Assert.Equal(new[] { "SMTP:i12-user@officemaster.test" }, Read(User, "proxyAddresses"));
+        }
+    }
+
+    [Fact]
+    public void GroupMembersAndAddressesEdited()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            WhenReady<GroupProperties>(form =>
+            {
+                Console.Find<TextBox>(form, "m_displayName").Text = "i12 Group Edited";
+                ListView members = Shown(Console.Find<ListView>(form, "m_list_member"));
+                members.Items.Cast<ListViewItem>().Single(i => DN(i) == User).Selected = true;
+                Console.Field<ToolStripButton>(form, "m_member_remove").PerformClick();
+                Browse("i12-contact");
+                Console.Field<ToolStripButton>(form, "m_member_add").PerformClick();
+                AddAddress(form, "SMTP", "i12-group@officemaster.test");
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 Group", "Properties");
+            Assert.Equal(new[] { "i12 Group Edited" }, Read(Group, "displayName"));
+            Assert.Equal(new[] { Contact }, Read(Group, "member"));
+            Assert.Contains("SMTP:i12-group@officemaster.test", Read(Group, "proxyAddresses"));
+
+            string[] shown = null;
+            WhenReady<GroupProperties>(form =>
+            {
+                shown = Console.Find<ListView>(form, "m_list_member").Items.Cast<ListViewItem>().Select(DN).ToArray();
+                Console.Find<Button>(form, "m_cancel").PerformClick();
+            });
+            Act(console, list, "i12 Group Edited", "Properties");
+            Assert.Equal(new[] { Contact }, shown);
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    [Fact]
+    public void ContainerEditedInItsProperties()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            string[] listed = null;
+            WhenReady<FolderProperties>(form =>
+            {
+                listed = Console.Find<ListView>(form, "m_userlist").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Console.Find<TextBox>(form, "m_description").Text = "i12 container";
+                Console.Find<TextBox>(form, "m_l").Text = "Berlin";
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12-recipients", "Properties");
+            Assert.Contains("i12-user", listed);
+            Assert.Equal(new[] { "i12 container" }, Read(Ou, "description"));
+            Assert.Equal(new[] { "Berlin" }, Read(Ou, "l"));
+
+            string shown = null;
+            WhenReady<FolderProperties>(form =>
+            {
+                shown = Console.Find<TextBox>(form, "m_description").Text;
+                Console.Find<Button>(form, "m_cancel").PerformClick();
+            });
+            Act(console, list, "i12-recipients", "Properties");
+            Assert.Equal("i12 container", shown);
+            Assert.Empty(console.Host.Errors);
+        }
+    }
+
+    /// <summary>Passwords that differ are refused; then the password is set and the disabled user enabled.</summary>
+    [Fact]
+    public void PasswordResetEnablesTheUser()
+    {
+        ADUserListDialog list;
+        using (Console console = OpenRecipients(out list))
+        {
+            List<string> messages = Messages();
+            WhenReady<ADResetPassword>(form =>
+            {
+                Console.Find<TextBox>(form, "m_pwd1").Text = "i12-Pa55word-1";
+                Console.Find<TextBox>(form, "m_pwd2").Text = "i12-Pa55word-2";
+                Console.Find<Button>(form, "m_ok").PerformClick();
+                Console.Pump();
+                Console.Find<TextBox>(form, "m_pwd2").Text = "i12-Pa55word-1";
+                Console.Find<CheckBox>(form, "m_unlock").Checked = true;
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 User", "Reset password");
+            Assert.Equal(new[] { "The passwords do not match." }, messages);
+            Assert.Equal(new[] { "512" }, Read(User, "userAccountControl"));
+            var user = new Fadsi2();
+            user.SetCredentials(User, "i12-Pa55word-1");
+            Assert.True(user.TestConnection());
         }
     }
 }
