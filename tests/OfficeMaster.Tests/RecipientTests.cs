@@ -38,8 +38,13 @@ public class RecipientTests : IDisposable
             "proxyAddresses: SMTP:i12-folder@officemaster.test");
     }
 
+    private Timer messageTimer;
+
     public void Dispose()
     {
+        if (messageTimer != null)
+            messageTimer.Dispose();
+        Failures.Clear();
         RemoveObjects();
         StandaloneSnapInTests.Run("mono", InstallUtil + "/u " + Path.GetFileName(Assembly), Path.GetDirectoryName(Assembly));
     }
@@ -135,10 +140,10 @@ public class RecipientTests : IDisposable
     }
 
     /// <summary>Collects the text of each message box that opens, and closes it with its button.</summary>
-    private static List<string> Messages()
+    private List<string> Messages()
     {
         var seen = new List<string>();
-        var timer = new Timer { Interval = 100 };
+        var timer = messageTimer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
