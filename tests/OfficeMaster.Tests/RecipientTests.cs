@@ -29,7 +29,7 @@ public class RecipientTests : IDisposable
         RemoveObjects();
         Ldif("add", Ou, "objectClass: organizationalUnit");
         Ldif("add", User, "objectClass: user", "sAMAccountName: i12-user", "displayName: i12 User", "mail: i12-user@officemaster.test",
-            "proxyAddresses: SMTP:i12-user@officemaster.test", "userAccountControl: 514");
+            "proxyAddresses: SMTP:i12-user@officemaster.test", "userAccountControl: 514", "extensionAttribute15: PNC=1");
         Ldif("add", Contact, "objectClass: contact", "displayName: i12 Contact", "mail: i12-contact@partner.example",
             "proxyAddresses: SMTP:i12-contact@partner.example");
         Ldif("add", Group, "objectClass: group", "sAMAccountName: i12-group", "displayName: i12 Group", "member: " + User);
@@ -188,6 +188,13 @@ public class RecipientTests : IDisposable
         });
     }
 
+    /// <summary>Enough recipients that a maximum of 100 cuts the list.</summary>
+    private static void MoreContacts()
+    {
+        for (int n = 0; n < 60; n++)
+            Ldif("add", "CN=i12-more-" + n + "," + Ou, "objectClass: contact");
+    }
+
     [Fact]
     public void ListRefreshesUpToTheMaximum()
     {
@@ -204,8 +211,7 @@ public class RecipientTests : IDisposable
                 Assert.Contains(Items(list).Items.Cast<ListViewItem>(), i => i.Text == "i12 Group" && i.SubItems[1].Text == "Group");
                 Assert.Contains(Items(list).Items.Cast<ListViewItem>(), i => i.Text == "i12 Folder" && i.SubItems[1].Text == "Public folder");
 
-                for (int n = 0; n < 60; n++)
-                    Ldif("add", "CN=i12-more-" + n + "," + Ou, "objectClass: contact");
+                MoreContacts();
                 console.Host.InvokeAction("Refresh");
                 Console.Pump();
                 Assert.Contains(Items(list).Items.Cast<ListViewItem>(), i => i.Text == "i12-more-59");
@@ -279,7 +285,10 @@ public class RecipientTests : IDisposable
             Assert.Equal(new[] { Group2 }, Read(User, "memberOf"));
             string chain = Read(User, "extensionAttribute15").Single();
             Assert.Contains("CNR=+4930999", chain.Split(new[] { "##" }, StringSplitOptions.None));
-            Assert.Contains("VPN=4711", chain.Split(new[] { "##" }, StringSplitOptions.None));
+            // The user needs a PIN (PNC=1), so the PIN is kept hashed.
+            string pin = chain.Split(new[] { "##" }, StringSplitOptions.None).Single(v => v.StartsWith("VPN="));
+            Assert.StartsWith("VPN=HASH1", pin);
+            Assert.DoesNotContain("4711", pin);
 
             string[] shown = null;
             WhenReady<UserProperties>(form =>
@@ -443,6 +452,52 @@ public class RecipientTests : IDisposable
             var user = new Fadsi2();
             user.SetCredentials(User, "i12-Pa55word-1");
             Assert.True(user.TestConnection());
+        }
+    }
+
+    /// <summary>A signed-in directory tenant keeps its maximum in its console entry, and its dialogs use its account.</summary>
+    [Fact]
+    public void SignedInTenantKeepsItsOwnMaximum()
+    {
+        var config = new Configuration { ShowLogonDomainAsDefault = false, HideInitialConfigurationMessage = true };
+        var tenant = new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeADS, DisplayName = "i12-Directory", UniqueId = "11111111-0000-0000-0000-000000000012", ADS_Username = "Administrator@officemaster.test" };
+        tenant.ADS_DC.Add("127.0.0.1");
+        config.UserListTennants.Add(tenant);
+        MoreContacts();
+        object before = Registry.CurrentUser.CreateSubKey(@"Software\Priroza\mmc_config").GetValue("MaxRecipients");
+        using (var console = new Console(config))
+        {
+            console.Host.SelectNode("OfficeMaster", "i12-Directory", "Sign-in");
+            Console.Pump();
+            Console.Find<TextBox>(console.Host.ResultControl, "m_password_ad").Text = "OfficeMaster-Adm1n";
+            Console.Find<Button>(console.Host.ResultControl, "m_authenticate").PerformClick();
+            Console.Pump(1000);
+            console.Host.SelectNode("OfficeMaster", "i12-Directory", "Recipients");
+            Console.Pump();
+            var list = (ADUserListDialog)console.Host.ResultControl;
+            Assert.True(Items(list).Items.Count > 110);
+
+            WhenReady<UserProperties>(form =>
+            {
+                Console.Find<TextBox>(form, "m_telephoneNumber").Text = "+4930123";
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            Act(console, list, "i12 User", "Properties");
+            Assert.Equal(new[] { "+4930123" }, Read(User, "telephoneNumber"));
+            WhenReady<ADMaxItems>(form =>
+            {
+                Console.Find<NumericUpDown>(form, "m_max").Value = 100;
+                Console.Find<Button>(form, "m_ok").PerformClick();
+            });
+            console.Host.InvokeAction("Maximum number of recipients...");
+            Console.Pump();
+            Assert.Equal(100, Console.Saved().GetItemByUniqueId(tenant.UniqueId).MaxUsers);
+            Assert.Equal(before, Registry.CurrentUser.OpenSubKey(@"Software\Priroza\mmc_config").GetValue("MaxRecipients"));
+            console.Host.InvokeAction("Refresh");
+            Console.Pump();
+            Assert.Equal(100, Items(list).Items.Count);
+
+            Assert.Empty(console.Host.Errors);
         }
     }
 }
