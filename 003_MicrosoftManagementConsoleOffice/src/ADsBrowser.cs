@@ -303,8 +303,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             this.m_result_list.Columns[1].Text = this.GetResourceString("ids_description");
             this.m_result_list.Columns[2].Text = this.GetResourceString("ids_location");
             this.m_cancel.Text = this.GetResourceString("ids_cancel");
-            this.m_tabpages.TabPages[0].Text = this.GetResourceString("ids_find_tab");
-            this.m_tabpages.TabPages[1].Text = this.GetResourceString("ids_browse_tab");
+            this.m_tabpages.TabPages[0].Text = this.GetResourceString("ids_browse_tab");
+            this.m_tabpages.TabPages[1].Text = this.GetResourceString("ids_find_tab");
             if (!this.m_fmsrv_enable)
             {
                 // Must run before InitializeDialog removes TabPages[1]. Removing a page shifts the
