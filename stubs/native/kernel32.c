@@ -14,9 +14,18 @@ typedef uint16_t wchar16;
 /* One line of the file, kept as text so that comments and layout survive a write. */
 typedef struct { char **lines; int count; } ini_file;
 
+/* Opens a Windows path: '\\' separates folders as '/' does. */
+static FILE *open_path(const char *path, const char *mode)
+{
+    char p[4096];
+    snprintf(p, sizeof p, "%s", path);
+    for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+    return fopen(p, mode);
+}
+
 static void ini_load(ini_file *f, const char *path)
 {
-    FILE *fp = fopen(path, "rb");
+    FILE *fp = open_path(path, "rb");
     char buf[8192];
     f->lines = NULL; f->count = 0;
     if (!fp) return;
@@ -31,7 +40,7 @@ static void ini_load(ini_file *f, const char *path)
 
 static int ini_save(ini_file *f, const char *path)
 {
-    FILE *fp = fopen(path, "wb");
+    FILE *fp = open_path(path, "wb");
     if (!fp) return 0;
     for (int i = 0; i < f->count; i++) fprintf(fp, "%s\r\n", f->lines[i]);
     fclose(fp);
