@@ -377,6 +377,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				// remove the folder page
 				m_main_tab.TabPages.Remove(m_page_folder);
+				m_main_tab.SelectedIndex = -1; // Mono shows no page after the selected one is removed
 				InitGroupInfo();
 			}
 			else

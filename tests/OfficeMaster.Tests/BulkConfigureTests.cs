@@ -1,0 +1,274 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.ManagementConsole.OfficeMaster;
+using Microsoft.ManagementConsole.OfficeMaster.Core;
+using Xunit;
+
+/// <summary>
+/// Recipients of the test's own under OU=i12b-Bulk (two users and a group of them, a user and a
+/// contact one level down), made over LDAP and removed again; the logon domain's recipients node.
+/// </summary>
+public static class TestRecipients
+{
+    static readonly string Realm = (Environment.GetEnvironmentVariable("AD_REALM") ?? "OFFICEMASTER.TEST").ToLowerInvariant();
+    public static readonly string Domain = "DC=" + Realm.Replace(".", ",DC=");
+    public static readonly string Ou = "OU=i12b-Bulk,OU=OfficeMaster," + Domain;
+    public static readonly string One = "CN=i12b-Bulk One," + Ou, Two = "CN=i12b-Bulk Two," + Ou, Group = "CN=i12b-Bulk Group," + Ou, Empty = "CN=i12b-Bulk Empty," + Ou;
+    public static readonly string Inner = "CN=i12b-Bulk Three,OU=Inner," + Ou, Contact = "CN=i12b-Bulk Contact,OU=Inner," + Ou;
+
+    static string Ldap(string tool, string arguments, string input = null)
+    {
+        string bind = " -x -H ldap://127.0.0.1 -D Administrator@" + Realm + " -w " + (Environment.GetEnvironmentVariable("AD_ADMIN_PASSWORD") ?? "OfficeMaster-Adm1n") + " ";
+        var info = new ProcessStartInfo(tool, bind + arguments) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        using (var p = Process.Start(info))
+        {
+            if (input != null) p.StandardInput.Write(input);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            p.WaitForExit();
+            return p.ExitCode + ":" + output;
+        }
+    }
+
+    static string User(string dn, string mail, string settings)
+    {
+        string cn = dn.Substring(3, dn.IndexOf(',') - 3);
+        return "dn: " + dn + "\nobjectClass: user\nsAMAccountName: " + cn.Replace(" ", "").Replace("-", "").ToLower() + "\ndisplayName: " + cn + "\nmail: " + mail + "\nproxyAddresses: SMTP:" + mail
+            + (settings != null ? "\nextensionAttribute15: " + settings : "") + "\n\n";
+    }
+
+    public static void Create()
+    {
+        Remove();
+        string ldif = "dn: " + Ou + "\nobjectClass: organizationalUnit\n\n"
+            + User(One, "i12b-one@officemaster.test", "VAS=de##BCO=1")
+            + User(Two, "i12b-two@officemaster.test", null)
+            + "dn: " + Group + "\nobjectClass: group\ngroupType: -2147483646\nsAMAccountName: i12bbulkgroup\ndisplayName: i12b-Bulk Group\nmember: " + One + "\nmember: " + Two + "\n\n"
+            + "dn: " + Empty + "\nobjectClass: group\ngroupType: 2\nsAMAccountName: i12bbulkempty\n\n"
+            + "dn: OU=Inner," + Ou + "\nobjectClass: organizationalUnit\n\n"
+            + User(Inner, "i12b-three@officemaster.test", null)
+            + "dn: " + Contact + "\nobjectClass: contact\ndisplayName: i12b-Bulk Contact\nmail: i12b-contact@partner.example\n\n";
+        Assert.StartsWith("0:", Ldap("ldapadd", "", ldif));
+    }
+
+    public static void Remove()
+    {
+        Ldap("ldapdelete", "-r \"" + Ou + "\"");
+    }
+
+    /// <summary>A single-valued attribute as the directory holds it, "" when unset.</summary>
+    public static string Attribute(string dn, string name)
+    {
+        string output = Ldap("ldapsearch", "-LLL -o ldif-wrap=no -s base -b \"" + dn + "\" (objectClass=*) " + name);
+        string line = output.Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
+        return line == null ? "" : line.Substring(name.Length + 2);
+    }
+
+    public static void SetAttribute(string dn, string name, string value)
+    {
+        Assert.StartsWith("0:", Ldap("ldapmodify", "", "dn: " + dn + "\nchangetype: modify\nreplace: " + name + "\n" + name + ": " + value + "\n\n"));
+    }
+
+    /// <summary>Registers the extension snap-in as the start command does.</summary>
+    public static void Register(bool install)
+    {
+        string assembly = typeof(OfficeMasterSnapIn).Assembly.Location;
+        StandaloneSnapInTests.Run("mono", "/usr/lib/mono/4.5/installutil.exe " + (install ? "" : "/u ") + Path.GetFileName(assembly), Path.GetDirectoryName(assembly));
+    }
+
+    /// <summary>Opens the logon domain's recipients node and returns its list.</summary>
+    public static ListView OpenRecipients(Console console)
+    {
+        string local = Environment.UserDomainName;
+        string[] nodes = console.Host.GetChildren(local);
+        for (int i = 0; i < 100 && nodes.Length < 3; i++)
+        {
+            Console.Pump(100);
+            nodes = console.Host.GetChildren(local);
+        }
+        console.Host.SelectNode("OfficeMaster", local, nodes[2]);
+        Console.Pump();
+        return Console.Field<ListView>(console.Host.ResultControl, "m_list");
+    }
+
+    public static void Select(ListView list, string text)
+    {
+        list.Items.Cast<ListViewItem>().Single(i => i.Text == text).Selected = true;
+        Console.Pump(100);
+    }
+
+    /// <summary>Runs the answer on the first visible form that matches, as soon as it is open.</summary>
+    public static void WhenOpen(Func<Form, bool> match, Action<Form> answer)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+            if (form == null) return;
+            timer.Stop();
+            answer(form);
+        };
+        timer.Start();
+    }
+
+    public static void Answer(DialogResult result)
+    {
+        WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box => box.DialogResult = result);
+    }
+}
+
+/// <summary>
+/// E6: the configure wizard (AdminWizard) on a group and on containers, writing the collected
+/// settings into each recipient's settings chain.
+/// </summary>
+public class BulkConfigureTests : IDisposable
+{
+    public BulkConfigureTests()
+    {
+        TestRecipients.Register(true);
+        TestRecipients.Create();
+    }
+
+    public void Dispose()
+    {
+        TestRecipients.Remove();
+        TestRecipients.Register(false);
+    }
+
+    static Configuration LogonDomain()
+    {
+        return new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true };
+    }
+
+    /// <summary>Picks the list entry of that text in one of the wizard's settings boxes.</summary>
+    static void Choose(AdminWizard wizard, string box, string text)
+    {
+        var combo = Console.Field<fenrilin.SnapInCombobox>(wizard, box);
+        combo.SetCurSel(Enumerable.Range(0, combo.GetCount()).Single(i => combo.GetItem(i).DisplayText == text));
+    }
+
+    /// <summary>Next through the pages, then Finish, confirmed; returns the log window's text.</summary>
+    static string Finish(AdminWizard wizard)
+    {
+        Button next = Console.Find<Button>(wizard, "m_next");
+        for (int i = 0; i < 10 && next.Text != "Finish"; i++) next.PerformClick();
+        TestRecipients.Answer(DialogResult.Yes);
+        next.PerformClick();
+        return Console.Field<TextBox>(wizard, "m_logwindow").Text;
+    }
+
+    [Fact]
+    public void ConfigureTheMembersOfAGroup()
+    {
+        string log = null;
+        using (var console = new Console(LogonDomain()))
+        {
+            ListView list = TestRecipients.OpenRecipients(console);
+            TestRecipients.Select(list, "i12b-Bulk Group");
+            TestRecipients.WhenOpen(f => f is AdminWizard, form =>
+            {
+                var wizard = (AdminWizard)form;
+                Assert.Equal("2 objects", Console.Field<TextBox>(wizard, "m_group_objects").Text);
+                Choose(wizard, "m_lan", "English");
+                log = Finish(wizard);
+                Console.Find<Button>(wizard, "m_cancel").PerformClick();
+            });
+            console.Host.InvokeAction("Configure...");
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Contains("Object 2 of 2 done.", log);
+        Assert.Equal("VAS=de##BCO=1##LAN=1", Chain(TestRecipients.One));
+        Assert.Contains("LAN=1", Chain(TestRecipients.Two));
+        Assert.Equal("", TestRecipients.Attribute(TestRecipients.Inner, "extensionAttribute15"));
+    }
+
+    static string Chain(string dn)
+    {
+        return TestRecipients.Attribute(dn, "extensionAttribute15");
+        }
+
+    static AdminWizard Open(string dn, string localConfigPath = "")
+    {
+        var wizard = new AdminWizard(dn, localConfigPath, false);
+        wizard.Show();
+        Console.Pump(100);
+        return wizard;
+    }
+
+    [Fact]
+    public void ContainerOneLevelOrSubtreeWithOrWithoutGroups()
+    {
+        using (AdminWizard wizard = Open(TestRecipients.Ou))
+        {
+            Assert.Equal("6 objects", Console.Field<TextBox>(wizard, "m_folder_objects").Text);
+            Choose(wizard, "m_lan", "English");
+            string log = Finish(wizard);
+            Assert.Contains("Saving group i12b-Bulk Group...", log);
+            Assert.Contains("Object 4 of 4 done.", log);
+        }
+        Assert.EndsWith("LAN=1", Chain(TestRecipients.One));
+        Assert.EndsWith("LAN=1", Chain(TestRecipients.Two));
+        Assert.Equal("", Chain(TestRecipients.Group));
+        Assert.Equal("", Chain(TestRecipients.Inner));
+
+        TestRecipients.SetAttribute(TestRecipients.One, "extensionAttribute15", "BCO=7##LAN=1");
+        using (AdminWizard wizard = Open(TestRecipients.Ou))
+        {
+            Console.Field<RadioButton>(wizard, "m_folder_sublevel").Checked = true;
+            Console.Field<CheckBox>(wizard, "m_folder_include_groups").Checked = true;
+            Choose(wizard, "m_lan", "French");
+            Assert.Contains("Object 6 of 6 done.", Finish(wizard));
+        }
+        Assert.Equal("BCO=7##LAN=2", Chain(TestRecipients.One));
+        Assert.Equal("LAN=2", Chain(TestRecipients.Group));
+        Assert.Equal("LAN=2", Chain(TestRecipients.Inner));
+        Assert.Equal("LAN=2", Chain(TestRecipients.Contact));
+    }
+
+    [Fact]
+    public void LocalBaseNodeFileNamesTheSettingsAttribute()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "i12b-" + Path.GetRandomFileName() + ".cfg");
+        var basenode = new ConfigurationPath(file);
+        basenode.OpenSystemChapter();
+        basenode.SetAttribute("UserAttributeType", "0##extensionAttribute14");
+        try
+        {
+            using (AdminWizard wizard = Open(TestRecipients.Group, file))
+            {
+                Choose(wizard, "m_lan", "English");
+                Finish(wizard);
+            }
+            Assert.Equal("LAN=1", TestRecipients.Attribute(TestRecipients.Two, "extensionAttribute14"));
+            Assert.Equal("", Chain(TestRecipients.Two));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
+    public void NothingWrittenForAnEmptyGroupOrWithoutConfirmation()
+    {
+        using (AdminWizard wizard = Open(TestRecipients.Empty))
+        {
+            Assert.Equal("No objects", Console.Field<TextBox>(wizard, "m_group_objects").Text);
+            Assert.False(Console.Find<Button>(wizard, "m_next").Enabled);
+        }
+        using (AdminWizard wizard = Open(TestRecipients.Group))
+        {
+            Choose(wizard, "m_lan", "English");
+            Button next = Console.Find<Button>(wizard, "m_next");
+            for (int i = 0; i < 10 && next.Text != "Finish"; i++) next.PerformClick();
+            TestRecipients.Answer(DialogResult.No);
+            next.PerformClick();
+            Assert.True(next.Enabled);
+        }
+        Assert.Equal("VAS=de##BCO=1", Chain(TestRecipients.One));
+        Assert.Equal("", Chain(TestRecipients.Two));
+    }
+}
