@@ -198,6 +198,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         private void OnFind(object sender, EventArgs e)
         {
             ADsFindAndConfigure find = new ADsFindAndConfigure(null, Username, Password, DomainControllers);
+            find.InitBrowser(ADRootType.rootDomain, "(|(objectClass=user)(objectClass=contact)(objectClass=group)(objectClass=publicFolder))(!(objectClass=computer))", "");
             find.LocalConfigPath = m_localconfigpath;
             find.DomainNodeConfiguration = m_domain_node;
             find.ShowDialog(this);

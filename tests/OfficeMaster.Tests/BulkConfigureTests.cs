@@ -36,7 +36,7 @@ public static class TestRecipients
     static string User(string dn, string mail, string settings)
     {
         string cn = dn.Substring(3, dn.IndexOf(',') - 3);
-        return "dn: " + dn + "\nobjectClass: user\nsAMAccountName: " + cn.Replace(" ", "").Replace("-", "").ToLower() + "\ndisplayName: " + cn + "\nmail: " + mail + "\nproxyAddresses: SMTP:" + mail
+        return "dn: " + dn + "\nobjectClass: user\nsAMAccountName: " + cn.Replace(" ", "").Replace("-", "").ToLower() + "\ndisplayName: " + cn + "\nmail: " + mail + "\nproxyAddresses: SMTP:" + mail + (settings != null ? "\nproxyAddresses: FAX:+4930999001" : "")
             + (settings != null ? "\nextensionAttribute15: " + settings : "") + "\n\n";
     }
 
@@ -270,5 +270,117 @@ public class BulkConfigureTests : IDisposable
         }
         Assert.Equal("VAS=de##BCO=1", Chain(TestRecipients.One));
         Assert.Equal("", Chain(TestRecipients.Two));
+    }
+}
+
+/// <summary>
+/// E7: find recipients in the directory from the recipients node's Find button and configure
+/// them (ADsFindAndConfigure).
+/// </summary>
+public class FindAndConfigureTests : IDisposable
+{
+    public FindAndConfigureTests()
+    {
+        TestRecipients.Register(true);
+        TestRecipients.Create();
+    }
+
+    public void Dispose()
+    {
+        TestRecipients.Remove();
+        TestRecipients.Register(false);
+    }
+
+    static string[] Find(ADsFindAndConfigure find, string text)
+    {
+        Console.Find<TextBox>(find, "m_name").Text = text;
+        Console.Find<Button>(find, "m_find_button").PerformClick();
+        return Console.Find<ListView>(find, "m_result_list").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t).ToArray();
+    }
+
+    /// <summary>
+    /// Right-clicks the row (the menu opens on it) and picks the menu entry (none: -1); tells
+    /// whether the wizard entry was offered.
+    /// </summary>
+    static bool Menu(ADsFindAndConfigure find, string row, int entry)
+    {
+        ListView list = Console.Find<ListView>(find, "m_result_list");
+        ListViewItem item = list.Items.Cast<ListViewItem>().Single(i => i.Text == row);
+        var point = new System.Drawing.Point(item.Bounds.Left + 20, item.Bounds.Top + 2);
+        list.Focus();
+        Cursor.Position = list.PointToScreen(point);
+        list.ContextMenuStrip.Show(list, point);
+        Console.Pump(100);
+        bool wizard = list.ContextMenuStrip.Items[0].Enabled;
+        if (entry < 0)
+            list.ContextMenuStrip.Close();
+        else
+            list.ContextMenuStrip.Items[entry].PerformClick();
+        return wizard;
+    }
+
+    [Fact]
+    public void FindAGroupAndConfigureItsMembers()
+    {
+        string[] found = null;
+        string log = null;
+        bool userMenu = true;
+        using (var console = new Console(new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true }))
+        {
+            TestRecipients.OpenRecipients(console);
+            TestRecipients.WhenOpen(f => f is ADsFindAndConfigure, form =>
+            {
+                var find = (ADsFindAndConfigure)form;
+                found = Find(find, "i12b-Bulk");
+                userMenu = Menu(find, "i12b-Bulk One", -1);
+                TestRecipients.WhenOpen(f => f is AdminWizard, w =>
+                {
+                    var wizard = (AdminWizard)w;
+                    var combo = Console.Field<fenrilin.SnapInCombobox>(wizard, "m_lan");
+                    combo.SetCurSel(Enumerable.Range(0, combo.GetCount()).Single(i => combo.GetItem(i).DisplayText == "French"));
+                    Button next = Console.Find<Button>(wizard, "m_next");
+                    for (int i = 0; i < 10 && next.Text != "Finish"; i++) next.PerformClick();
+                    TestRecipients.Answer(DialogResult.Yes);
+                    next.PerformClick();
+                    log = Console.Field<TextBox>(wizard, "m_logwindow").Text;
+                    Console.Find<Button>(wizard, "m_cancel").PerformClick();
+                });
+                Menu(find, "i12b-Bulk Group", 0);
+                Console.Find<Button>(find, "m_ok").PerformClick();
+            });
+            console.Host.ResultControl.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal(new[] { "i12b-Bulk Contact", "i12b-Bulk Empty", "i12b-Bulk Group", "i12b-Bulk One", "i12b-Bulk Three", "i12b-Bulk Two" }, found);
+        Assert.False(userMenu);
+        Assert.Contains("Object 2 of 2 done.", log);
+        Assert.Equal("VAS=de##BCO=1##LAN=2", TestRecipients.Attribute(TestRecipients.One, "extensionAttribute15"));
+    }
+
+    [Fact]
+    public void SearchMatchesNamesAndAddressesInEitherScope()
+    {
+        var find = new ADsFindAndConfigure(null, "", "", new System.Collections.Specialized.StringCollection());
+        find.InitBrowser(ADRootType.rootDomain, "(|(objectClass=user)(objectClass=contact)(objectClass=group)(objectClass=publicFolder))(!(objectClass=computer))", "");
+        find.Show();
+        ComboBox scope = Console.Find<ComboBox>(find, "m_scope");
+        for (int i = 0; i < 100 && scope.Items.Count < 2; i++) Console.Pump(100);
+        try
+        {
+            Assert.Equal(new[] { "i12b-Bulk One" }, Find(find, "4930999001"));
+            Assert.Equal(new[] { "i12b-Bulk Three", "i12b-Bulk Two" }, Find(find, "*i12b-Bulk T*"));
+            Assert.Empty(Find(find, "i12b-Bulk (One)"));
+
+            scope.SelectedIndex = 1;
+            Assert.Equal(new[] { "i12b-Bulk Two" }, Find(find, "i12b-Bulk Two"));
+            ListView list = Console.Find<ListView>(find, "m_result_list");
+            list.Items[0].Selected = true;
+            Console.Find<Button>(find, "m_ok").PerformClick();
+            Assert.Equal(TestRecipients.Two, find.GetObjectPath());
+        }
+        finally
+        {
+            find.Close();
+        }
     }
 }
