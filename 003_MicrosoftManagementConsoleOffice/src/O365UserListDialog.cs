@@ -208,7 +208,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             ews.EWSSSL = item.O365_SSL;
             ews.EWSIgnoreCert = !item.O365_Cert;
             ews.EWSServiceUser = m_credentials.O365Username;
-            ews.EWSPassword = m_credentials.O365Password;
+            ews.EWSPassword = item.O365_Password; // the sign-in keeps no cloud password; the tenant's entry does
             ews.EWSUseOAuth2 = GetLocalConfigPath() != "";
             if (item.O365_Connector != "")
             {

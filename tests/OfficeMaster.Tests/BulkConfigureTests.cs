@@ -114,9 +114,14 @@ public static class TestRecipients
         timer.Start();
     }
 
-    public static void Answer(DialogResult result)
+    /// <summary>Answers the next message box; its text goes to shown.</summary>
+    public static void Answer(DialogResult result, Action<string> shown = null)
     {
-        WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box => box.DialogResult = result);
+        WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
+        {
+            if (shown != null) shown((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
+            box.DialogResult = result;
+        });
     }
 }
 

@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.ManagementConsole.OfficeMaster;
+using Microsoft.ManagementConsole.OfficeMaster.Core;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>
+/// The cloud tenant's recipients in the console host, signed in as a user does: a tenant file and
+/// a store of mailbox settings of the test's own.
+/// </summary>
+public class CloudRecipientTests : IDisposable
+{
+    private readonly string m_tenant = Path.GetTempFileName();
+    private readonly string m_store = Path.Combine(Path.GetTempPath(), "i12b-ews-" + Path.GetRandomFileName());
+
+    public CloudRecipientTests()
+    {
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenant.json"), m_tenant, true);
+        Environment.SetEnvironmentVariable("O365_TENANT_FILE", m_tenant);
+        Environment.SetEnvironmentVariable("EWS_CONFIG_STORE", m_store);
+        TestRecipients.Register(true);
+    }
+
+    public void Dispose()
+    {
+        TestRecipients.Register(false);
+        Environment.SetEnvironmentVariable("O365_TENANT_FILE", null);
+        Environment.SetEnvironmentVariable("EWS_CONFIG_STORE", null);
+        File.Delete(m_tenant);
+        if (Directory.Exists(m_store)) Directory.Delete(m_store, true);
+    }
+
+    internal static Configuration CloudTenant()
+    {
+        var config = new Configuration { ShowLogonDomainAsDefault = false, HideInitialConfigurationMessage = true };
+        config.UserListTennants.Add(new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeO365, DisplayName = "i12b-Cloud", UniqueId = "22222222-0000-0000-0000-0000000012b0", O365_Username = "admin@omtest.onmicrosoft.com", O365_Password = "Cloud-Pa55word" });
+        return config;
+    }
+
+    /// <summary>Signs in to the cloud tenant (the service's window asks the password) and opens its recipients.</summary>
+    internal static O365UserListDialog SignIn(Console console)
+    {
+        using (new SignInWindowAnswer("Cloud-Pa55word"))
+        {
+            console.Host.SelectNode("OfficeMaster", "i12b-Cloud", "Sign-in");
+            Console.Pump();
+            Console.Find<Button>(console.Host.ResultControl, "m_authenticate").PerformClick();
+            Console.Pump(1000);
+        }
+        console.Host.SelectNode("OfficeMaster", "i12b-Cloud", "Recipients");
+        Console.Pump();
+        return (O365UserListDialog)console.Host.ResultControl;
+    }
+
+    static ListView List(O365UserListDialog dialog)
+    {
+        return Console.Field<ListView>(dialog, "m_list");
+    }
+
+    static string[] Names(O365UserListDialog dialog)
+    {
+        return List(dialog).Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).OrderBy(n => n).ToArray();
+    }
+
+    JObject Recipient(string name)
+    {
+        return JObject.Parse(File.ReadAllText(m_tenant))["Recipients"].Cast<JObject>().Single(r => (string)r["Name"] == name);
+    }
+
+    void ChangeTenant(Action<JObject> change)
+    {
+        JObject data = JObject.Parse(File.ReadAllText(m_tenant));
+        change(data);
+        File.WriteAllText(m_tenant, data.ToString());
+    }
+
+    // ---- E1 ----
+
+    [Fact]
+    public void BrowseAndRefreshTheCloudRecipients()
+    {
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            Assert.Equal(new[] { "Anna Berg|User", "Carl Doe|User", "Eva Field|Contact", "Support Folder|Public folder" }, Names(recipients));
+
+            ChangeTenant(t => t["Recipients"].Cast<JObject>().Single(r => (string)r["Name"] == "Carl Doe")["DisplayName"] = "Carl Doe-Renamed");
+            console.Host.InvokeAction("Refresh");
+            Console.Pump();
+            Assert.Contains("Carl Doe-Renamed|User", Names(recipients));
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+    }
+
+    /// <summary>Selects the entry and runs its selection action; answer works the dialog it opens.</summary>
+    static void Act<T>(Console console, O365UserListDialog recipients, string name, string action, Action<T> answer) where T : Form
+    {
+        List(recipients).Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
+        Console.Pump(100);
+        TestRecipients.WhenOpen(f => f is T, f => answer((T)f));
+        console.Host.InvokeAction(action);
+        Console.Pump();
+    }
+
+    static void ResetPassword(O365ResetPassword dialog, string password, string confirm, Action<string> shown)
+    {
+        Console.Field<TextBox>(dialog, "m_password").Text = password;
+        Console.Field<TextBox>(dialog, "m_confirm").Text = confirm;
+        Console.Field<CheckBox>(dialog, "m_change").Checked = true;
+        TestRecipients.Answer(DialogResult.OK, shown);
+        Console.Field<Button>(dialog, "m_ok").PerformClick();
+    }
+
+    // ---- E10, E11 ----
+
+    [Fact]
+    public void ResetACloudUsersPassword()
+    {
+        string shown = null;
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            Act<O365ResetPassword>(console, recipients, "Anna Berg", "Reset password", dialog => ResetPassword(dialog, "New-Pa55word-1", "New-Pa55word-1", t => shown = t));
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal("The password was set.", shown);
+        Assert.Equal("New-Pa55word-1", (string)Recipient("Anna Berg")["Password"]);
+        Assert.True((bool)Recipient("Anna Berg")["ForceChangePassword"]);
+    }
+
+    [Fact]
+    public void RotateACloudUsersPassword()
+    {
+        string shown = null;
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            Act<O365PasswordRotation>(console, recipients, "Carl Doe", "Password rotation", dialog =>
+            {
+                Console.Field<CheckBox>(dialog, "m_never_expires").Checked = true;
+                TestRecipients.Answer(DialogResult.OK, t => shown = t);
+                Console.Field<Button>(dialog, "m_ok").PerformClick();
+            });
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal("The password rotation was set up.", shown);
+        Assert.True((bool)Recipient("Carl Doe")["PasswordNeverExpires"]);
+    }
+
+    [Fact]
+    public void PasswordDialogsKeepUnmatchedOrRefusedChangesOpen()
+    {
+        var shown = new System.Collections.Generic.List<string>();
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            Act<O365ResetPassword>(console, recipients, "Anna Berg", "Reset password", dialog =>
+            {
+                ResetPassword(dialog, "New-Pa55word-1", "New-Pa55word-2", shown.Add);
+                Console.Pump();
+                Assert.True(dialog.Visible);
+                ChangeTenant(t => t["Recipients"].Cast<JObject>().Single(r => (string)r["Name"] == "Anna Berg").Remove());
+                ResetPassword(dialog, "New-Pa55word-1", "New-Pa55word-1", shown.Add);
+                Console.Pump();
+                Assert.True(dialog.Visible);
+                Console.Field<Button>(dialog, "m_cancel").PerformClick();
+            });
+            Act<O365PasswordRotation>(console, recipients, "Anna Berg", "Password rotation", dialog =>
+            {
+                TestRecipients.Answer(DialogResult.OK, shown.Add);
+                Console.Field<Button>(dialog, "m_ok").PerformClick();
+                Console.Pump();
+                Assert.True(dialog.Visible);
+                Console.Field<Button>(dialog, "m_cancel").PerformClick();
+            });
+            List(recipients).Items.Cast<ListViewItem>().Single(i => i.Text == "Eva Field").Selected = true;
+            Console.Pump(100);
+            Assert.DoesNotContain("Reset password", console.Host.ActionNames);
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal(3, shown.Count);
+        Assert.Equal("The passwords do not match.", shown[0]);
+        Assert.StartsWith("The password could not be set.", shown[1]);
+        Assert.Contains("User Not Found.", shown[1]);
+        Assert.StartsWith("The password rotation could not be set up.", shown[2]);
+        Assert.Contains("User Not Found.", shown[2]);
+    }
+}
