@@ -685,6 +685,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 		}
 		private void OnSelchange(object sender, System.EventArgs e)
 		{
+			m_ok.Enabled = m_result_list.SelectedItems.Count > 0;
 
 		}
 		private void OnOK(object sender, System.EventArgs e)

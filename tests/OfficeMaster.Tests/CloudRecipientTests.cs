@@ -188,4 +188,117 @@ public class CloudRecipientTests : IDisposable
         Assert.StartsWith("The password rotation could not be set up.", shown[2]);
         Assert.Contains("User Not Found.", shown[2]);
     }
+
+    // ---- E8, E4 (cloud group), jalribexad ----
+
+    /// <summary>Opens Find on the recipients node; work runs on the finder once it is open.</summary>
+    static void Find(Console console, Action<MailboxFindAndConfigure> work)
+    {
+        TestRecipients.WhenOpen(f => f is MailboxFindAndConfigure, f => work((MailboxFindAndConfigure)f));
+        console.Host.ResultControl.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
+    }
+
+    /// <summary>Searches and double-clicks the found entry; returns the dialog that opens for it.</summary>
+    static T Open<T>(MailboxFindAndConfigure find, string text, string name) where T : Form
+    {
+        Console.Field<TextBox>(find, "m_find_text").Text = text;
+        Button button = Console.Field<Button>(find, "m_find");
+        button.PerformClick();
+        for (int i = 0; i < 100 && !button.Enabled; i++) Console.Pump(100);
+        ListView list = Console.Field<ListView>(find, "m_result_list");
+        list.Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
+        Console.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+        Console.Pump();
+        return Application.OpenForms.OfType<T>().Single();
+    }
+
+    static void ChooseVoiceLog(UserProperties properties, string text)
+    {
+        var tabs = Console.Field<TabControl>(properties, "m_main_tab");
+        tabs.SelectedTab = Console.Field<TabPage>(properties, "m_tab_om");
+        Console.Pump();
+        var combo = Console.Field<fenrilin.SnapInCombobox>(properties, "m_vlg");
+        combo.SetCurSel(Enumerable.Range(0, combo.GetCount()).Single(i => combo.GetItem(i).DisplayText == text));
+    }
+
+    [Fact]
+    public void FindAMailboxAndConfigureIt()
+    {
+        string readBack = null;
+        using (var console = new Console(CloudTenant()))
+        {
+            SignIn(console);
+            Find(console, find =>
+            {
+                UserProperties properties = Open<UserProperties>(find, "Anna", "Anna Berg");
+                ChooseVoiceLog(properties, "Only messages");
+                Console.Field<Button>(properties, "m_ok").PerformClick();
+                Console.Pump();
+
+                properties = Open<UserProperties>(find, "Anna", "Anna Berg");
+                Console.Field<TabControl>(properties, "m_main_tab").SelectedTab = Console.Field<TabPage>(properties, "m_tab_om");
+                Console.Pump();
+                var combo = Console.Field<fenrilin.SnapInCombobox>(properties, "m_vlg");
+                readBack = combo.GetItem(combo.GetCurSel()).DisplayText;
+                Console.Field<Button>(properties, "m_cancel").PerformClick();
+                Console.Field<Button>(find, "m_ok").PerformClick();
+            });
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Contains("VLG=1", File.ReadAllText(Path.Combine(m_store, "anna.berg@omtest.example")));
+        Assert.Equal("Only messages", readBack);
+    }
+
+    [Fact]
+    public void ChangeACloudGroupsMembers()
+    {
+        using (var console = new Console(CloudTenant()))
+        {
+            SignIn(console);
+            Find(console, find =>
+            {
+                GroupProperties group = Open<GroupProperties>(find, "Sales", "Sales Team");
+                Console.Field<TabControl>(group, "m_main_tab").SelectedTab = Console.Field<TabPage>(group, "m_tab_member");
+                for (int i = 0; i < 50 && Console.Field<ListView>(group, "m_list_member").Items.Count == 0; i++) Console.Pump(100);
+                ListView members = Console.Field<ListView>(group, "m_list_member");
+                Assert.Equal(new[] { "Anna Berg" }, members.Items.Cast<ListViewItem>().Select(m => m.Text));
+                TestRecipients.WhenOpen(f => f is MailboxBrowser, f =>
+                {
+                    Console.Field<TextBox>(f, "m_find_text").Text = "Carl";
+                    Console.Field<Button>(f, "m_find").PerformClick();
+                    ListView found = Console.Field<ListView>(f, "m_result_list");
+                    for (int i = 0; i < 100 && found.Items.Count == 0; i++) Console.Pump(100);
+                    found.Items[0].Selected = true;
+                    Console.Pump(100);
+                    Console.Field<Button>(f, "m_ok").PerformClick();
+                });
+                Console.Field<ToolStripButton>(group, "m_member_add").PerformClick();
+                Console.Pump();
+                members.Items.Cast<ListViewItem>().Single(m => m.Text == "Anna Berg").Selected = true;
+                Console.Field<ToolStripButton>(group, "m_member_remove").PerformClick();
+                Console.Field<Button>(group, "m_ok").PerformClick();
+                Console.Pump();
+                find.Close();
+            });
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal(new[] { "Carl Doe" }, Recipient("Sales Team")["Members"].Select(m => (string)m));
+    }
+
+    [Fact]
+    public void CloudSettingsRefusedForAWrongPassword()
+    {
+        var shown = new System.Collections.Generic.List<string>();
+        Configuration config = CloudTenant();
+        config.UserListTennants[0].O365_Password = "Wrong-Pa55word";
+        using (var console = new Console(config))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            TestRecipients.Answer(DialogResult.OK, shown.Add);
+            Act<UserProperties>(console, recipients, "Anna Berg", "Properties", p => Console.Field<Button>(p, "m_cancel").PerformClick());
+        }
+        Assert.Single(shown);
+        Assert.Contains("401", shown[0]);
+        Assert.False(Directory.Exists(m_store) && Directory.GetFiles(m_store).Length > 0);
+    }
 }
