@@ -2605,7 +2605,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 {
                     if (extended_sid_set.CharCount < (currentvalue.Length))
                     {
-                        currentvalue = currentvalue.Substring(currentvalue.Length - extended_sid_set.CharCount - 1);
+                        currentvalue = currentvalue.Substring(currentvalue.Length - extended_sid_set.CharCount);
                     }
                 }
                 else if (extended_sid_set.StartPoint == 0)

@@ -257,6 +257,29 @@ public class BulkConfigureTests : IDisposable
     }
 
     [Fact]
+    public void IndividualSenderIdFromEachMembersFaxAddress()
+    {
+        using (AdminWizard wizard = Open(TestRecipients.Group))
+        {
+            TestRecipients.WhenOpen(f => f is CSIDEx, f =>
+            {
+                Console.Field<TextBox>(f, "m_prefix").Text = "+49 30 555";
+                Console.Field<ComboBox>(f, "m_extension_index").SelectedIndex = 6;
+                Console.Field<TextBox>(f, "m_default_extension").Text = "0";
+                Console.Field<RadioButton>(f, "m_partly_extension").Checked = true;
+                Console.Field<DomainUpDown>(f, "m_chars").SelectedIndex = 17;
+                Console.Field<ComboBox>(f, "m_from").SelectedIndex = 0;
+                Console.Field<Button>(f, "m_ok").PerformClick();
+            });
+            Console.Find<Button>(wizard, "m_next").PerformClick();
+            Console.Field<Button>(wizard, "m_brs_sid").PerformClick();
+            Finish(wizard);
+        }
+        Assert.Equal("VAS=de##BCO=1##SID=+49 30 555001", Chain(TestRecipients.One));
+        Assert.Equal("SID=+49 30 5550", Chain(TestRecipients.Two));
+    }
+
+    [Fact]
     public void NothingWrittenForAnEmptyGroupOrWithoutConfirmation()
     {
         using (AdminWizard wizard = Open(TestRecipients.Empty))
