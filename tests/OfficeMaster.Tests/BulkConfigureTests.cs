@@ -15,7 +15,7 @@ public static class TestRecipients
 {
     static readonly string Realm = (Environment.GetEnvironmentVariable("AD_REALM") ?? "OFFICEMASTER.TEST").ToLowerInvariant();
     public static readonly string Domain = "DC=" + Realm.Replace(".", ",DC=");
-    public static readonly string Ou = "OU=i12b-Bulk,OU=OfficeMaster," + Domain;
+    public static readonly string Ou = "OU=i12b-Bulk," + Domain;
     public static readonly string One = "CN=i12b-Bulk One," + Ou, Two = "CN=i12b-Bulk Two," + Ou, Group = "CN=i12b-Bulk Group," + Ou, Empty = "CN=i12b-Bulk Empty," + Ou;
     public static readonly string Inner = "CN=i12b-Bulk Three,OU=Inner," + Ou, Contact = "CN=i12b-Bulk Contact,OU=Inner," + Ou;
 
