@@ -6,8 +6,9 @@
  * The web service is played against the cloud tenant file (O365_TENANT_FILE, default tenant.json
  * beside this library): the service account must be the file's admin with its password (OAuth:
  * its tenant id, the admin as application id and the password as secret), and the address must be
- * one of the file's recipients. Each mailbox's configuration chain ("KEY=value##KEY=value") is
- * kept in a file of its own in the store folder that EWS_CONFIG_STORE names (default
+ * one of the file's recipients (any of its addresses). Each mailbox's configuration chain
+ * ("KEY=value##KEY=value") is kept in a file of its own, named by the mailbox's primary address,
+ * in the store folder that EWS_CONFIG_STORE names (default
  * /var/tmp/officemaster-ews). Errors fill the text and the Windows error code the callers read;
  * a mailbox with no chain yet reports ERROR_NOTFOUND. */
 #define _GNU_SOURCE
@@ -87,8 +88,9 @@ static const char *json_string(const char *from, const char *name, char *out, si
     return end;
 }
 
-/* Whether a recipient of the file has this address, as a quoted string value or a proxy address. */
-static int holds_recipient(const char *tenant, const char *address)
+/* Finds the recipient of the file that has this address, as a quoted string value or a proxy
+ * address, and copies its primary address (the mailbox's key in the store) into primary. */
+static int find_recipient(const char *tenant, const char *address, char *primary, size_t size)
 {
     const char *p = strstr(tenant, "\"Recipients\"");
     size_t n = strlen(address);
@@ -96,17 +98,24 @@ static int holds_recipient(const char *tenant, const char *address)
         return 0;
     for (; (p = strchr(p, '"')) != NULL; p++)
     {
-        const char *value = p + 1, *colon = strchr(value, ':');
+        const char *value = p + 1, *colon = strchr(value, ':'), *start;
         if (colon && colon < value + 6 && colon < strchr(value, '"'))
             value = colon + 1;
-        if (strncasecmp(value, address, n) == 0 && value[n] == '"')
-            return 1;
+        if (strncasecmp(value, address, n) != 0 || value[n] != '"')
+            continue;
+        for (start = p; start > tenant && *start != '{'; start--)
+            ;
+        json_string(start, "PrimarySmtpAddress", primary, size);
+        if (!primary[0] || strchr(primary, '/'))
+            snprintf(primary, size, "%s", address);
+        return 1;
     }
     return 0;
 }
 
 /* The account checks of the web service. tenantId NULL: a basic logon. */
-static int logon(result *r, const char *tenant, const char *tenantId, const char *user, const char *password, const char *address)
+static int logon(result *r, const char *tenant, const char *tenantId, const char *user, const char *password, const char *address,
+                 char *primary, size_t size)
 {
     char admin[256], secret[256], id[128];
     const char *block = strstr(tenant, "\"Admin\"");
@@ -117,7 +126,7 @@ static int logon(result *r, const char *tenant, const char *tenantId, const char
         fail(r, ERROR_LOGON_FAILURE, "AADSTS90002: Tenant '%s' not found.", tenantId);
     else if (!user || !password || strcasecmp(user, admin) != 0 || strcmp(password, secret) != 0)
         fail(r, ERROR_LOGON_FAILURE, "The request failed with HTTP status 401: Unauthorized (%s).", user);
-    else if (!address || strchr(address, '/') || !holds_recipient(tenant, address))
+    else if (!address || !find_recipient(tenant, address, primary, size))
         fail(r, ERROR_NO_SUCH_USER, "The SMTP address has no mailbox associated with it (%s).", address);
     else
         return 1;
@@ -139,7 +148,7 @@ static void store_path(const char *address, char *path, size_t size)
 static int get_chain(const char *tenantId, const char *user, const char *password, const char *address,
                      char *chain, int cch, char *errorText, int ccErrorText, unsigned *errorCode)
 {
-    char text[1024] = "", path[4096];
+    char text[1024] = "", path[4096], primary[512];
     result r = { text, 0 };
     char *tenant = tenant_file(), *data = NULL;
     int ret = -1;
@@ -147,9 +156,9 @@ static int get_chain(const char *tenantId, const char *user, const char *passwor
         chain[0] = 0;
     if (!tenant)
         fail(&r, ERROR_FILE_NOT_FOUND, "The tenant file cannot be read.%s", NULL);
-    else if (logon(&r, tenant, tenantId, user, password, address))
+    else if (logon(&r, tenant, tenantId, user, password, address, primary, sizeof(primary)))
     {
-        store_path(address, path, sizeof(path));
+        store_path(primary, path, sizeof(path));
         if (!(data = read_file(path)))
             fail(&r, ERROR_NOTFOUND, "Element not found.%s", NULL), ret = 0;
         else if ((int)strlen(data) >= cch)
@@ -170,7 +179,7 @@ static int get_chain(const char *tenantId, const char *user, const char *passwor
 static int set_chain(const char *tenantId, const char *user, const char *password, const char *address,
                      const char *chain, char *errorText, int ccErrorText, unsigned *errorCode)
 {
-    char text[1024] = "", path[4096];
+    char text[1024] = "", path[4096], primary[512];
     result r = { text, 0 };
     char *tenant = tenant_file();
     struct stat st;
@@ -178,9 +187,9 @@ static int set_chain(const char *tenantId, const char *user, const char *passwor
     int ret = -1;
     if (!tenant)
         fail(&r, ERROR_FILE_NOT_FOUND, "The tenant file cannot be read.%s", NULL);
-    else if (logon(&r, tenant, tenantId, user, password, address))
+    else if (logon(&r, tenant, tenantId, user, password, address, primary, sizeof(primary)))
     {
-        store_path(address, path, sizeof(path));
+        store_path(primary, path, sizeof(path));
         ret = stat(path, &st) == 0 ? 3 : 2;
         if (!(fp = fopen(path, "wb")))
             fail(&r, ERROR_WRITE_FAULT, "The configuration cannot be stored: %s", strerror(errno)), ret = -1;
