@@ -120,7 +120,7 @@ public static class TestRecipients
         WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
         {
             if (shown != null) shown((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
-            box.DialogResult = result;
+            box.BeginInvoke((Action)(() => box.DialogResult = result)); // on the box's own thread
         });
     }
 }
