@@ -285,20 +285,31 @@ public class CloudRecipientTests : IDisposable
         Assert.Equal(new[] { "Carl Doe" }, Recipient("Sales Team")["Members"].Select(m => (string)m));
     }
 
+    /// <summary>
+    /// The mailbox settings service refuses a wrong service password, a wrong tenant (OAuth) and an
+    /// address that is no mailbox; the settings helper shows the service's text and reads nothing.
+    /// </summary>
     [Fact]
-    public void CloudSettingsRefusedForAWrongPassword()
+    public void MailboxSettingsRefusedForAWrongAccountTenantOrMailbox()
     {
         var shown = new System.Collections.Generic.List<string>();
-        Configuration config = CloudTenant();
-        config.UserListTennants[0].O365_Password = "Wrong-Pa55word";
-        using (var console = new Console(config))
+        var cases = new[]
         {
-            O365UserListDialog recipients = SignIn(console);
+            new { Address = "anna.berg@omtest.example", Ews = new EWSCredentials { EWSServer = "outlook.office365.com", EWSServiceUser = "admin@omtest.onmicrosoft.com", EWSPassword = "Wrong-Pa55word" } },
+            new { Address = "anna.berg@omtest.example", Ews = new EWSCredentials { EWSServer = "outlook.office365.com", EWSServiceUser = "admin@omtest.onmicrosoft.com", EWSPassword = "Cloud-Pa55word", EWSUseOAuth2 = true, EWSTenantId = "00000000-0000-0000-0000-000000000000" } },
+            new { Address = "nobody@omtest.example", Ews = new EWSCredentials { EWSServer = "outlook.office365.com", EWSServiceUser = "admin@omtest.onmicrosoft.com", EWSPassword = "Cloud-Pa55word" } },
+        };
+        foreach (var c in cases)
+        {
+            var helper = new CSSnapinHelper(CSUserSnapInType.SnapInTypeUser, c.Address, new Fadsi2(), false, null, c.Ews);
             TestRecipients.Answer(DialogResult.OK, shown.Add);
-            Act<UserProperties>(console, recipients, "Anna Berg", "Properties", p => Console.Field<Button>(p, "m_cancel").PerformClick());
+            Assert.Equal("", helper.GetObjectPrirozaValue("VLG"));
+            Console.Pump();
         }
-        Assert.Single(shown);
+        Assert.Equal(3, shown.Count);
         Assert.Contains("401", shown[0]);
+        Assert.Contains("Tenant '00000000-0000-0000-0000-000000000000' not found", shown[1]);
+        Assert.Contains("has no mailbox", shown[2]);
         Assert.False(Directory.Exists(m_store) && Directory.GetFiles(m_store).Length > 0);
     }
 }
