@@ -19,7 +19,7 @@ public class ConnectorTests : IDisposable
     private const string Printer = "OfficeMasterPrinter";
     private static readonly Fadsi2 Admin = AdminConnection();
     private static readonly string Domain = Admin.GetCurrentDomain();
-    private static readonly string Server = "CN=EXSRV2,CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services," + Admin.GetConfigurationContext();
+    private static readonly string ServersDn = "CN=Servers,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services," + Admin.GetConfigurationContext();
     private static readonly string Connections = "CN=Connections,CN=Exchange Routing Group (DWBGZMFD01QNBJR),CN=Routing Groups,CN=Exchange Administrative Group (FYDIBOHF23SPDLT),CN=Administrative Groups,CN=First Organization,CN=Microsoft Exchange,CN=Services," + Admin.GetConfigurationContext();
     private static readonly string Dave = "CN=Dave Dawson,OU=Support,OU=OfficeMaster," + Domain;
 
@@ -54,23 +54,30 @@ public class ConnectorTests : IDisposable
         Assert.True(entry.SetMultiValueAttributes(attribute, values));
     }
 
+    /// <summary>The Settings object of a seeded connector ("Connector for FAX (EXSRV2)" lives under EXSRV2).</summary>
+    private static string SettingsOf(string connector)
+    {
+        string server = connector.Substring(connector.IndexOf('(') + 1).TrimEnd(')');
+        return "CN=Settings,CN=" + connector + ",CN=" + server + "," + ServersDn;
+    }
+
     /// <summary>A value of the product's KEY=value chain on a connector's Settings object.</summary>
     private static string Setting(string connector, string key)
     {
-        string chain = string.Join("##", Read("CN=Settings,CN=" + connector + "," + Server, "serviceBindingInformation"));
+        string chain = string.Join("##", Read(SettingsOf(connector), "serviceBindingInformation"));
         return chain.Split(new[] { "##" }, StringSplitOptions.None).Where(p => p.StartsWith(key + "=")).Select(p => p.Substring(4)).FirstOrDefault();
     }
 
     /// <summary>Runs the job on a seeded directory connector and puts its settings back afterwards.</summary>
     private static void OnSeededConnector(string connector, Action<ServerDialog> job)
     {
-        string settings = "CN=Settings,CN=" + connector + "," + Server, gateway = "CN=" + connector + "," + Connections;
+        string settings = SettingsOf(connector), gateway = "CN=" + connector + "," + Connections;
         string[] saved = Read(settings, "serviceBindingInformation"), routing = Read(gateway, "routingList");
         try
         {
             using (var console = new Console(StandaloneSnapInTests.TwoTenants(true)))
             {
-                job(Servers(console, "EXSRV2"));
+                job(Servers(console, connector.Substring(connector.IndexOf('(') + 1).TrimEnd(')')));
                 Assert.Empty(console.Host.Errors);
             }
         }
@@ -195,5 +202,265 @@ public class ConnectorTests : IDisposable
                 Press(fax, "m_cancel");
             });
         });
+    }
+
+    /// <summary>Answers the printer picker: types the printer and chooses a media type by its name.</summary>
+    private static void PickPrinterMedia(string media)
+    {
+        Console.WhenOpen<AdvPrinterBrowser>(browser =>
+        {
+            Console.Field<TextBox>(browser, "m_printer_path").Text = Printer;
+            Console.Invoke(Console.Field<TextBox>(browser, "m_printer_path"), "OnLeave", EventArgs.Empty);
+            ComboBox types = Console.Field<ComboBox>(browser, "m_media_type");
+            types.SelectedItem = types.Items.Cast<PrinterItemData>().Single(t => t.Text == media);
+            Press(browser, "m_ok");
+        });
+    }
+
+    /// <summary>Answers the next message box (OK unless told) and hands back its caption.</summary>
+    private static Func<string> AnswerMessage(DialogResult answer = DialogResult.OK)
+    {
+        string caption = null;
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.Contains("MessageBox"));
+            if (box == null) return;
+            timer.Stop();
+            caption = box.Text;
+            box.DialogResult = answer;
+        };
+        timer.Start();
+        return () => caption;
+    }
+
+    private static string Resource(string name)
+    {
+        return new System.Resources.ResourceManager("Microsoft.ManagementConsole.OfficeMaster.Properties.Resources", typeof(OfficeMasterSnapIn).Assembly).GetString(name);
+    }
+
+    [Fact]
+    public void UmsConnectorPickersSearchDomainAndAddressSpaceSaved()
+    {
+        OnSeededConnector("Connector for UMS (EXSRV2)", servers =>
+        {
+            Open<UMSConnector>(servers, "Connector for UMS (EXSRV2)", ums =>
+            {
+                PickInDirectory("Dave Dawson");
+                Press(ums, "m_brs_pom");
+                PickPrinterMedia("Glossy Paper");
+                Press(ums, "m_brs_pro");
+                EnterAddressSpace("+4940*", 3);
+                PressItem(ums, "m_space_add");
+                // the trust browser offers the forest's domain, which the search list already holds
+                string picked = null;
+                Console.WhenOpen<ADSDomainTrustBrowser>(browser =>
+                {
+                    TreeView tree = Console.Field<TreeView>(browser, "m_tree");
+                    for (int i = 0; i < 300 && tree.Nodes[0].Nodes.Count == 0; i++) Console.Pump(100);
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    picked = browser.SelectedPath;
+                    Press(browser, "m_ok");
+                });
+                PressItem(ums, "m_add_domain");
+                ListView domains = Console.Field<ListView>(ums, "m_usd_list");
+                ListViewItem domain = domains.Items.Cast<ListViewItem>().Single(d => d.Text == "officemaster.test");
+                Assert.Equal(Domain, picked);
+                Assert.True(domain.Checked);
+                Press(ums, "m_ok");
+            });
+            string connector = "Connector for UMS (EXSRV2)";
+            Assert.Equal(Dave, Setting(connector, "POM"));
+            Assert.Equal(Printer + "//0//260", Setting(connector, "PRO"));
+            Assert.Equal("~E", Setting(connector, "USD"));
+            Assert.Contains("FAX:+4940*;3", Read("CN=" + connector + "," + Connections, "routingList"));
+
+            Open<UMSConnector>(servers, connector, ums =>
+            {
+                Assert.Equal("Dave Dawson", Shown(Console.Field<Control>(ums, "m_pom")));
+                Assert.Equal(Printer + "//0//260", Shown(Console.Field<Control>(ums, "m_pro")));
+                Assert.True(Console.Field<ListView>(ums, "m_usd_list").Items.Cast<ListViewItem>().Single(d => d.Text == "officemaster.test").Checked);
+                Press(ums, "m_cancel");
+            });
+        });
+    }
+
+    /// <summary>
+    /// The rules the address space and search domain editing rests on: the editor refuses an empty
+    /// address and stays open, a connector refuses an address space it already has, and the UMS
+    /// connector saves nothing while no search domain is ticked.
+    /// </summary>
+    [Fact]
+    public void RefusedAddressSpacesAndEmptySearchList()
+    {
+        OnSeededConnector("Connector for FAX (EXSRV2)", servers =>
+        {
+            Open<FaxConnector>(servers, "Connector for FAX (EXSRV2)", fax =>
+            {
+                bool stayedOpen = false;
+                Func<string> refused = null;
+                Console.WhenOpen<AddrSpaceEdit>(edit =>
+                {
+                    Console.Field<TextBox>(edit, "m_address").Text = "";
+                    refused = AnswerMessage();
+                    Press(edit, "m_ok");
+                    Console.Pump();
+                    stayedOpen = edit.Visible;
+                    Press(edit, "m_cancel");
+                });
+                PressItem(fax, "m_space_add");
+                Assert.True(stayedOpen);
+                Assert.Equal(Resource("ids_addr_space"), refused());
+
+                EnterAddressSpace("*", 1);
+                Func<string> duplicate = AnswerMessage();
+                PressItem(fax, "m_space_add");
+                Console.Pump();
+                Assert.Equal(Resource("ids_addr_space"), duplicate());
+                Assert.Single(Console.Field<ListView>(fax, "m_space_list").Items);
+                Press(fax, "m_ok");
+            });
+            Assert.Equal(new[] { "FAX:*;1" }, Read("CN=Connector for FAX (EXSRV2)," + Connections, "routingList"));
+        });
+        OnSeededConnector("Connector for UMS (EXSRV2)", servers =>
+        {
+            Open<UMSConnector>(servers, "Connector for UMS (EXSRV2)", ums =>
+            {
+                EnterAddressSpace("+4950*", 1);
+                PressItem(ums, "m_space_add");
+                foreach (ListViewItem domain in Console.Field<ListView>(ums, "m_usd_list").Items) domain.Checked = false;
+                Func<string> warning = AnswerMessage();
+                Press(ums, "m_apply");
+                Console.Pump();
+                Assert.Equal(Resource("ids_usd_warning"), warning());
+                Assert.Equal("m_tab_5", Console.Field<TabControl>(ums, "m_tab").SelectedTab.Name);
+                Press(ums, "m_cancel");
+            });
+            Assert.DoesNotContain("FAX:+4950*;1", Read("CN=Connector for UMS (EXSRV2)," + Connections, "routingList"));
+        });
+    }
+
+    /// <summary>Types into a settings box and leaves it, as a user does.</summary>
+    private static void Type(Form form, string box, string text)
+    {
+        TextBox edit = Console.Find<TextBox>(Console.Field<Control>(form, box), "m_inplaceedit");
+        edit.Text = text;
+        Console.Invoke(edit, "OnLostFocus", EventArgs.Empty);
+    }
+
+    [Fact]
+    public void SmsConnectorSettingsPickerAndAddressSpaceSaved()
+    {
+        const string connector = "Connector for SMS (EXSRV1)";
+        OnSeededConnector(connector, servers =>
+        {
+            Open<SMSConnector>(servers, connector, sms =>
+            {
+                PickInDirectory("Dave Dawson");
+                Press(sms, "m_brs_pom");
+                Type(sms, "m_coc", "+43");
+                EnterAddressSpace("+43*", 4);
+                PressItem(sms, "m_space_add");
+                Press(sms, "m_ok");
+            });
+            Assert.Equal(Dave, Setting(connector, "POM"));
+            Assert.Equal("+43", Setting(connector, "COC"));
+            Assert.Equal(new[] { "SMS:*;1", "SMS:+43*;4" }, Read("CN=" + connector + "," + Connections, "routingList").OrderBy(v => v.Length));
+
+            Open<SMSConnector>(servers, connector, sms =>
+            {
+                Assert.Equal("Dave Dawson", Shown(Console.Field<Control>(sms, "m_pom")));
+                Assert.Equal("+43", Shown(Console.Field<Control>(sms, "m_coc")));
+                Press(sms, "m_cancel");
+            });
+        });
+    }
+
+    [Fact]
+    public void VoiceConnectorSettingsAndAddressSpacesSaved()
+    {
+        const string connector = "Connector for Voice (EXSRV1)";
+        OnSeededConnector(connector, servers =>
+        {
+            Open<VoiceConnector>(servers, connector, voice =>
+            {
+                Type(voice, "m_bag", "VOICE-");
+                ListView spaces = Console.Field<ListView>(voice, "m_space_list");
+                foreach (ListViewItem space in spaces.Items) space.Selected = space.SubItems[1].Text == "+49*";
+                EnterAddressSpace("+49*", 5);
+                PressItem(voice, "m_space_mod");
+                foreach (ListViewItem space in spaces.Items) space.Selected = space.SubItems[1].Text == "*";
+                Func<string> asked = AnswerMessage(DialogResult.Yes);
+                PressItem(voice, "m_space_remove");
+                Assert.Equal(Resource("ids_addr_space"), asked());
+                Press(voice, "m_ok");
+            });
+            Assert.Equal("VOICE-", Setting(connector, "BAG"));
+            Assert.Equal(new[] { "VOX:+49*;5" }, Read("CN=" + connector + "," + Connections, "routingList"));
+
+            Open<VoiceConnector>(servers, connector, voice =>
+            {
+                Assert.Equal("VOICE-", Shown(Console.Field<Control>(voice, "m_bag")));
+                Assert.Equal("5", Console.Field<ListView>(voice, "m_space_list").Items[0].SubItems[2].Text);
+                Press(voice, "m_cancel");
+            });
+        });
+    }
+
+    [Fact]
+    public void BcsConnectorFileSettingsSaved()
+    {
+        const string bcs = "Connector for BCS (i14b)";
+        string folder = Path.Combine(Path.GetTempPath(), "i14b-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(folder);
+        string file = Path.Combine(folder, "connector.cfg");
+        File.WriteAllText(file, "[" + bcs + "]\r\nType=Gatewaynode\r\nConn=" + bcs + "\r\nGatewaynodeData=MSX=i14b-BCSSRV##LOC=i14b-LOC##VER=7100##COC=+49##USD=~E\r\n");
+        Assert.True(new LocalConfig().AddConnectorToReg(file, "i14b-BCSSRV", bcs));
+        try
+        {
+            using (var console = new Console(StandaloneSnapInTests.TwoTenants(true)))
+            {
+                ServerDialog servers = Servers(console, "i14b-BCSSRV");
+                Open<BCSConnector>(servers, bcs, dialog =>
+                {
+                    PickInDirectory("Dave Dawson");
+                    Press(dialog, "m_brs_pom");
+                    PickPrinter("Envelope Feed");
+                    Press(dialog, "m_brs_pri");
+                    Console.WhenOpen<AddrSpaceEdit>(edit =>
+                    {
+                        Console.Field<TextBox>(edit, "m_address").Text = "bcs.i14b.test";
+                        // a new SMTP address space starts as the default domain of all three types
+                        Assert.True(Console.Field<CheckBox>(edit, "m_srs_fax").Checked);
+                        Console.Field<CheckBox>(edit, "m_srs_sms").Checked = false;
+                        Console.Field<CheckBox>(edit, "m_srs_voice").Checked = false;
+                        Press(edit, "m_ok");
+                    });
+                    PressItem(dialog, "m_space_add");
+                    Press(dialog, "m_ok");
+                });
+                var saved = new ConfigurationPath(file);
+                saved.OpenChapter(bcs);
+                Assert.Equal(Dave, saved.GetPrirozaAttribute("POM"));
+                Assert.Equal(Printer + "//258", saved.GetPrirozaAttribute("PRI"));
+                Assert.Equal("bcs.i14b.test", saved.GetPrirozaAttribute("TDM"));
+                Assert.Equal("bcs.i14b.test;~E;~E", saved.GetPrirozaAttribute("SRS"));
+                Assert.Equal("i14b-BCSSRV", saved.GetPrirozaAttribute("MSX"));
+
+                Open<BCSConnector>(servers, bcs, dialog =>
+                {
+                    Assert.Equal("Dave Dawson", Shown(Console.Field<Control>(dialog, "m_pom")));
+                    Assert.Equal(Printer + "//258", Shown(Console.Field<Control>(dialog, "m_pri")));
+                    Assert.Equal("bcs.i14b.test", Console.Field<ListView>(dialog, "m_tdm_list").Items[0].SubItems[1].Text);
+                    Press(dialog, "m_cancel");
+                });
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            new LocalConfig().RemoveConnectorFromReg(file, bcs);
+            Directory.Delete(folder, true);
+        }
     }
 }
