@@ -91,9 +91,14 @@ public class ConnectorTests : IDisposable
     /// <summary>The server view under the logon domain, with the server chosen in its list.</summary>
     private static ServerDialog Servers(Console console, string server)
     {
-        console.Host.SelectNode(new[] { "OfficeMaster", Environment.UserDomainName, "Servers" });
+        return (ServerDialog)Servers(console, Environment.UserDomainName, server);
+    }
+
+    private static UserControl Servers(Console console, string tenant, string server)
+    {
+        console.Host.SelectNode(new[] { "OfficeMaster", tenant, "Servers" });
         Console.Pump();
-        var dialog = (ServerDialog)console.Host.ResultControl;
+        var dialog = (UserControl)console.Host.ResultControl;
         ListView servers = Console.Find<ListView>(dialog, "m_server_list");
         foreach (ListViewItem item in servers.Items) item.Selected = item.Text == server;
         Console.Click(servers);
@@ -102,7 +107,7 @@ public class ConnectorTests : IDisposable
     }
 
     /// <summary>Selects the connector in the server view and opens its properties as the context menu does.</summary>
-    private static void Open<T>(ServerDialog dialog, string connector, Action<T> edit) where T : Form
+    private static void Open<T>(UserControl dialog, string connector, Action<T> edit) where T : Form
     {
         ListView list = Console.Find<ListView>(dialog, "m_connector_list");
         foreach (ListViewItem item in list.Items) item.Selected = item.Text == connector;
@@ -114,14 +119,18 @@ public class ConnectorTests : IDisposable
             try { edit(form); done = true; }
             catch (Exception e) { failed = e; foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray()) if (open != form && open.Modal) open.Close(); form.Close(); }
         });
-        typeof(ServerDialog).GetMethod("OnConnectorProperties", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+        dialog.GetType().GetMethod("OnConnectorProperties", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
         if (failed != null) throw new Exception("in " + typeof(T).Name, failed);
         Assert.True(done);
     }
 
+    /// <summary>Clicks a button of the form, bringing its tab to the front first as a user does.</summary>
     private static void Press(Form form, string button)
     {
-        Console.Field<Button>(form, button).PerformClick();
+        Button pressed = Console.Field<Button>(form, button);
+        for (Control c = pressed.Parent; c != null; c = c.Parent)
+            if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+        pressed.PerformClick();
         Console.Pump(100);
     }
 
@@ -460,6 +469,57 @@ public class ConnectorTests : IDisposable
         finally
         {
             new LocalConfig().RemoveConnectorFromReg(file, bcs);
+            Directory.Delete(folder, true);
+        }
+    }
+
+    /// <summary>
+    /// D11 against the cloud tenant: the tenant's connector file opens from the cloud tenant's
+    /// server view after sign-in, and "get tenant id" fetches the id the file keeps.
+    /// </summary>
+    [Fact]
+    public void BcsConnectorOfTheCloudTenantGetsTheTenantId()
+    {
+        const string bcs = "Connector for BCS (i14b cloud)";
+        string folder = Path.Combine(Path.GetTempPath(), "i14b-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(folder);
+        string file = Path.Combine(folder, "connector.cfg"), tenant = Path.Combine(folder, "tenant.json");
+        File.WriteAllText(file, "[" + bcs + "]\r\nType=Gatewaynode\r\nConn=" + bcs + "\r\nGatewaynodeData=MSX=i14b-CLOUDSRV##LOC=i14b-LOC##VER=7100##MAU=1##TID=~E##USD=~E\r\n");
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenant.json"), tenant);
+        Environment.SetEnvironmentVariable("O365_TENANT_FILE", tenant);
+        var config = new Configuration { ShowLogonDomainAsDefault = false, HideInitialConfigurationMessage = true };
+        config.UserListTennants.Add(new MMCUserListItem { Type = MMCUserEntryType.MMCUserEntryTypeO365, DisplayName = "i14b-Cloud", UniqueId = "22222222-0000-0000-0000-0000000014b0", O365_Username = "admin@omtest.onmicrosoft.com", O365_Connector = file, O365_ConnectorName = bcs });
+        try
+        {
+            using (var console = new Console(config))
+            using (new SignInWindowAnswer("Cloud-Pa55word"))
+            {
+                console.Host.SelectNode("OfficeMaster", "i14b-Cloud", "Sign-in");
+                Console.Pump();
+                Console.Find<Button>(console.Host.ResultControl, "m_authenticate").PerformClick();
+                Console.Pump(1000);
+                UserControl servers = Servers(console, "i14b-Cloud", "i14b-CLOUDSRV");
+                Assert.IsType<O365ServerDialog>(servers);
+                Open<BCSConnector>(servers, bcs, dialog =>
+                {
+                    Press(dialog, "m_get_tid");
+                    Press(dialog, "m_ok");
+                });
+                var saved = new ConfigurationPath(file);
+                saved.OpenChapter(bcs);
+                Assert.Equal("5d2f1c7a-3b4e-4f60-9a81-2c7d9e0b4f13", saved.GetPrirozaAttribute("TID"));
+
+                Open<BCSConnector>(servers, bcs, dialog =>
+                {
+                    Assert.Equal("5d2f1c7a-3b4e-4f60-9a81-2c7d9e0b4f13", Shown(Console.Field<Control>(dialog, "m_tid")));
+                    Press(dialog, "m_cancel");
+                });
+                Assert.Empty(console.Host.Errors);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("O365_TENANT_FILE", null);
             Directory.Delete(folder, true);
         }
     }
