@@ -112,9 +112,12 @@ public class ConnectorTests : IDisposable
         ListView list = Console.Find<ListView>(dialog, "m_connector_list");
         foreach (ListViewItem item in list.Items) item.Selected = item.Text == connector;
         Assert.Single(list.SelectedItems);
+        // the view takes the row under the last click it recorded: the user's click on this row
+        System.Drawing.Rectangle row = list.SelectedItems[0].Bounds;
+        dialog.GetType().GetField("m_current_mouseProsition", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, list.PointToScreen(new System.Drawing.Point(row.X + 5, row.Y + row.Height / 2)));
         Exception failed = null;
         bool done = false;
-        Console.WhenOpen<T>(form =>
+        When<T>(form =>
         {
             try { edit(form); done = true; }
             catch (Exception e) { failed = e; foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray()) if (open != form && open.Modal) open.Close(); form.Close(); }
@@ -122,6 +125,21 @@ public class ConnectorTests : IDisposable
         dialog.GetType().GetMethod("OnConnectorProperties", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
         if (failed != null) throw new Exception("in " + typeof(T).Name, failed);
         Assert.True(done);
+    }
+
+    /// <summary>Runs the answer on the visible dialog of type T as soon as it is open.</summary>
+    private static void When<T>(Action<T> answer) where T : Form
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (form == null) return;
+            timer.Stop();
+            timer.Dispose();
+            answer(form);
+        };
+        timer.Start();
     }
 
     /// <summary>Clicks a button of the form, bringing its tab to the front first as a user does.</summary>
@@ -142,7 +160,7 @@ public class ConnectorTests : IDisposable
     /// <summary>Answers the directory picker: finds the name and opens the first hit.</summary>
     private static void PickInDirectory(string name)
     {
-        Console.WhenOpen<ADsBrowser>(browser =>
+        When<ADsBrowser>(browser =>
         {
             Console.Field<TabControl>(browser, "m_tabpages").SelectedIndex = 1;
             Console.Field<TextBox>(browser, "m_name").Text = name;
@@ -157,7 +175,7 @@ public class ConnectorTests : IDisposable
     /// <summary>Answers the printer picker: types the printer and chooses a tray by its name.</summary>
     private static void PickPrinter(string tray)
     {
-        Console.WhenOpen<AdvPrinterBrowser>(browser =>
+        When<AdvPrinterBrowser>(browser =>
         {
             Console.Field<TextBox>(browser, "m_printer_path").Text = Printer;
             Console.Invoke(Console.Field<TextBox>(browser, "m_printer_path"), "OnLeave", EventArgs.Empty);
@@ -170,7 +188,7 @@ public class ConnectorTests : IDisposable
     /// <summary>Answers the address space editor with an address and a cost.</summary>
     private static void EnterAddressSpace(string address, int cost)
     {
-        Console.WhenOpen<AddrSpaceEdit>(edit =>
+        When<AddrSpaceEdit>(edit =>
         {
             Console.Field<TextBox>(edit, "m_address").Text = address;
             Console.Field<NumericUpDown>(edit, "m_cost").Value = cost;
@@ -216,7 +234,7 @@ public class ConnectorTests : IDisposable
     /// <summary>Answers the printer picker: types the printer and chooses a media type by its name.</summary>
     private static void PickPrinterMedia(string media)
     {
-        Console.WhenOpen<AdvPrinterBrowser>(browser =>
+        When<AdvPrinterBrowser>(browser =>
         {
             Console.Field<TextBox>(browser, "m_printer_path").Text = Printer;
             Console.Invoke(Console.Field<TextBox>(browser, "m_printer_path"), "OnLeave", EventArgs.Empty);
@@ -263,7 +281,7 @@ public class ConnectorTests : IDisposable
                 PressItem(ums, "m_space_add");
                 // the trust browser offers the forest's domain, which the search list already holds
                 string picked = null;
-                Console.WhenOpen<ADSDomainTrustBrowser>(browser =>
+                When<ADSDomainTrustBrowser>(browser =>
                 {
                     TreeView tree = Console.Field<TreeView>(browser, "m_tree");
                     for (int i = 0; i < 300 && tree.Nodes[0].Nodes.Count == 0; i++) Console.Pump(100);
@@ -308,7 +326,7 @@ public class ConnectorTests : IDisposable
             {
                 bool stayedOpen = false;
                 Func<string> refused = null;
-                Console.WhenOpen<AddrSpaceEdit>(edit =>
+                When<AddrSpaceEdit>(edit =>
                 {
                     Console.Field<TextBox>(edit, "m_address").Text = "";
                     refused = AnswerMessage();
@@ -436,7 +454,7 @@ public class ConnectorTests : IDisposable
                     Press(dialog, "m_brs_pom");
                     PickPrinter("Envelope Feed");
                     Press(dialog, "m_brs_pri");
-                    Console.WhenOpen<AddrSpaceEdit>(edit =>
+                    When<AddrSpaceEdit>(edit =>
                     {
                         Console.Field<TextBox>(edit, "m_address").Text = "bcs.i14b.test";
                         // a new SMTP address space starts as the default domain of all three types
@@ -502,16 +520,30 @@ public class ConnectorTests : IDisposable
                 Assert.IsType<O365ServerDialog>(servers);
                 Open<BCSConnector>(servers, bcs, dialog =>
                 {
+                    // the postmaster comes from the tenant's mailboxes
+                    When<MailboxBrowser>(browser =>
+                    {
+                        Console.Field<TextBox>(browser, "m_find_text").Text = "Anna";
+                        Press(browser, "m_find");
+                        ListView hits = Console.Field<ListView>(browser, "m_result_list");
+                        for (int i = 0; i < 100 && !(hits.Enabled && hits.Items.Count > 0); i++) Console.Pump(100);
+                        hits.Items[0].Selected = true;
+                        Console.Pump(100);
+                        Press(browser, "m_ok");
+                    });
+                    Press(dialog, "m_brs_pom");
                     Press(dialog, "m_get_tid");
                     Press(dialog, "m_ok");
                 });
                 var saved = new ConfigurationPath(file);
                 saved.OpenChapter(bcs);
                 Assert.Equal("5d2f1c7a-3b4e-4f60-9a81-2c7d9e0b4f13", saved.GetPrirozaAttribute("TID"));
+                Assert.Equal("anna.berg@omtest.example", saved.GetPrirozaAttribute("POM"));
 
                 Open<BCSConnector>(servers, bcs, dialog =>
                 {
                     Assert.Equal("5d2f1c7a-3b4e-4f60-9a81-2c7d9e0b4f13", Shown(Console.Field<Control>(dialog, "m_tid")));
+                    Assert.Equal("Anna Berg", Shown(Console.Field<Control>(dialog, "m_pom")));
                     Press(dialog, "m_cancel");
                 });
                 Assert.Empty(console.Host.Errors);
