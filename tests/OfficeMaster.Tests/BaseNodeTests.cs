@@ -103,7 +103,7 @@ public class BaseNodeTests : IDisposable
 
         string question = null;
         WhenMessage(text => { question = text; return DialogResult.Yes; });
-        AnswerFileDialog(empty);
+        Console.AnswerFileDialog(empty);
         host.InvokeAction("Add BCS configuration file");
         Console.Pump();
         Assert.NotNull(question);
@@ -119,7 +119,7 @@ public class BaseNodeTests : IDisposable
         // the same file again, through the list's menu: refused
         string error = null;
         WhenMessage(text => { error = text; return DialogResult.OK; });
-        AnswerFileDialog(empty);
+        Console.AnswerFileDialog(empty);
         Menu(dialog, -1, "m_idm_menu_addbcs");
         Assert.Equal("This configuration file is already in the list.", error);
 
@@ -127,7 +127,7 @@ public class BaseNodeTests : IDisposable
         string foreign = Path.Combine(folder, "gateway.cfg");
         File.WriteAllText(foreign, "[Basenode]\nType=Gatewaynode\n");
         WhenMessage(text => { error = text; return DialogResult.OK; });
-        AnswerFileDialog(foreign);
+        Console.AnswerFileDialog(foreign);
         Menu(dialog, -1, "m_idm_menu_addbcs");
         Assert.Equal("The local configuration file is damaged and cannot be used.", error);
         Assert.Equal(new[] { empty }, RegisteredFiles());
@@ -150,7 +150,7 @@ public class BaseNodeTests : IDisposable
         Assert.Equal(3, Items(dialog).Length);
 
         // the domain base node: its whole subtree is deleted, then put back for the other tests
-        string saved = Ldap("ldapsearch", "-LLL -o ldif-wrap=no -b \"" + DomainNode + "\" (objectClass=*) objectClass serviceBindingInformation");
+        string saved = Console.Ldap("ldapsearch", "-LLL -o ldif-wrap=no -b \"" + DomainNode + "\" (objectClass=*) objectClass serviceBindingInformation");
         Assert.StartsWith("0:", saved);
         try
         {
@@ -163,7 +163,7 @@ public class BaseNodeTests : IDisposable
         finally
         {
             if (!Exists(DomainNode))
-                Assert.StartsWith("0:", Ldap("ldapadd", "", string.Join("\n\n", saved.Substring(2).Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries)
+                Assert.StartsWith("0:", Console.Ldap("ldapadd", "", string.Join("\n\n", saved.Substring(2).Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries)
                                                                       .OrderBy(e => e.Split('\n')[0].Split(',').Length)) + "\n"));
         }
         Assert.Empty(host.Errors);
@@ -179,13 +179,13 @@ public class BaseNodeTests : IDisposable
         UserControl dialog = Open(ExchangeOrg);
 
         string backup = Path.Combine(folder, "global.bak");
-        AnswerFileDialog(backup);
+        Console.AnswerFileDialog(backup);
         Menu(dialog, 0, "idm_menu_saveas");
         Assert.Equal(new[] { "Type=Basenode", "BasenodeData=" + Values("CN=MSXEnterpriseSettings," + GlobalNode).Single(),
                              "UserAttributeType=0##extensionAttribute15", "Version=1" }, File.ReadAllLines(backup));
 
         string local = Path.Combine(folder, "local.bak");
-        AnswerFileDialog(local);
+        Console.AnswerFileDialog(local);
         Menu(dialog, 2, "idm_menu_saveas");
         Assert.Equal(new[] { "Type=Basenode", "BasenodeData=SOY=1##LAN=2", "UserAttributeType=0##extensionAttribute15", "Version=1" }, File.ReadAllLines(local));
         Assert.Empty(host.Errors);
@@ -365,7 +365,7 @@ public class BaseNodeTests : IDisposable
         Assert.Equal(new[] { "Global configuration|Organisation|1.0.0.0|CN=MSXEnterpriseSettings," + GlobalNode,
                              "Domain configurations|Domain|1.0.0.0|CN=MSXEnterpriseSettings," + DomainNode }, Rows(dialog));
         string backup = Path.Combine(folder, "tenant.bak");
-        AnswerFileDialog(backup);
+        Console.AnswerFileDialog(backup);
         Menu(dialog, 1, "idm_menu_saveas");
         Assert.Equal("BasenodeData=" + Values("CN=MSXEnterpriseSettings," + DomainNode).Single(), File.ReadAllLines(backup)[1]);
 
@@ -403,7 +403,7 @@ public class BaseNodeTests : IDisposable
                              "Local configurations|Local|" + CloudTenant + "|" + file }, Rows(dialog));
 
         string backup = Path.Combine(folder, "cloud.bak");
-        AnswerFileDialog(backup);
+        Console.AnswerFileDialog(backup);
         Menu(dialog, 2, "idm_menu_saveas");
         Assert.Equal("BasenodeData=SOY=1##LAN=0", File.ReadAllLines(backup)[1]);
         Assert.Null(Recover(dialog, 2, Backup("cloud-new.bak", "Type=Basenode", "BasenodeData=SOY=2##LAN=1", "UserAttributeType=0##extensionAttribute13", "Version=1")));
@@ -478,7 +478,7 @@ public class BaseNodeTests : IDisposable
     {
         var shown = new System.Collections.Generic.List<string>();
         Timer answering = WhenMessage(text => { shown.Add(text); return shown.Count == 1 ? DialogResult.Yes : DialogResult.OK; }, true);
-        AnswerFileDialog(backup);
+        Console.AnswerFileDialog(backup);
         Menu(dialog, row, "idm_menu_rebuild");
         Console.Pump();
         answering.Stop();
@@ -508,23 +508,6 @@ public class BaseNodeTests : IDisposable
         };
         timer.Start();
         return timer;
-    }
-
-    /// <summary>Types the file name into the next file dialog that opens and presses its Open/Save button.</summary>
-    static void AnswerFileDialog(string path)
-    {
-        var timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
-            if (form == null) return;
-            timer.Stop();
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            var owner = (FileDialog)form.GetType().GetField("owner", flags).GetValue(form);
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = path;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(owner, new object[] { null, EventArgs.Empty });
-        };
-        timer.Start();
     }
 
     // ---- helpers: files, registry, directory ----
@@ -577,26 +560,11 @@ public class BaseNodeTests : IDisposable
     {
         string ldif = "dn: " + dn + "\nchangetype: modify\nreplace: serviceBindingInformation\n" +
                       string.Concat(values.Select(v => "serviceBindingInformation:: " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(v)) + "\n")) + "-\n";
-        Assert.StartsWith("0:", Ldap("ldapmodify", "", ldif));
+        Assert.StartsWith("0:", Console.Ldap("ldapmodify", "", ldif));
     }
 
     static bool Exists(string dn)
     {
-        return Ldap("ldapsearch", "-LLL -s base -b \"" + dn + "\" (objectClass=*) 1.1").StartsWith("0:");
-    }
-
-    static string Ldap(string tool, string arguments, string input = null)
-    {
-        string realm = Env("AD_REALM", "OFFICEMASTER.TEST").ToLowerInvariant();
-        string bind = " -x -H ldap://" + Env("AD_SERVER", "127.0.0.1") + " -D Administrator@" + realm + " -w " + Env("AD_ADMIN_PASSWORD", "OfficeMaster-Adm1n") + " ";
-        var info = new ProcessStartInfo(tool, bind + arguments) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-        using (var p = Process.Start(info))
-        {
-            if (input != null) p.StandardInput.Write(input);
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
-            p.WaitForExit();
-            return p.ExitCode + ":" + output;
-        }
+        return Console.Ldap("ldapsearch", "-LLL -s base -b \"" + dn + "\" (objectClass=*) 1.1").StartsWith("0:");
     }
 }

@@ -19,20 +19,6 @@ public static class TestRecipients
     public static readonly string One = "CN=i12b-Bulk One," + Ou, Two = "CN=i12b-Bulk Two," + Ou, Group = "CN=i12b-Bulk Group," + Ou, Empty = "CN=i12b-Bulk Empty," + Ou;
     public static readonly string Inner = "CN=i12b-Bulk Three,OU=Inner," + Ou, Contact = "CN=i12b-Bulk Contact,OU=Inner," + Ou;
 
-    static string Ldap(string tool, string arguments, string input = null)
-    {
-        string bind = " -x -H ldap://127.0.0.1 -D Administrator@" + Realm + " -w " + (Environment.GetEnvironmentVariable("AD_ADMIN_PASSWORD") ?? "OfficeMaster-Adm1n") + " ";
-        var info = new ProcessStartInfo(tool, bind + arguments) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-        using (var p = Process.Start(info))
-        {
-            if (input != null) p.StandardInput.Write(input);
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
-            p.WaitForExit();
-            return p.ExitCode + ":" + output;
-        }
-    }
-
     static string User(string dn, string mail, string settings)
     {
         string cn = dn.Substring(3, dn.IndexOf(',') - 3);
@@ -51,25 +37,25 @@ public static class TestRecipients
             + "dn: OU=Inner," + Ou + "\nobjectClass: organizationalUnit\n\n"
             + User(Inner, "i12b-three@officemaster.test", null)
             + "dn: " + Contact + "\nobjectClass: contact\ndisplayName: i12b-Bulk Contact\nmail: i12b-contact@partner.example\n\n";
-        Assert.StartsWith("0:", Ldap("ldapadd", "", ldif));
+        Assert.StartsWith("0:", Console.Ldap("ldapadd", "", ldif));
     }
 
     public static void Remove()
     {
-        Ldap("ldapdelete", "-r \"" + Ou + "\"");
+        Console.Ldap("ldapdelete", "-r \"" + Ou + "\"");
     }
 
     /// <summary>A single-valued attribute as the directory holds it, "" when unset.</summary>
     public static string Attribute(string dn, string name)
     {
-        string output = Ldap("ldapsearch", "-LLL -o ldif-wrap=no -s base -b \"" + dn + "\" (objectClass=*) " + name);
+        string output = Console.Ldap("ldapsearch", "-LLL -o ldif-wrap=no -s base -b \"" + dn + "\" (objectClass=*) " + name);
         string line = output.Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
         return line == null ? "" : line.Substring(name.Length + 2);
     }
 
     public static void SetAttribute(string dn, string name, string value)
     {
-        Assert.StartsWith("0:", Ldap("ldapmodify", "", "dn: " + dn + "\nchangetype: modify\nreplace: " + name + "\n" + name + ": " + value + "\n\n"));
+        Assert.StartsWith("0:", Console.Ldap("ldapmodify", "", "dn: " + dn + "\nchangetype: modify\nreplace: " + name + "\n" + name + ": " + value + "\n\n"));
     }
 
     /// <summary>Registers the extension snap-in as the start command does.</summary>
@@ -100,24 +86,10 @@ public static class TestRecipients
         Console.Pump(100);
     }
 
-    /// <summary>Runs the answer on the first visible form that matches, as soon as it is open.</summary>
-    public static void WhenOpen(Func<Form, bool> match, Action<Form> answer)
-    {
-        var timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-            if (form == null) return;
-            timer.Stop();
-            answer(form);
-        };
-        timer.Start();
-    }
-
     /// <summary>Answers the next message box; its text goes to shown.</summary>
     public static void Answer(DialogResult result, Action<string> shown = null)
     {
-        WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
+        Console.WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
         {
             if (shown != null) shown((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
             box.BeginInvoke((Action)(() => box.DialogResult = result)); // on the box's own thread
@@ -173,7 +145,7 @@ public class BulkConfigureTests : IDisposable
         {
             ListView list = TestRecipients.OpenRecipients(console);
             TestRecipients.Select(list, "i12b-Bulk Group");
-            TestRecipients.WhenOpen(f => f is AdminWizard, form =>
+            Console.WhenOpen(f => f is AdminWizard, form =>
             {
                 var wizard = (AdminWizard)form;
                 Assert.Equal("2 objects", Console.Field<TextBox>(wizard, "m_group_objects").Text);
@@ -261,7 +233,7 @@ public class BulkConfigureTests : IDisposable
     {
         using (AdminWizard wizard = Open(TestRecipients.Group))
         {
-            TestRecipients.WhenOpen(f => f is CSIDEx, f =>
+            Console.WhenOpen(f => f is CSIDEx, f =>
             {
                 Console.Field<TextBox>(f, "m_prefix").Text = "+49 30 555";
                 Console.Field<ComboBox>(f, "m_extension_index").SelectedIndex = 6;
@@ -356,12 +328,12 @@ public class FindAndConfigureTests : IDisposable
         using (var console = new Console(new Configuration { ShowLogonDomainAsDefault = true, HideInitialConfigurationMessage = true }))
         {
             TestRecipients.OpenRecipients(console);
-            TestRecipients.WhenOpen(f => f is ADsFindAndConfigure, form =>
+            Console.WhenOpen(f => f is ADsFindAndConfigure, form =>
             {
                 var find = (ADsFindAndConfigure)form;
                 found = Find(find, "i12b-Bulk");
                 userMenu = Menu(find, "i12b-Bulk One", -1);
-                TestRecipients.WhenOpen(f => f is AdminWizard, w =>
+                Console.WhenOpen(f => f is AdminWizard, w =>
                 {
                     var wizard = (AdminWizard)w;
                     var combo = Console.Field<fenrilin.SnapInCombobox>(wizard, "m_lan");

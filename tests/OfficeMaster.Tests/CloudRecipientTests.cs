@@ -100,7 +100,7 @@ public class CloudRecipientTests : IDisposable
     {
         List(recipients).Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
         Console.Pump(100);
-        TestRecipients.WhenOpen(f => f is T, f => answer((T)f));
+        Console.WhenOpen(f => f is T, f => answer((T)f));
         console.Host.InvokeAction(action);
         Console.Pump();
     }
@@ -194,7 +194,7 @@ public class CloudRecipientTests : IDisposable
     /// <summary>Opens Find on the recipients node; work runs on the finder once it is open.</summary>
     static void Find(Console console, Action<MailboxFindAndConfigure> work)
     {
-        TestRecipients.WhenOpen(f => f is MailboxFindAndConfigure, f => work((MailboxFindAndConfigure)f));
+        Console.WhenOpen(f => f is MailboxFindAndConfigure, f => work((MailboxFindAndConfigure)f));
         console.Host.ResultControl.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
     }
 
@@ -262,7 +262,7 @@ public class CloudRecipientTests : IDisposable
                 for (int i = 0; i < 50 && Console.Field<ListView>(group, "m_list_member").Items.Count == 0; i++) Console.Pump(100);
                 ListView members = Console.Field<ListView>(group, "m_list_member");
                 Assert.Equal(new[] { "Anna Berg" }, members.Items.Cast<ListViewItem>().Select(m => m.Text));
-                TestRecipients.WhenOpen(f => f is MailboxBrowser, f =>
+                Console.WhenOpen(f => f is MailboxBrowser, f =>
                 {
                     Console.Field<TextBox>(f, "m_find_text").Text = "Carl";
                     Console.Field<Button>(f, "m_find").PerformClick();

@@ -79,6 +79,48 @@ public sealed class Console : IDisposable
         timer.Start();
     }
 
+    /// <summary>Runs the answer on the first visible form that matches, as soon as it is open.</summary>
+    public static void WhenOpen(Func<Form, bool> match, Action<Form> answer)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+            if (form == null) return;
+            timer.Stop();
+            answer(form);
+        };
+        timer.Start();
+    }
+
+    /// <summary>Types the file name into the next file dialog and presses its Open/Save button.</summary>
+    public static void AnswerFileDialog(string path)
+    {
+        WhenOpen(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", form =>
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var owner = (FileDialog)form.GetType().GetField("owner", flags).GetValue(form);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(owner, new object[] { null, EventArgs.Empty });
+        });
+    }
+
+    /// <summary>Runs an ldap-utils command against the directory stand-in as its admin account; "exit code:output".</summary>
+    public static string Ldap(string tool, string arguments, string input = null)
+    {
+        string realm = (Environment.GetEnvironmentVariable("AD_REALM") ?? "OFFICEMASTER.TEST").ToLowerInvariant();
+        string bind = " -x -H ldap://" + (Environment.GetEnvironmentVariable("AD_SERVER") ?? "127.0.0.1") + " -D Administrator@" + realm + " -w " + (Environment.GetEnvironmentVariable("AD_ADMIN_PASSWORD") ?? "OfficeMaster-Adm1n") + " ";
+        var info = new ProcessStartInfo(tool, bind + arguments) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        using (var p = Process.Start(info))
+        {
+            if (input != null) p.StandardInput.Write(input);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            p.WaitForExit();
+            return p.ExitCode + ":" + output;
+        }
+    }
+
     public void Dispose()
     {
         Host.Close();

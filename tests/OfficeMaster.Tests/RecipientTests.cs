@@ -69,16 +69,7 @@ public class RecipientTests : IDisposable
     /// <summary>Adds or changes an entry with ldapmodify, as the seed script does.</summary>
     private static void Ldif(string change, string dn, params string[] lines)
     {
-        var info = new ProcessStartInfo("ldapmodify", "-x -H ldap://127.0.0.1 -D Administrator@officemaster.test -w OfficeMaster-Adm1n")
-        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-        using (Process p = Process.Start(info))
-        {
-            p.StandardInput.Write("dn: " + dn + "\nchangetype: " + change + "\n" + string.Join("\n", lines) + "\n\n");
-            p.StandardInput.Close();
-            p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        Assert.StartsWith("0:", Console.Ldap("ldapmodify", "", "dn: " + dn + "\nchangetype: " + change + "\n" + string.Join("\n", lines) + "\n\n"));
     }
 
     private static string[] Read(string dn, string attribute)

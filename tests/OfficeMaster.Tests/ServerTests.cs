@@ -86,27 +86,13 @@ public class ServerTests : IDisposable
         Console.Pump(100);
     }
 
-    /// <summary>Runs the answer on the next visible form that matches, once it is open.</summary>
-    static void WhenOpen(Func<Form, bool> match, Action<Form> answer)
-    {
-        var timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-            if (form == null) return;
-            timer.Stop();
-            answer(form);
-        };
-        timer.Start();
-    }
-
     /// <summary>Answers the next message boxes in turn, noting each caption.</summary>
     static List<string> AnswerMessageBoxes(params DialogResult[] answers)
     {
         var captions = new List<string>();
         var queue = new Queue<DialogResult>(answers);
         Action next = null;
-        next = () => WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
+        next = () => Console.WhenOpen(f => f.GetType().Name.Contains("MessageBox"), box =>
         {
             captions.Add(box.Text);
             box.DialogResult = queue.Dequeue();
@@ -114,18 +100,6 @@ public class ServerTests : IDisposable
         });
         next();
         return captions;
-    }
-
-    /// <summary>Types the file name into the next file dialog and presses its Open/Save button.</summary>
-    static void AnswerFileDialog(string path)
-    {
-        WhenOpen(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", form =>
-        {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            var owner = (FileDialog)form.GetType().GetField("owner", flags).GetValue(form);
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = path;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(owner, new object[] { null, EventArgs.Empty });
-        });
     }
 
     static string ReadSettings(string dn)
@@ -170,17 +144,7 @@ public class ServerTests : IDisposable
     /// <summary>Changes the directory stand-in with ldap-utils, as the admin account.</summary>
     static void Ldap(string command, string ldif, string argument = "")
     {
-        var info = new System.Diagnostics.ProcessStartInfo(command, "-x -H ldap://127.0.0.1 -D Administrator@officemaster.test -w OfficeMaster-Adm1n \"" + argument + "\"")
-        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-        if (argument == "") info.Arguments = info.Arguments.Replace(" \"\"", "");
-        using (var p = System.Diagnostics.Process.Start(info))
-        {
-            if (ldif != null) p.StandardInput.Write(ldif);
-            p.StandardInput.Close();
-            p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        Assert.StartsWith("0:", Console.Ldap(command, argument == "" ? "" : "\"" + argument + "\"", ldif));
     }
 
     static ListViewItem Connector(ServerDialog d, string name)
@@ -298,7 +262,7 @@ public class ServerTests : IDisposable
                 Cursor.Position = connectors.PointToScreen(point);
                 Console.Invoke(connectors, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0));
                 Console.Invoke(Console.Field<ContextMenuStrip>(cloud, "connectorPropMenu"), "OnOpening", new CancelEventArgs());
-                AnswerFileDialog(backup);
+                Console.AnswerFileDialog(backup);
                 Console.Field<ToolStripMenuItem>(cloud, "idm_connector_saveas").PerformClick();
                 Console.Pump();
                 Assert.Equal("Conn=" + Bcs, File.ReadAllLines(backup)[1]);
@@ -321,8 +285,8 @@ public class ServerTests : IDisposable
         using (Console console = OpenConsole())
         {
             ServerDialog d = Servers(console);
-            AnswerFileDialog(file);
-            WhenOpen(f => f is LocalConnectorSelection, f =>
+            Console.AnswerFileDialog(file);
+            Console.WhenOpen(f => f is LocalConnectorSelection, f =>
             {
                 Console.Find<ListView>(f, "m_connector_list").Items[0].Checked = true;
                 Console.Find<Button>(f, "m_ok").PerformClick();
@@ -371,7 +335,7 @@ public class ServerTests : IDisposable
             ServerDialog d = Servers(console);
             ClickServer(d, "EXSRV1");
             SelectConnector(d, "Connector for FAX (EXSRV1)");
-            AnswerFileDialog(backup);
+            Console.AnswerFileDialog(backup);
             Menu(d, "idm_connector_saveas");
             Console.Pump();
             Assert.Equal(new[] { "Type=Gatewaynode", "Conn=Connector for FAX (EXSRV1)", "GatewaynodeData=" + ReadSettings(FaxSettings) }, File.ReadAllLines(backup));
@@ -384,7 +348,7 @@ public class ServerTests : IDisposable
     {
         SelectConnector(d, connector);
         List<string> captions = AnswerMessageBoxes(Enumerable.Repeat(DialogResult.Yes, boxes).ToArray());
-        AnswerFileDialog(backup);
+        Console.AnswerFileDialog(backup);
         Menu(d, "idm_connector_recover");
         Console.Pump();
         Assert.Equal(boxes, captions.Count);
@@ -472,7 +436,7 @@ public class ServerTests : IDisposable
             {
                 ServerDialog d = Servers(console);
                 int listed = -1;
-                WhenOpen(f => f is ADDomainSettings, f =>
+                Console.WhenOpen(f => f is ADDomainSettings, f =>
                 {
                     Console.Click(Console.Find<CheckBox>(f, "m_enable_cache"));
                     Press(f, "m_refresh_cache");
@@ -496,12 +460,12 @@ public class ServerTests : IDisposable
                 DomainList used = null;
                 bool searching = true;
                 List<string> trusts = null, chosen = null;
-                WhenOpen(f => f is UMSConnector, f =>
+                Console.WhenOpen(f => f is UMSConnector, f =>
                 {
                     used = Console.Field<DomainList>(f, "m_domainlist");
                     searching = Console.Field<BackgroundWorker>(f, "m_usd_worker").IsBusy;
                     // the trust browser lists the forest's domains and their trusts
-                    WhenOpen(b => b is ADSDomainTrustBrowser, b =>
+                    Console.WhenOpen(b => b is ADSDomainTrustBrowser, b =>
                     {
                         TreeView tree = Console.Find<TreeView>(b, "m_tree");
                         for (int i = 0; i < 300 && tree.Nodes[0].Nodes.Count == 0; i++) Console.Pump(100);
@@ -550,9 +514,9 @@ public class ServerTests : IDisposable
     {
         Exception failure = null;
         bool opened = false;
-        WhenOpen(f => f is UMSConnector, ums =>
+        Console.WhenOpen(f => f is UMSConnector, ums =>
         {
-            WhenOpen(f => f.GetType().Name == "UMSConnectorEx", ex =>
+            Console.WhenOpen(f => f.GetType().Name == "UMSConnectorEx", ex =>
             {
                 opened = true;
                 try { answer(ex); }
@@ -614,7 +578,7 @@ public class ServerTests : IDisposable
                 {
                     // failover server picked in the directory browser
                     string browsed = "not opened";
-                    WhenOpen(f => f is ADsBrowser, browser =>
+                    Console.WhenOpen(f => f is ADsBrowser, browser =>
                     {
                         try
                         {
