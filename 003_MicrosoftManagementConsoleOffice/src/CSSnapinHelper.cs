@@ -2493,7 +2493,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                     {
                                         string pinvalue = Object.GetPrirozaAttribute("VPN");
                                         string cryptprea = CFadlib.GetPrirozaCryptPreamble();
-                                        if ((pinvalue != "~E") && (!pinvalue.Contains(cryptprea)))
+                                        if (pinvalue != "" && pinvalue != "~E" && pinvalue != "~D" && (!pinvalue.Contains(cryptprea)))
                                         {
                                             Log("Bulk_SaveCollection(): Pin is plain and must be encrypted.");
                                             string newpinvalue = CFadlib.PrirozaEncrypt(pinvalue);

@@ -134,13 +134,18 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             System.Windows.Forms.Form f = null;
             try
             {
-                // When no form is active, ActiveForm is null, so the cursor assignment throws and
-                // the message box shows the error. f is still set before the throw, so the reset
-                // below runs on a null form and its exception is swallowed.
+                // The console has no active form; the cursor is set only when there is one.
                 f = System.Windows.Forms.Form.ActiveForm;
-                f.Cursor = Cursors.WaitCursor;
+                if (f != null)
+                    f.Cursor = Cursors.WaitCursor;
 
-
+                // Allows the user's sign-in again through the signed-in connection's MSOnline
+                // session, opened on first use.
+                O365Connection connection = info.Credentials.O365ServerConnection;
+                if ((connection.MSOLRunspace != null || connection.LoadAzureADModule()) && connection.EnableUser(info.UPN))
+                    System.Windows.Forms.MessageBox.Show(this.GetResourceString("ids_user_enabled"), this.GetResourceString("ids_user_control"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                else
+                    System.Windows.Forms.MessageBox.Show(connection.GetLastErrorText(), this.GetResourceString("ids_user_control"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
             catch (Exception ex)
             {
@@ -193,12 +198,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                 break;
 
                             case O365ListItemType.O365ListItemTypeContact:
-                                UserProperties cp = new UserProperties(info.Displayname, info.Address, O365ListItemType.O365ListItemTypeUser, this.o365userlistdialog.GetLocalConfigPath(), this.o365userlistdialog.IsDomainNode(), this.o365userlistdialog.GetO365Credentials(), this.o365userlistdialog.GetEWSCredentials(), info.DomainControllers);
+                                UserProperties cp = new UserProperties(info.Displayname, info.Address, O365ListItemType.O365ListItemTypeContact, this.o365userlistdialog.GetLocalConfigPath(), this.o365userlistdialog.IsDomainNode(), this.o365userlistdialog.GetO365Credentials(), this.o365userlistdialog.GetEWSCredentials(), info.DomainControllers);
                                 cp.ShowDialog(this.o365userlistdialog);
                                 break;
 
                             case O365ListItemType.O365ListItemTypePublicFolder:
-                                UserProperties pp = new UserProperties(info.Displayname, info.Address, O365ListItemType.O365ListItemTypeUser, this.o365userlistdialog.GetLocalConfigPath(), this.o365userlistdialog.IsDomainNode(), this.o365userlistdialog.GetO365Credentials(), this.o365userlistdialog.GetEWSCredentials(), info.DomainControllers);
+                                UserProperties pp = new UserProperties(info.Displayname, info.Address, O365ListItemType.O365ListItemTypePublicFolder, this.o365userlistdialog.GetLocalConfigPath(), this.o365userlistdialog.IsDomainNode(), this.o365userlistdialog.GetO365Credentials(), this.o365userlistdialog.GetEWSCredentials(), info.DomainControllers);
                                 pp.ShowDialog(this.o365userlistdialog);
                                 break;
 

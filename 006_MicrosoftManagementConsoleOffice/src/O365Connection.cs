@@ -499,6 +499,59 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             return false;
         }
 
+        public Boolean EnableUser(String Address)
+        {
+            ResetLastError();
+            _debugbegin(_DebugType.Info, "Enable User " + Address + ".");
+
+            try
+            {
+                if (!m_authenticated)
+                {
+                    m_lasterror = "The interface is not authenticated.";
+                    _debug(_DebugType.Error, m_lasterror);
+                    return false;
+                }
+
+                if (!m_msmodule_loaded)
+                {
+                    m_lasterror = "The online module is not loaded.";
+                    _debug(_DebugType.Error, m_lasterror);
+                    return false;
+                }
+
+                // BlockCredential false allows the user's sign-in again.
+                Command cenable = new Command("Set-MsolUser");
+                cenable.Parameters.Add("UserPrincipalName", Address);
+                cenable.Parameters.Add("BlockCredential", false);
+
+                Pipeline pipe = m_msolspace.CreatePipeline();
+                pipe.Commands.Add(cenable);
+                pipe.Invoke();
+
+                if (pipe.Error.Count > 0)
+                {
+                    StringBuilder sb = new StringBuilder();
+                    while (!pipe.Error.EndOfPipeline)
+                    {
+                        sb.AppendLine(pipe.Error.Read().ToString());
+                    }
+
+                    throw new Exception(sb.ToString());
+                }
+
+                pipe.Stop();
+                pipe.Dispose();
+                return true;
+            }
+            catch (Exception e)
+            {
+                m_lasterror = e.Message;
+                _debug(_DebugType.Error, m_lasterror);
+            }
+            return false;
+        }
+
 
         /// <summary>
         /// Returns True if Exchange Cmdlets are authenticated.

@@ -82,6 +82,7 @@ namespace System.Management.Automation
                     case "set-msoluser":
                         JObject user = Find("UserMailbox", (string)args["UserPrincipalName"]);
                         if (user == null) { errors.Write("User Not Found.  User: " + args["UserPrincipalName"] + "."); return new PSObject[0]; }
+                        if (args.ContainsKey("NewPassword") && string.IsNullOrEmpty(args["NewPassword"] as string)) { errors.Write("The password does not meet the password policy: it is empty."); return new PSObject[0]; }
                         foreach (var arg in args.Where(a => !a.Key.Equals("UserPrincipalName", StringComparison.OrdinalIgnoreCase)))
                             user[arg.Key == "NewPassword" ? "Password" : arg.Key] = ToToken(arg.Value);
                         Save();

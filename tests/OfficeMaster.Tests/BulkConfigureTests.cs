@@ -252,6 +252,19 @@ public class BulkConfigureTests : IDisposable
     }
 
     [Fact]
+    public void PinProtectionHashesOnlyAPinThatIsThere()
+    {
+        TestRecipients.SetAttribute(TestRecipients.One, "extensionAttribute15", "VPN=1234");
+        using (AdminWizard wizard = Open(TestRecipients.Group))
+        {
+            Choose(wizard, "m_pnc", "On");
+            Finish(wizard);
+        }
+        Assert.StartsWith("VPN=HASH1", Chain(TestRecipients.One));
+        Assert.Equal("PNC=1", Chain(TestRecipients.Two));
+    }
+
+    [Fact]
     public void NothingWrittenForAnEmptyGroupOrWithoutConfirmation()
     {
         using (AdminWizard wizard = Open(TestRecipients.Empty))

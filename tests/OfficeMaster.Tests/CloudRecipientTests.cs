@@ -151,6 +151,24 @@ public class CloudRecipientTests : IDisposable
     }
 
     [Fact]
+    public void EnableACloudUser()
+    {
+        string shown = null;
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            List(recipients).Items.Cast<ListViewItem>().Single(i => i.Text == "Carl Doe").Selected = true;
+            Console.Pump(100);
+            TestRecipients.Answer(DialogResult.OK, t => shown = t);
+            console.Host.InvokeAction("Enable user");
+            Console.Pump();
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal("The user was enabled.", shown);
+        Assert.False((bool)Recipient("Carl Doe")["BlockCredential"]);
+    }
+
+    [Fact]
     public void PasswordDialogsKeepUnmatchedOrRefusedChangesOpen()
     {
         var shown = new System.Collections.Generic.List<string>();
@@ -187,6 +205,35 @@ public class CloudRecipientTests : IDisposable
         Assert.Contains("User Not Found.", shown[1]);
         Assert.StartsWith("The password rotation could not be set up.", shown[2]);
         Assert.Contains("User Not Found.", shown[2]);
+    }
+
+    // ---- E3 (cloud contact and public folder from the list) ----
+
+    [Fact]
+    public void ChangeACloudContactAndPublicFolderFromTheList()
+    {
+        var readBack = new System.Collections.Generic.List<string>();
+        using (var console = new Console(CloudTenant()))
+        {
+            O365UserListDialog recipients = SignIn(console);
+            foreach (var c in new[] { new { Name = "Eva Field", Field = "m_l" }, new { Name = "Support Folder", Field = "m_mailNickname" } })
+            {
+                Act<UserProperties>(console, recipients, c.Name, "Properties", p =>
+                {
+                    Console.Field<TextBox>(p, c.Field).Text = "changed";
+                    Console.Field<Button>(p, "m_ok").PerformClick();
+                });
+                Act<UserProperties>(console, recipients, c.Name, "Properties", p =>
+                {
+                    readBack.Add(Console.Field<TextBox>(p, c.Field).Text);
+                    Console.Field<Button>(p, "m_cancel").PerformClick();
+                });
+            }
+            Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
+        }
+        Assert.Equal(new[] { "changed", "changed" }, readBack);
+        Assert.Equal("changed", (string)Recipient("Eva Field")["City"]);
+        Assert.Equal("changed", (string)Recipient("Support Folder")["Alias"]);
     }
 
     // ---- E8, E4 (cloud group), jalribexad ----
