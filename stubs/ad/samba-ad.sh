@@ -128,11 +128,11 @@ status() {
     echo "stopped"; return 3
 }
 
-# fill a template: placeholders @BASE_DN@ @CONFIG_DN@ @REALM@ @DOMAIN@ @HOST@ @USERPWD@
+# fill a template: placeholders @BASE_DN@ @CONFIG_DN@ @REALM@ @DOMAIN@ @HOST@ @USERPWD@ @FMSRV_HOST@ (the messaging-server stand-in)
 fill() {
     local pwd64; pwd64="$(printf '"%s"' "$AD_USER_PASSWORD" | iconv -t UTF-16LE | base64 -w0)"
     sed -e "s/@BASE_DN@/$BASE_DN/g" -e "s/@CONFIG_DN@/$CONFIG_DN/g" \
-        -e "s/@REALM@/$AD_REALM_LC/g" -e "s/@DOMAIN@/$AD_DOMAIN/g" -e "s/@HOST@/$AD_HOST/g" \
+        -e "s/@REALM@/$AD_REALM_LC/g" -e "s/@DOMAIN@/$AD_DOMAIN/g" -e "s/@HOST@/$AD_HOST/g" -e "s/@FMSRV_HOST@/${FMSRV_HOST:-localhost}/g" \
         -e "s|@USERPWD@|$pwd64|g" "$1"
 }
 

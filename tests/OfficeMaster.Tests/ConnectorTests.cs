@@ -157,6 +157,37 @@ public class ConnectorTests : IDisposable
         Console.Field<ToolStripItem>(form, item).PerformClick();
     }
 
+    [Fact]
+    public void UmsConnectorFindsTheComponentsOfItsMessagingServer()
+    {
+        string server = null;
+        string[] found = null;
+        OnSeededConnector("Connector for UMS (EXSRV1)", servers =>
+        {
+            Open<UMSConnector>(servers, "Connector for UMS (EXSRV1)", ums =>
+            {
+                When<ADsBrowser>(browser =>
+                {
+                    Console.Field<TabControl>(browser, "m_tabpages").SelectedIndex = 2;
+                    server = Console.Field<TextBox>(browser, "m_servername").Text;
+                    When<WindowsLoginDialog>(login =>
+                    {
+                        Console.Field<TextBox>(login, "m_username").Text = "fmsrvadmin";
+                        Console.Field<TextBox>(login, "m_password").Text = "Fmsrv-Pa55word";
+                        Press(login, "m_ok");
+                    });
+                    Console.Click(Console.Field<Button>(browser, "m_fmsrv_find"));
+                    found = Console.Field<ListView>(browser, "m_component_list").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    Press(browser, "m_cancel");
+                });
+                Press(ums, "m_brs_pom");
+                Press(ums, "m_cancel");
+            });
+        });
+        Assert.Equal("localhost", server);
+        Assert.Contains("msxbcs-localhost", found);
+    }
+
     /// <summary>Answers the directory picker: finds the name and opens the first hit.</summary>
     private static void PickInDirectory(string name)
     {
