@@ -610,14 +610,14 @@ public class ServerTests : IDisposable
                     ServerMenu(ex, server, "m_create");
                     Console.Pump();
                     Assert.Equal(new[] { d.GetString("ids_conf") }, created);
-                    Assert.Equal("Failover-MS1", server.SubItems[1].Text);
-                    Assert.True(Exists("CN=Failover-MS1," + Exsrv2Receive));
+                    Assert.Equal("Failover-localhost", server.SubItems[1].Text);
+                    Assert.True(Exists("CN=Failover-localhost," + Exsrv2Receive));
                     List<string> removed = AnswerMessageBoxes(DialogResult.OK);
                     ServerMenu(ex, server, "m_remove");
                     Console.Pump();
                     Assert.Equal(new[] { d.GetString("ids_conf") }, removed);
                     Assert.Equal("", server.SubItems[1].Text);
-                    Assert.False(Exists("CN=Failover-MS1," + Exsrv2Receive));
+                    Assert.False(Exists("CN=Failover-localhost," + Exsrv2Receive));
 
                     // raw attribute editor: written at once
                     ComboBox attr = Console.Find<ComboBox>(ex, "m_attr_combo");
@@ -649,7 +649,7 @@ public class ServerTests : IDisposable
         finally
         {
             WriteSettings(UmsSettings, original);
-            if (Exists("CN=Failover-MS1," + Exsrv2Receive)) Ldap("ldapdelete", null, "CN=Failover-MS1," + Exsrv2Receive);
+            if (Exists("CN=Failover-localhost," + Exsrv2Receive)) Ldap("ldapdelete", null, "CN=Failover-localhost," + Exsrv2Receive);
         }
     }
 }
