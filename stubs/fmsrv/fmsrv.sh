@@ -6,7 +6,9 @@
 # server FMSRV_MSX, default EXSRV1, run by FMSRV_HOST) and the registry value FFUMS_APPDATA that
 # names it (HKLM\Software\Ferrari\Fmsrv in Mono's registry, MONO_REGISTRY_PATH), and runs fmsrv.py
 # on 127.0.0.1:FMSRV_PORT (3216) with "fmsrv.pid" in FMSRV_DIR (default /var/tmp/officemaster-fmsrv),
-# which the System.ServiceProcess stand-in reads.
+# which the System.ServiceProcess stand-in reads. It also gives the servers MS1 and MS2 their share
+# FFACCESS (DIR/UDR \\MS1\FFACCESS\ in the seed): Mono's MONO_IOMAP=all opens that as /MS1/FFACCESS,
+# so /MS1 and /MS2 link to folders in FMSRV_DIR with a sample file in Cover, Sign and Letter.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 dir="${FMSRV_DIR:-/var/tmp/officemaster-fmsrv}"
@@ -36,6 +38,17 @@ start)
         printf '[%s]\r\nType=Gatewaynode\r\nConn=%s\r\nGatewaynodeData=MSX=%s##LOC=%s##ESL=1##ECT=1##USM=1\r\nAssociatedBasenodeFile=\r\nAssociatedADSPort=0\r\nAssociatedLocalADS=0\r\nAssociatedBasenodeADS=0\r\n' \
             "$conn" "$conn" "${FMSRV_MSX:-EXSRV1}" "$host" > "$cfg"
     fi
+    pcx() { printf '\n\5\1\1\0\0\0\0\7\0\0\0H\0H\0\0\0\0\377\377\377'; head -c 42 /dev/zero; printf '\0\1\2\0\1\0'; head -c 60 /dev/zero; }
+    for ms in MS1 MS2; do
+        share="$dir/$ms/FFACCESS"
+        mkdir -p "$share/Cover" "$share/Sign" "$share/Letter"
+        printf '<html><body>Sample cover page</body></html>\r\n' > "$share/Cover/sample.htl"
+        printf '{\\rtf1 Sample cover page\\par}\r\n' > "$share/Cover/sample.rtf"
+        printf '{\\rtf1 Sample signature\\par}\r\n' > "$share/Sign/sample.rtf"
+        pcx > "$share/Letter/sample.pcx"
+        { printf '\261h\336:\14\0\0\0\0\0\0\0'; pcx; } > "$share/Letter/sample.dcx"
+        ln -sfn "$dir/$ms" "/$ms"
+    done
     key="${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/ferrari/fmsrv"
     mkdir -p "$key"
     printf '<values>\n<value name="FFUMS_APPDATA"\ntype="string">%s/</value>\n</values>\n' "$dir/appdata" > "$key/values.xml"

@@ -257,6 +257,9 @@ public class BaseNodeTests : IDisposable
             foreach (int row in new[] { 1, 2 })
             {
                 GlobalSettings settings = Properties(dialog, row);
+                // the seeded domain node's DIR is the messaging server's share, the local file has none
+                Assert.Equal(row == 1 ? null : "The folder  cannot be accessed.", folderMessage);
+                Assert.Equal(row == 1, Combo(settings, "m_cvt").Items.Cast<object>().Any(i => i.ToString() == "sample.rtf"));
                 Combo(settings, "m_lan").SelectedIndex = 1;
                 Console.Click(Console.Find<Button>(settings, "m_ok"));
                 Console.Pump();
@@ -459,10 +462,14 @@ public class BaseNodeTests : IDisposable
         Console.Pump();
     }
 
+    static string folderMessage;
+
     static GlobalSettings Properties(UserControl dialog, int row)
     {
-        WhenMessage(text => DialogResult.OK);   // the product's folder (DIR) is not reachable here
+        folderMessage = null;   // the product's folder (DIR), unreachable when unset
+        Timer answering = WhenMessage(text => { folderMessage = text; return DialogResult.OK; });
         Menu(dialog, row, "idm_menu_properties");
+        answering.Stop();
         GlobalSettings settings = Application.OpenForms.OfType<GlobalSettings>().Single(f => f.Visible);
         Assert.True(Console.Find<Button>(settings, "m_ok").Enabled);
         return settings;
