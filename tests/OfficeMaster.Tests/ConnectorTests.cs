@@ -172,13 +172,17 @@ public class ConnectorTests : IDisposable
         });
     }
 
-    /// <summary>Answers the printer picker: types the printer and chooses a tray by its name.</summary>
+    /// <summary>
+    /// Answers the printer picker: Browse, then the printer window's first printer (the only one
+    /// CUPS lists) is clicked while the window holds this thread; chooses a tray by its name.
+    /// </summary>
     private static void PickPrinter(string tray)
     {
         When<AdvPrinterBrowser>(browser =>
         {
-            Console.Field<TextBox>(browser, "m_printer_path").Text = Printer;
-            Console.Invoke(Console.Field<TextBox>(browser, "m_printer_path"), "OnLeave", EventArgs.Empty);
+            System.Diagnostics.Process.Start("sh", "-c 'w=$(timeout 60 xdotool search --sync --onlyvisible --classname xmessage | head -1); eval $(xdotool getwindowgeometry --shell $w); xdotool mousemove --window $w 10 $((HEIGHT - 10)) click 1'");
+            Press(browser, "m_browse");
+            Assert.Equal(Printer, Console.Field<TextBox>(browser, "m_printer_path").Text);
             ComboBox trays = Console.Field<ComboBox>(browser, "m_tray");
             trays.SelectedItem = trays.Items.Cast<PrinterItemData>().Single(t => t.Text == tray);
             Press(browser, "m_ok");
