@@ -102,6 +102,11 @@ public class MessagingServerTests
                 console.Host.SelectNode("OfficeMaster", local, nodes[1]);
                 Console.Pump();
                 Control servers = console.Host.ResultControl;
+                // the directory lists its servers in no fixed order; the user clicks EXSRV1
+                ListView serverList = Console.Find<ListView>(servers, "m_server_list");
+                foreach (ListViewItem row in serverList.Items) row.Selected = row.Text == "EXSRV1";
+                Console.Click(serverList);
+                Console.Pump();
                 ListView connectors = Console.Find<ListView>(servers, "m_connector_list");
                 ListViewItem bcsItem = connectors.Items.Cast<ListViewItem>().Single(i => i.Text == ConnectorName);
                 bcsItem.Selected = true;
