@@ -94,7 +94,7 @@ public class ConnectorTests : IDisposable
         return (ServerDialog)Servers(console, Environment.UserDomainName, server);
     }
 
-    private static UserControl Servers(Console console, string tenant, string server)
+    internal static UserControl Servers(Console console, string tenant, string server)
     {
         console.Host.SelectNode(new[] { "OfficeMaster", tenant, "Servers" });
         Console.Pump();

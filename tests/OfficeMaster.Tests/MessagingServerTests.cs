@@ -96,17 +96,8 @@ public class MessagingServerTests
         {
             using (var console = new Console(StandaloneSnapInTests.TwoTenants(true)))
             {
-                string local = Environment.UserDomainName;
-                string[] nodes = console.Host.GetChildren(local);
-                for (int i = 0; i < 100 && nodes.Length < 3; i++) { Console.Pump(100); nodes = console.Host.GetChildren(local); }
-                console.Host.SelectNode("OfficeMaster", local, nodes[1]);
-                Console.Pump();
-                Control servers = console.Host.ResultControl;
-                // the directory lists its servers in no fixed order; the user clicks EXSRV1
-                ListView serverList = Console.Find<ListView>(servers, "m_server_list");
-                foreach (ListViewItem row in serverList.Items) row.Selected = row.Text == "EXSRV1";
-                Console.Click(serverList);
-                Console.Pump();
+                // the logon domain's servers, EXSRV1 clicked (the directory lists them in no fixed order)
+                Control servers = ConnectorTests.Servers(console, Environment.UserDomainName, "EXSRV1");
                 ListView connectors = Console.Find<ListView>(servers, "m_connector_list");
                 ListViewItem bcsItem = connectors.Items.Cast<ListViewItem>().Single(i => i.Text == ConnectorName);
                 bcsItem.Selected = true;
