@@ -79,6 +79,12 @@ public class Fadsi2
 
         m_entry = new DirectoryEntry();
 
+        if (!String.IsNullOrEmpty(m_Username))
+        {
+            m_entry.Username = m_Username;
+            m_entry.Password = m_Password;
+        }
+
         try
         {
             m_entry.Path = Path;
@@ -846,8 +852,8 @@ public class Fadsi2
 
             for (int i = 0; i < saro.Length; i++)
             {
-                if (saro[i].Contains(AttributeName + "="))
-                    return saro[i].Substring(4);
+                if (saro[i].StartsWith(AttributeName + "="))
+                    return saro[i].Substring(AttributeName.Length + 1);
             }
         }
 
@@ -948,7 +954,7 @@ public class Fadsi2
             // RemoveEmptyEntries drops empty segments, so "a=1####b=2" is rewritten as "a=1##b=2".
             String[] saro = returnvalue.Split(new String[] { "##" }, StringSplitOptions.RemoveEmptyEntries);
 
-            if (returnvalue.Contains(AttributeName + "="))
+            if (saro.Any(s => s.StartsWith(AttributeName + "=")))
             {
 
                 returnvalue = "";
@@ -957,7 +963,7 @@ public class Fadsi2
                 // are replaced.
                 for (int i = 0; i < saro.Length; i++)
                 {
-                    if (saro[i].Contains(AttributeName + "="))
+                    if (saro[i].StartsWith(AttributeName + "="))
                     {
                         if (returnvalue.Length > 0)
                             returnvalue += "##" + AttributeName + "=" + Value;
@@ -1167,6 +1173,9 @@ public class Fadsi2
                 counter++;
             }
 
+            loadcolresult.Dispose();
+            loadsearcher.Dispose();
+            loadentry.Dispose();
             return returnlist;
         }
         catch (DirectoryServicesCOMException ex)
