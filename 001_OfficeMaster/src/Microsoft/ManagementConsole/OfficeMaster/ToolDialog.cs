@@ -646,6 +646,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                     if (index >= 0)
                                     {
                                         m_objects.Items[index].Selected = true;
+                                        SetInfo((ADObjectItem)m_objects.Items[index]);
+                                    }
+                                    else
+                                    {
+                                        this.m_info.Items.Clear();
+                                        this.m_repair.Enabled = false;
                                     }
 
                                 }
@@ -742,8 +748,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     fileWriter.Close();
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    AddLogText(LogType.LogTypeError, "Log file cannot be saved.");
+                    AddLogText(LogType.LogTypeError, ex.Message);
+                    MessageBox.Show(ex.Message, "Save Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
