@@ -287,7 +287,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             {
                 // Returning false from the callback means the user no longer wants the job, so
                 // cancellation is requested.
-                if (m_pending_func(true) == false)
+                if (m_pending_func(false) == false)
                 {
                     m_thread.CancelAsync();
                 }
@@ -390,10 +390,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
             ParserHelper Parser = new ParserHelper(m_Separator, m_Quote);
             // The separator is taken from the header line, so files using a different delimiter
-            // still split. The header index below is still built with ";".
+            // still split. The header index below is built with the same separator.
             Parser.Separator = Parser.RetrieveSeparator(DataLines[0]);
 
-            HeadLineIndex FieldIndex = new HeadLineIndex(DataLines[0], m_Separator);
+            HeadLineIndex FieldIndex = new HeadLineIndex(DataLines[0], Parser.Separator);
 
             SetThreadLog(LogType.LogTypeInfo, string.Format("Importing {0} objects.", DataLines.Length - 1));
 
@@ -401,6 +401,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             // next line, so a failure on one line does not stop the others.
             for (int i = 1; i < DataLines.Length; i++)
             {
+                if (aWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    break;
+                }
                 string[] Data = Parser.Split(DataLines[i], true);
                 //Open next object
                 Fadsi2 fadsi = new Fadsi2();

@@ -62,6 +62,11 @@ public class ImportRulesTests
             // Setting keywords become the stored codes; "ignore" keeps the stored part; parts
             // without a column stay as they were.
             Assert.Equal("SID=1##DFI=7##VLG=0##LAN=1", TestContainer.Value(dn, "extensionAttribute15"));
+
+            // The heading is split with the separator found in it, as the lines are.
+            log = Import(Names, "distinguishedname,ad_givenname", "\"" + dn + "\",Maria");
+            Assert.DoesNotContain(log, l => l.Item1 == LogType.LogTypeError);
+            Assert.Equal("Maria", TestContainer.Value(dn, "givenName"));
         }
     }
 
