@@ -80,7 +80,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			ResourceManager our_RM = Microsoft.ManagementConsole.OfficeMaster.Properties.Resources.ResourceManager;
 			try
 			{
-				return (RM.GetString(str));
+				return (RM.GetString(str) ?? our_RM.GetString(str) ?? "<?>");
 			}
 			catch
 			{
