@@ -222,6 +222,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				// Re-enabling the dialog also clears the pending flag, so the next click starts a
 				// new export.
 				m_export_pending = false;
+				m_doexport.Enabled = true;
 			}
 			else
 			{
@@ -252,6 +253,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				// Re-enabling the dialog also clears the pending flag, so the next click starts a
 				// new import.
 				m_import_pending = false;
+				m_doimport.Enabled = true;
 			}
 			else
 			{
@@ -1317,7 +1319,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					}
 					file.Close();
 				}
-				catch{}
+				catch(Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, "Save Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
@@ -1532,11 +1537,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					exporter.ProgressBar = m_progress;
 					exporter.Excel = m_excel.Checked;
 										
-					exporter.Export();
-					// The flag is set only after Export returns. From then on the next click on
+					// The flag is set before Export starts. From then on the next click on
 					// the same button takes the stop branch below instead of opening a new file
 					// dialog.
 					m_export_pending = true;
+					exporter.Export();
 				}
 				return;
 			}
@@ -1593,10 +1598,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					importer.IsPending = PendingCallBack;
 					importer.ProgressBar = m_progress;
 										
-					importer.Import();
-					// The flag is set only after Import returns. The next click on the button then
+					// The flag is set before Import starts. The next click on the button then
 					// acts as the stop request below.
 					m_import_pending = true;
+					importer.Import();
 				}
 				return;
 			}
