@@ -248,7 +248,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         /// </summary>
         private void m_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            DomainList domain_list = e.Cancelled ? this.m_domain_list : (DomainList)e.Result;
+            DomainList domain_list = (e.Cancelled || e.Error != null) ? this.m_domain_list : (DomainList)e.Result;
             this.EnableDialog(true);
             this.m_wait_panel.Visible = false;
             // EnableDialog(true) enabled every control regardless of the cache checkbox; this
