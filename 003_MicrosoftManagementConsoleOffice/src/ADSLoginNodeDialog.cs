@@ -185,6 +185,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 if (m_ad_ok)
                     AuthenticationSecceeded();
             }
+            else
+            {
+                m_authenticate.Enabled = true;
+                this.Cursor = Cursors.Default;
+            }
             
         }
 
