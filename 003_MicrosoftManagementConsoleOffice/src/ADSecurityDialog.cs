@@ -226,6 +226,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             {
                 m_account_remove.Enabled = false;
             }
+            OnListClick(null, null);
         }
 
         private void OnListClick(object sender, EventArgs e)
@@ -389,6 +390,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     SelIndex = m_account_list.SelectedIndices[0];
                 }
                 m_account_list.Items.Clear();
+                m_entry.Dispose();
+                m_entry = new DirectoryEntry("LDAP://" + m_dn);
+                m_entry.AuthenticationType |= AuthenticationTypes.Sealing;
                 InitializeList(SelIndex);
             }
             else
