@@ -51,8 +51,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 			try{
 				// ResourceManager.GetString returns null for a missing key instead of throwing, so
-				// the second manager is only tried after an exception.
-				return rm.GetString(str);
+				// the second manager is also tried when the first returns null.
+				return rm.GetString(str) ?? rm2.GetString(str);
 			}catch{
 				try
 				{
