@@ -76,14 +76,14 @@ internal class AddressSpaceItem : ListViewItem
 			m_Type = AddressSpaceType.AddrTypeOrganization;
 			text = Entry;
 		}
-		// Empty pieces are dropped, so a missing type, address or cost makes the index lookups
+		// Empty pieces are dropped, so a missing type, address or cost makes the parsing
 		// below throw.
 		string[] array = text.Split(new string[1] { ":" }, StringSplitOptions.RemoveEmptyEntries);
 		m_AddressType = array[0];
-		string[] array2 = array[1].Split(new string[1] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-		m_Address = array2[0];
+		int num = array[1].LastIndexOf(';');
+		m_Address = array[1].Substring(0, num);
 		// Convert.ToInt32 throws on a non-numeric cost.
-		m_Cost = Convert.ToInt32(array2[1]);
+		m_Cost = Convert.ToInt32(array[1].Substring(num + 1));
 		base.Text = m_AddressType;
 		base.SubItems[1].Text = m_Address;
 		base.SubItems[2].Text = m_Cost.ToString();
