@@ -733,7 +733,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			String sml = "1";
 			int index = 0;
 			
-			if (m_init == true)
+			// ResetURI runs twice while m_init is set, so the items are added only once.
+			if (m_init == true && m_sml.Items.Count == 0)
 			{
 				String format = m_snapinhelper.GetResourceString("ids_smlformat");
 			
@@ -890,8 +891,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			adsbrowser.Owner = this;
 
 			adsbrowser.InitBrowser(ADRootType.rootDomain,
-			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
 			                       "");
 			adsbrowser.SetFilterObjectClass("user", "publicFolder", "contact");
 
@@ -941,8 +942,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			adsbrowser.Owner = this;
 
 			adsbrowser.InitBrowser(ADRootType.rootDomain,
-			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+			                       "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
 			                       "");
 			adsbrowser.SetFilterObjectClass("user", "publicFolder", "contact");
 
