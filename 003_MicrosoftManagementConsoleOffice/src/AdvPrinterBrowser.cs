@@ -39,7 +39,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         private System.Windows.Forms.ComboBox m_tray;
 
         /// <summary>
-        /// Three overloads of the same ANSI export let one entry point fill a null, ushort[] or
+        /// Four overloads of the same ANSI export let one entry point fill a null, ushort[], uint[] or
         /// byte[] output buffer.
         /// </summary>
         [DllImport("winspool.drv", CharSet=CharSet.Ansi, SetLastError=true)]
@@ -49,6 +49,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
         private static extern
             int DeviceCapabilitiesA(string device, string port, ushort capability, ushort[] outputBuffer, IntPtr deviceMode);
+
+        [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
+        private static extern
+            int DeviceCapabilitiesA(string device, string port, ushort capability, uint[] outputBuffer, IntPtr deviceMode);
 
         [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
         private static extern
@@ -113,6 +117,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         private void OnLostPrinterpathFocus(object sender, EventArgs e)
         {
+            if (m_printer_path.Text == GetCurrentPrinterName())
+            {
+                return;
+            }
             m_full_printerpath = m_printer_path.Text;
             UpdateTrays();
             UpdateMediaTypes();        
@@ -302,7 +310,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
             if (size > -1)
             {
-                ushort[] tabTypes = new ushort[size];
+                uint[] tabTypes = new uint[size];
                 byte[] tabNames = new byte[size * 64];
 
 
@@ -332,12 +340,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                             {
                                 // The unnamed label reuses the tray resource string for media
                                 // types as well.
-                                PrinterItemData PID = new PrinterItemData(GetString("ids_unnamed_tray"), tabTypes[i]);
+                                PrinterItemData PID = new PrinterItemData(GetString("ids_unnamed_tray"), (ushort)tabTypes[i]);
                                 m_media_type.Items.Add(PID);
                             }
                             else
                             {
-                                PrinterItemData PID = new PrinterItemData(Names[i], tabTypes[i]);
+                                PrinterItemData PID = new PrinterItemData(Names[i], (ushort)tabTypes[i]);
                                 m_media_type.Items.Add(PID);
                             }
                         }
