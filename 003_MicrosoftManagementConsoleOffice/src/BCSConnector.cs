@@ -401,6 +401,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             else
             {
                 DisableAll();
+                ResetModified();
             }
         }
 
@@ -538,6 +539,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 m_brs_pom.Enabled = m_brs_cfo.Enabled = m_brs_cfi.Enabled = m_brs_crd.Enabled =
                 m_brs_msx.Enabled = m_brs_pfs.Enabled = true;
                 ReactOnItems();
+                if (m_readonly == true)
+                {
+                    DisableAll();
+                    ResetModified();
+                }
             }
             else
             {
@@ -548,6 +554,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 // the PFS and CRD browse buttons disabled.
                 m_nodomain = true;
                 ReactOnItems();
+                if (m_readonly == true)
+                {
+                    DisableAll();
+                    ResetModified();
+                }
             }
         }
 
@@ -715,9 +726,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             }
             string type = m_snapinhelper.GetResourceString("ids_domain_object");
             string type_2 = m_snapinhelper.GetResourceString("ids_domain_trust");
-            // This is true for every value except "~E", including an empty string. "~E" means all
-            // discovered domains are selected.
-            if ((USD != "~E") || (USD.Length == 0))
+            // Any stored list except "~E" or an empty value; both of those mean all discovered
+            // domains are selected.
+            if ((USD != "~E") && (USD.Length != 0))
             {
                 string[] usd = USD.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 for (int x = 0; x < usd.Length; x++)
@@ -1014,21 +1025,24 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 return;
             }
 
-            // Swaps the image, text, check state and Info of the two rows in place. The item
+            // Swaps the image, text, check state, Info and Path of the two rows in place. The item
             // objects themselves stay in their positions.
             AddressResolutionItem up = (AddressResolutionItem)m_usd_list.Items[x - 1];
             int image_idx = up.ImageIndex;
             string up_text = up.Text;
             bool up_checked = up.Checked;
             string up_info = up.Info;
+            string up_path = up.Path;
             m_usd_list.Items[x - 1].ImageIndex = m_usd_list.Items[x].ImageIndex;
             m_usd_list.Items[x - 1].Text = m_usd_list.Items[x].Text;
             m_usd_list.Items[x - 1].Checked = m_usd_list.Items[x].Checked;
             ((AddressResolutionItem)m_usd_list.Items[x - 1]).Info = ((AddressResolutionItem)m_usd_list.Items[x]).Info;
+            ((AddressResolutionItem)m_usd_list.Items[x - 1]).Path = ((AddressResolutionItem)m_usd_list.Items[x]).Path;
             m_usd_list.Items[x].ImageIndex = image_idx;
             m_usd_list.Items[x].Text = up_text;
             m_usd_list.Items[x].Checked = up_checked;
             ((AddressResolutionItem)m_usd_list.Items[x]).Info = up_info;
+            ((AddressResolutionItem)m_usd_list.Items[x]).Path = up_path;
             m_usd_list.Items[x].Selected = false;
             m_usd_list.Items[x - 1].Selected = true;
             SetModified();
@@ -1056,14 +1070,17 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             string down_text = down.Text;
             bool down_checked = down.Checked;
             string down_info = down.Info;
+            string down_path = down.Path;
             m_usd_list.Items[x + 1].ImageIndex = m_usd_list.Items[x].ImageIndex;
             m_usd_list.Items[x + 1].Text = m_usd_list.Items[x].Text;
             m_usd_list.Items[x + 1].Checked = m_usd_list.Items[x].Checked;
             ((AddressResolutionItem)m_usd_list.Items[x + 1]).Info = ((AddressResolutionItem)m_usd_list.Items[x]).Info;
+            ((AddressResolutionItem)m_usd_list.Items[x + 1]).Path = ((AddressResolutionItem)m_usd_list.Items[x]).Path;
             m_usd_list.Items[x].ImageIndex = image_idx;
             m_usd_list.Items[x].Text = down_text;
             m_usd_list.Items[x].Checked = down_checked;
             ((AddressResolutionItem)m_usd_list.Items[x]).Info = down_info;
+            ((AddressResolutionItem)m_usd_list.Items[x]).Path = down_path;
             m_usd_list.Items[x].Selected = false;
             m_usd_list.Items[x + 1].Selected = true;
             SetModified();
@@ -1366,10 +1383,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 ads_browse.Headline = title;
                 ads_browse.Owner = this;
                 // Users, contacts and public folders with an SMTP proxy address can be picked.
-                // Note that the filter also contains "!(objectClass=contact)".
                 ads_browse.InitBrowser(ADRootType.rootDomain,
-                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
                    "");
                 ads_browse.SetFilterObjectClass("user", "publicFolder", "contact");
 
@@ -1464,8 +1480,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 ads_browse.Headline = title;
                 ads_browse.Owner = this;
                 ads_browse.InitBrowser(ADRootType.rootDomain,
-                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+                   "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
                    "");
                 ads_browse.SetFilterObjectClass("user", "publicFolder", "contact");
 
@@ -2150,9 +2166,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         private void OnUSDClick(object sender, EventArgs e)
         {
-            // Up and down are first disabled, then re-enabled only for the first and last
-            // positions. An empty selection makes SelectedIndices[0] throw, and the catch leaves
-            // both buttons disabled.
+            // Up and down are first disabled; every row but the last enables Down, every row but
+            // the first enables Up. An empty selection makes SelectedIndices[0] throw, and the
+            // catch leaves both buttons disabled.
             if (m_usd_list.Items.Count <= 1)
             {
                 m_resolution_dn.Enabled = false;
@@ -2165,9 +2181,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 try
                 {
                     int sel = m_usd_list.SelectedIndices[0];
-                    if (sel == 0)
+                    if (sel < m_usd_list.Items.Count - 1)
                     {
                         m_resolution_dn.Enabled = true;
+                        m_resolution_up.Enabled = (sel > 0);
                     }
                     if (sel >= m_usd_list.Items.Count - 1)
                     {
@@ -2347,9 +2364,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         }
         private void OnOK(object sender, EventArgs e)
         {
-            // OnApply may return early on a validation message; the dialog is closed afterwards
-            // either way.
+            // OnApply may return early on a validation message; the dialog then stays open,
+            // because Apply is still enabled.
             OnApply(sender, e);
+            if (m_apply.Enabled == true)
+            {
+                return;
+            }
             if (m_o365 != null)
             {
                 // Ends the O365 session before the dialog closes.
