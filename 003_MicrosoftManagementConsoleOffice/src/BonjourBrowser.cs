@@ -99,6 +99,8 @@ internal class BonjourBrowser
             if (adapter.SupportsMulticast)
             {
                 IPInterfaceProperties properties = adapter.GetIPProperties();
+                if (properties.UnicastAddresses.Count == 0)
+                    continue;
                 var client = new UdpClient();
                 client.ExclusiveAddressUse = false;
 
@@ -119,7 +121,7 @@ internal class BonjourBrowser
                     _dnsDomainNameQuery Query2 = new _dnsDomainNameQuery(Query);
                     var queryData = Query2.GetData();
 
-                    while (this.MulticastListenerReady != true)
+                    while (this.MulticastListenerReady != true && m_listen_thread.IsBusy)
                     {
                         System.Threading.Thread.Sleep(25); // give some time for Listen Thread to start
                         System.Windows.Forms.Application.DoEvents();
@@ -205,7 +207,8 @@ internal class BonjourBrowser
                 }
                 catch (Exception ex)
                 {
-                    err++;
+                    if (!(ex is SocketException se && se.SocketErrorCode == SocketError.TimedOut))
+                        err++;
                     CsLog.Log(ex.Message);
                 }
             }
