@@ -13,7 +13,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster {
 		public static string GetPrirozaCryptPreamble()
 		{
 			try {
-				// Both branches call Fadlib64, so the 32-bit library is not used here.
+				// Each branch calls the library that matches the process bitness.
 				if (IsX64()) { //64
 					char[] Preamble = new char[MaxPreambleBuffer];
 					Preamble.Initialize();
@@ -25,7 +25,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster {
 				} else { //32
 					char[] Preamble = new char[MaxPreambleBuffer];
 					Array.Clear(Preamble, 0, MaxPreambleBuffer);
-					Fadlib64.GetPrirozaCryptPreamble(Preamble, MaxPreambleBuffer);
+					Fadlib32.GetPrirozaCryptPreamble(Preamble, MaxPreambleBuffer);
 					string strPreamble = new string(Preamble);
 					return strPreamble.TrimEnd('\0');
 				}
