@@ -105,8 +105,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			try
 			{
 				// ResourceManager.GetString returns null rather than throwing for an unknown name,
-				// so a missing entry in the first set yields null here instead of falling through.
-				return rsm1.GetString(str);
+				// so a missing entry in the first set falls through to the second set.
+				return rsm1.GetString(str) ?? rsm2.GetString(str) ?? "<?>";
 			}
 			catch
 			{
@@ -335,10 +335,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				{
 					m_localfile.OpenSystemChapter();
 					strUat = m_localfile.GetAttribute("UserAttributeType");
-					// This runs before the empty check below, so an empty or short
-					// "UserAttributeType" throws here and the "local basenode cannot be read"
-					// branch is only reached for values of three or more characters.
-					m_userAttr = strUat.Substring(3);
+					// An empty or short "UserAttributeType" leaves the attribute empty and is
+					// reported by the "local basenode cannot be read" branch below.
+					m_userAttr = strUat.Length >= 3 ? strUat.Substring(3) : "";
 					m_userAttrType = strUat;
 				}
 				else
@@ -348,7 +347,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					return true;
 				}
 				
-				if(strUat == "")
+				if(strUat.Length < 3)
 				{
 					Log("Error in CheckBaseNode(): The local basenode cannot be read!");
 					return false;
@@ -465,7 +464,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 {
                     m_localfile.OpenSystemChapter();
                     strUat = m_localfile.GetAttribute("UserAttributeType");
-                    m_userAttr = strUat.Substring(3);
+                    m_userAttr = strUat.Length >= 3 ? strUat.Substring(3) : "";
                     m_userAttrType = strUat;
                 }
                 else
@@ -473,7 +472,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     return true;
                 }
 
-                if (strUat == "")
+                if (strUat.Length < 3)
                 {
                     Log("Error in CheckBaseNode(): The local basenode cannot be read!");
                     return false;
