@@ -32,8 +32,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				m_chars.Items.Add(i.ToString());
 			}
-			// Selects the last item, "1". InitializeDialog does not change this selection, so a
-			// stored CharCount is not shown in this control.
+			// Selects the last item, "1", as the default. InitializeDialog changes this selection
+			// to show a stored CharCount.
 			m_chars.SelectedIndex = 20;
 
 			InitializeDialog();
@@ -130,6 +130,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				m_complete_extension.Checked = false;
 				m_partly_extension.Checked = true;
+				if (m_sid_ex.CharCount == -1)
+					m_chars.SelectedIndex = 0;
+				else if (m_sid_ex.CharCount >= 1 && m_sid_ex.CharCount <= 20)
+					m_chars.SelectedIndex = 21 - m_sid_ex.CharCount;
 				m_chars.Enabled = true;
 				m_label.Enabled = true;
 				m_from.Enabled = true;
@@ -176,7 +180,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			else if (m_chars.SelectedIndex == -1)
 				m_sid_ex.CharCount = -1;
 			else
-				m_sid_ex.CharCount = 20 - m_chars.SelectedIndex;
+				m_sid_ex.CharCount = 21 - m_chars.SelectedIndex;
 
 			// This reverses the StartPoint mapping used in InitializeDialog.
 			switch (m_from.SelectedIndex)

@@ -247,7 +247,7 @@ public class BulkConfigureTests : IDisposable
             Console.Field<Button>(wizard, "m_brs_sid").PerformClick();
             Finish(wizard);
         }
-        Assert.Equal("VAS=de##BCO=1##SID=+49 30 555001", Chain(TestRecipients.One));
+        Assert.Equal("VAS=de##BCO=1##SID=+49 30 5559001", Chain(TestRecipients.One));
         Assert.Equal("SID=+49 30 5550", Chain(TestRecipients.Two));
     }
 
