@@ -538,9 +538,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         private string ReadStringFromSocket(Socket sock)
         {
-            // Reads until the 500000-byte buffer is full or a receive throws; a receive timeout or
-            // a closed connection ends the loop through the catch, so an idle peer costs about 500
-            // ms before the method returns whatever arrived.
+            // Reads until the 500000-byte buffer is full, the peer closes the connection or a
+            // receive throws; a receive timeout ends the loop through the catch, so an idle peer
+            // costs about 500 ms before the method returns whatever arrived.
             int total = 0;
             int pos = 0;
             int size = 500000;
@@ -553,7 +553,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             {
                 try
                 {
-                    total += sock.Receive(LocalBuffer, pos + total, size - total, SocketFlags.None);
+                    int received = sock.Receive(LocalBuffer, pos + total, size - total, SocketFlags.None);
+                    if (received == 0)
+                        break;
+                    total += received;
                 }
                 catch
                 {
