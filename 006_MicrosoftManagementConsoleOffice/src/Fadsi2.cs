@@ -718,11 +718,21 @@ public class Fadsi2
         return false;
     }
 
+    private Fadsi2 CreateConnectedInstance()
+    {
+        Fadsi2 fInstance = new Fadsi2();
+        fInstance.SetCredentials(m_Username, m_Password);
+        fInstance.SetDomainControllers(m_dc);
+        fInstance.SetPort(m_Port);
+        fInstance.SetSecurity(m_sealed, m_signed);
+        return fInstance;
+    }
+
     /// <summary>
     /// Changes group membership by rewriting each group's whole member list, so a concurrent change
-    /// made between read and write is lost. Groups are opened with a fresh instance using the
-    /// caller's logon, not this instance's credentials or controller, and groups that fail to open
-    /// are silently skipped.
+    /// made between read and write is lost. Groups are opened with a fresh instance carrying this
+    /// instance's credentials, controller, port and security settings; a group that fails to open
+    /// records its error and makes the result false.
     /// </summary>
     public bool SetMemberOf(string[] RemoveValueList, string[] AddValueList)
     {
@@ -732,7 +742,7 @@ public class Fadsi2
         {
             foreach (string RemoveDN in RemoveValueList)
             {
-                Fadsi2 fGroup = new Fadsi2();
+                Fadsi2 fGroup = CreateConnectedInstance();
                 if (fGroup.OpenObject(RemoveDN))
                 {
                     string[] values = fGroup.GetMultiValueAttributes("member");
@@ -760,13 +770,19 @@ public class Fadsi2
                     }
                     fGroup.CloseObject();
                 }
+                else
+                {
+                    m_ErrorMessage = fGroup.GetLastErrorMessage();
+                    m_iError = fGroup.GetLastError();
+                    bSetValues = false;
+                }
             }
         }
         if (AddValueList != null)
         {
             foreach (string AddDN in AddValueList)
             {
-                Fadsi2 fGroup = new Fadsi2();
+                Fadsi2 fGroup = CreateConnectedInstance();
                 if (fGroup.OpenObject(AddDN))
                 {
                     string[] values = fGroup.GetMultiValueAttributes("member");
@@ -799,6 +815,12 @@ public class Fadsi2
                         }
                     }
                     fGroup.CloseObject();
+                }
+                else
+                {
+                    m_ErrorMessage = fGroup.GetLastErrorMessage();
+                    m_iError = fGroup.GetLastError();
+                    bSetValues = false;
                 }
             }
         }
@@ -1278,13 +1300,10 @@ public class Fadsi2
             {
                 // Settings in the chain are separated by "##", which is why SetPrirozaAttribute
                 // escapes '#' in values; the escapes are undone on the returned text.
-                if (Setting.Contains(AttributeName + "="))
+                if (Setting.StartsWith(AttributeName + "="))
                 {
-                    // The value is taken from a fixed offset of 4 characters, not from after
-                    // "AttributeName=", so this only returns the right text when the setting name
-                    // is exactly three characters long; for "ABC=on" it returns "on". Contains
-                    // also matches a longer name that ends with the one searched for.
-                    return Setting.Substring(4, Setting.Length - 4).Replace("{ESC_23}", "#").Replace("{ESC_5C}", "\\");
+                    // The value is the text after "AttributeName="; for "ABC=on" it returns "on".
+                    return Setting.Substring(AttributeName.Length + 1).Replace("{ESC_23}", "#").Replace("{ESC_5C}", "\\");
                 }
             }
         }
@@ -1396,15 +1415,14 @@ public class Fadsi2
         if (sFormerValues.Length > 0)
         {
             string[] SYSTEM_SETTINGS = sFormerValues.Split(new string[] { "##" }, StringSplitOptions.RemoveEmptyEntries);
-            // A plain substring test on the whole chain decides whether to rebuild or append; when
-            // it matches, every entry containing "Name=" is replaced, so a name that is a suffix
-            // of another (for example "ID=" inside "UID=") rewrites both entries.
-            if (sFormerValues.Contains(AttributeName + "="))
+            // A test for an entry starting with "Name=" decides whether to rebuild or append; when
+            // it matches, every entry starting with "Name=" is replaced.
+            if (("##" + sFormerValues).Contains("##" + AttributeName + "="))
             {
                 sFormerValues = "";
                 foreach (string Setting in SYSTEM_SETTINGS)
                 {
-                    if (Setting.Contains(AttributeName + "="))
+                    if (Setting.StartsWith(AttributeName + "="))
                     {
                         if (sFormerValues.Length > 0)
                             sFormerValues += "##" + AttributeName + "=" + Value;
@@ -1627,7 +1645,7 @@ public class Fadsi2
         System.Text.RegularExpressions.RegexOptions ExchangeAccessorOptions =
                                 System.Text.RegularExpressions.RegexOptions.IgnoreCase |
                                 System.Text.RegularExpressions.RegexOptions.Compiled;
-        System.Text.RegularExpressions.Regex opXReplaceRegex = new System.Text.RegularExpressions.Regex(@"^LDAP:\/\/([a-zA-Z0-9\.]+)\/(.*)$", ExchangeAccessorOptions);
+        System.Text.RegularExpressions.Regex opXReplaceRegex = new System.Text.RegularExpressions.Regex(@"^LDAP:\/\/([^\/=]+)\/(.*)$", ExchangeAccessorOptions);
         System.Text.RegularExpressions.MatchCollection MatchResultContainer = opXReplaceRegex.Matches(BaseDN);
         // Does BaseDN contain UNC server name?
         if (MatchResultContainer.Count == 1 && MatchResultContainer[0].Groups.Count == 3)
@@ -1719,6 +1737,9 @@ public class Fadsi2
                     List[i] = s;
                 i++;
             }
+            resultsExc.Dispose();
+            searchExc.Dispose();
+            searchRoot.Dispose();
             return List;
         }
 

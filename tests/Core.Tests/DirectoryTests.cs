@@ -40,13 +40,17 @@ public class DirectoryTests
         try
         {
             Assert.True(node.SetPrirozaAttribute("TST", @"a#b\c"));
+            // A name that ends another one, and is not three letters long, is a setting of its own.
+            Assert.True(node.SetPrirozaAttribute("ST", "two"));
             Fadsi2 again = Connect(AdminPassword);
             again.OpenPrirozaGlobalSystemObject();
             again.SetPrirozaAttributeType(again.GetPrirozaSystemAttribute("MSXSystemAttributeType"));
             Assert.Equal(@"a#b\c", again.GetPrirozaAttribute("TST"));
+            Assert.Equal("two", again.GetPrirozaAttribute("ST"));
         }
         finally
         {
+            node.SetPrirozaAttribute("ST", "");
             node.SetPrirozaAttribute("TST", before);
         }
     }
