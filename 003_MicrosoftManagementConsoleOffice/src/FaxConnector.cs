@@ -174,6 +174,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             if (m_noaccess)
             {
                 DisableAll();
+                ResetModified();
                 return;
             }
 
@@ -634,6 +635,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             var text = item1.Text;
             var @checked = item1.Checked;
             var info = item1.Info;
+            var path = item1.Path;
 
             this.m_usd_list.Items[selectedResolutionItem - 1].ImageIndex =
                 this.m_usd_list.Items[selectedResolutionItem].ImageIndex;
@@ -643,10 +645,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 this.m_usd_list.Items[selectedResolutionItem].Checked;
             ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem - 1]).Info =
                 ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Info;
+            ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem - 1]).Path =
+                ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Path;
             this.m_usd_list.Items[selectedResolutionItem].ImageIndex = imageIndex;
             this.m_usd_list.Items[selectedResolutionItem].Text = text;
             this.m_usd_list.Items[selectedResolutionItem].Checked = @checked;
             ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Info = info;
+            ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Path = path;
             this.m_usd_list.Items[selectedResolutionItem].Selected = false;
             this.m_usd_list.Items[selectedResolutionItem - 1].Selected = true;
             this.SetModified();
@@ -674,6 +679,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             var text = item1.Text;
             var @checked = item1.Checked;
             var info = item1.Info;
+            var path = item1.Path;
 
             this.m_usd_list.Items[selectedResolutionItem + 1].ImageIndex =
                 this.m_usd_list.Items[selectedResolutionItem].ImageIndex;
@@ -683,10 +689,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 this.m_usd_list.Items[selectedResolutionItem].Checked;
             ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem + 1]).Info =
                 ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Info;
+            ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem + 1]).Path =
+                ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Path;
             this.m_usd_list.Items[selectedResolutionItem].ImageIndex = imageIndex;
             this.m_usd_list.Items[selectedResolutionItem].Text = text;
             this.m_usd_list.Items[selectedResolutionItem].Checked = @checked;
             ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Info = info;
+            ((AddressResolutionItem)this.m_usd_list.Items[selectedResolutionItem]).Path = path;
             this.m_usd_list.Items[selectedResolutionItem].Selected = false;
             this.m_usd_list.Items[selectedResolutionItem + 1].Selected = true;
             this.SetModified();
@@ -779,8 +788,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             adsBrowser.Owner = this;
             adsBrowser.InitBrowser(
                 ADRootType.rootDomain,
-                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
                 ""
             );
             adsBrowser.SetFilterObjectClass("user", "publicFolder", "contact");
@@ -841,8 +850,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             adsBrowser.Owner = this;
             adsBrowser.InitBrowser(
                 ADRootType.rootDomain,
-                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+                "(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
                 ""
             );
             adsBrowser.SetFilterObjectClass("user", "publicFolder", "contact");
