@@ -95,10 +95,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         void m_worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             string s = (string)e.UserState;
-            GCComboBoxItem item = new GCComboBoxItem(s);
+            GCComboBoxItem item = new GCComboBoxItem(s, e.ProgressPercentage == 1);
  
             m_gc_list.Items.Add(item);
-            if (ItemShoúldBeChecked(s))
+            if (e.ProgressPercentage == 1 || ItemShoúldBeChecked(s))
             {
                 item.Checked = true;
             }
@@ -130,8 +130,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 foreach (string strdn in sdn)
                 {
                     // ReportProgress raises ProgressChanged on the thread that started the worker,
-                    // and the list items are created there. The percentage is not used.
-                    m_worker.ReportProgress(0, strdn);
+                    // and the list items are created there. A percentage of 0 marks a discovered server.
+                    if (strdn != null)
+                    {
+                        m_worker.ReportProgress(0, strdn);
+                    }
                 }
             }
 
@@ -142,11 +145,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 foreach (string s in OfficeMaster.Properties.Settings.Default.GlobalCatalogServer)
                 {
                     bool found = false;
-                    foreach (GCComboBoxItem item in m_gc_list.Items)
+                    foreach (string item in (sdn ?? new string[0]))
                     {
                         // Both sides are lower-cased, so a stored server that was also found in
                         // the forest is listed only once.
-                        if (item.DN.ToLower() == s.ToLower())
+                        if (item != null && item.ToLower() == s.ToLower())
                         {
                             found = true;
                         }
@@ -157,9 +160,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         // Stored servers that were not found in the forest are added as manual and
                         // checked. Because they are manual, they can be removed, and because they
                         // are checked, they are kept on the next save.
-                        GCComboBoxItem cbi = new GCComboBoxItem(s, true);
-                        cbi.Checked = true;
-                        m_gc_list.Items.Add(cbi);
+                        m_worker.ReportProgress(1, s);
                     }
                 }
             }
