@@ -153,7 +153,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         private void OnOK(Object sender, System.EventArgs e)
         {
             OnApply();
-            Close();
+            if (!m_apply.Enabled)
+                Close();
         }
         private void OnCancel(Object sender, System.EventArgs e)
         {
@@ -174,6 +175,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             string SPRM;
             string STSM;
             string NewAttr;
+            bool ok = true;
 
             // Options are always written as "1" or "0", matching what the constructor reads back.
             if(m_rbm.Checked)
@@ -200,18 +202,32 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			//directory
 			if (m_snapinhelper.GetAdsiObject() != null)
 			{
-				m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("RBM", SRBM);
-				m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("CFM", SCFM);
-				m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("PRM", SPRM);
-				m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("TSM", STSM);
+				ok &= m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("RBM", SRBM);
+				ok &= m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("CFM", SCFM);
+				ok &= m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("PRM", SPRM);
+				ok &= m_snapinhelper.GetAdsiObject().SetPrirozaAttribute("TSM", STSM);
+				if (!ok)
+				{
+					string caption = m_snapinhelper.GetResourceString("ids_error");
+					System.Windows.Forms.MessageBox.Show(m_snapinhelper.GetAdsiObject().GetLastErrorMessage(), caption, 
+							System.Windows.Forms.MessageBoxButtons.OK,
+							System.Windows.Forms.MessageBoxIcon.Hand);
+				}
 			}
 			// file
 			else if (m_snapinhelper.GetLocalFileObject() != null)
 			{
-				m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("RBM", SRBM);
-				m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("CFM", SCFM);
-				m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("PRM", SPRM);
-				m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("TSM", STSM);
+				ok &= m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("RBM", SRBM);
+				ok &= m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("CFM", SCFM);
+				ok &= m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("PRM", SPRM);
+				ok &= m_snapinhelper.GetLocalFileObject().SetPrirozaAttribute("TSM", STSM);
+				if (!ok)
+				{
+					string caption = m_snapinhelper.GetResourceString("ids_error");
+					System.Windows.Forms.MessageBox.Show(m_snapinhelper.GetResourceString("ids_filewrite_error"), caption, 
+							System.Windows.Forms.MessageBoxButtons.OK,
+							System.Windows.Forms.MessageBoxIcon.Hand);
+				}
 			}
 			
 			
@@ -261,9 +277,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 					m_snapinhelper.GetLocalFileObject().SetAttribute("UserAttributeType", NewAttr);
 			}
 			
-			// Apply is disabled even after a failed write, so the user must change a control again
-			// before retrying.
-			m_apply.Enabled = false;
+			// Apply is disabled even after a failed user attribute write, so the user must change a
+			// control again before retrying.
+			m_apply.Enabled = !ok;
         }
 		
 		private void OnSelChangeUserAttr(object sender, System.EventArgs e)
