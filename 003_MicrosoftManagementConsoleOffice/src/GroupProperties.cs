@@ -430,6 +430,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				DisableOM();
 			}
+			if (e.Error != null)
+			{
+				DisableAll();
+			}
 			m_info_progress.Value = 0;
 			m_main_tab.Enabled = true;
 			m_panel_info.Hide();
@@ -706,12 +710,17 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 		private void ResetModified()
 		{
-			// Only the policy, memberOf and proxy flags are cleared. m_member_changed stays set,
-			// so every later apply sends the member list again.
+			// All change flags are cleared. In cloud mode the current member list becomes the
+			// baseline for the next apply.
 			m_apply.Enabled = false;
 			m_policy_changed = false;
 			m_memberof_changed = false;
 			m_proxy_changed = false;
+			m_member_changed = false;
+			if (m_o365 != null)
+			{
+				m_original_memberlist = GetMemberList();
+			}
 		}
 
 		private void SetModified()
@@ -903,9 +912,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			AddressEdit addressEdit = new AddressEdit("", "SMTP");
 			if (addressEdit.ShowDialog(this) == DialogResult.OK)
 			{
-                if (m_snapinhelper.MSGraphIsRequired() && addressEdit.AddressType != "smtp")
+                string primaryDomain = RetrievePrimaryDomain();
+                if (m_snapinhelper.MSGraphIsRequired() && addressEdit.AddressType != "smtp" && primaryDomain != "")
                 {
-                    string primaryDomain = RetrievePrimaryDomain();
                     string address = addressEdit.Address;
                     string addressType = addressEdit.AddressType;
                     string graphAddress = string.Format("{0}{1}@{2}", addressType, address, primaryDomain);
