@@ -372,7 +372,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
               ObjectInfo.ObjectClass = "user";
             }
 
-            if (m_scopeobject == ScopeObject.ScopeObjectMailbox)
+            if (m_scopeobject == ScopeObject.ScopeObjectMailbox ||
+              m_scopeobject == ScopeObject.ScopeObjectMailboxAndPublicFolder)
             {
                 // Obtain distinguished name
                 ObjectInfo.DN = queryObj.Members["DistinguishedName"].Value.ToString();
@@ -416,8 +417,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         pipeline.Stop();
         pipeline.Dispose();
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        Invoke((MethodInvoker)delegate { MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error); });
       }
     }
 
@@ -626,8 +628,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
     private void OnComponentFinderClick(object sender, EventArgs e)
     {
         // SelectedItems[0] throws when nothing is selected, for example after a click on empty
-        // space, rather than returning null.
-        if (m_component_list.SelectedItems[0] != null) m_ok.Enabled = true;
+        // space, so the count is checked instead.
+        if (m_component_list.SelectedItems.Count > 0) m_ok.Enabled = true;
     }
 
 
