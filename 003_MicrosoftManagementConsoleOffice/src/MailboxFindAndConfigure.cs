@@ -292,9 +292,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				pipeline.Stop();
 				pipeline.Dispose();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				Invoke((MethodInvoker)delegate { MessageBox.Show(this, ex.Message, "Get-Mailbox", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 			}
 		}
 		private void FindGroups(int PercentageMinimum, int PercentageMaximum, BackgroundWorker worker, O365ThreadParam param)
@@ -397,9 +397,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				pipeline.Dispose();
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				Invoke((MethodInvoker)delegate { MessageBox.Show(this, ex.Message, "Get-DistributionGroup", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 			}
 		}
 		private void FindContacts(int PercentageMinimum, int PercentageMaximum, BackgroundWorker worker, O365ThreadParam param)
@@ -499,9 +499,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				pipeline.Stop();
 				pipeline.Dispose();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				Invoke((MethodInvoker)delegate { MessageBox.Show(this, ex.Message, "Get-MailContact", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 			}
 		}
 		private void FindPublicFolders(int PercentageMinimum, int PercentageMaximum, BackgroundWorker worker, O365ThreadParam param)
@@ -600,9 +600,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				pipeline.Stop();
 				pipeline.Dispose();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				Invoke((MethodInvoker)delegate { MessageBox.Show(this, ex.Message, "Get-MailPublicFolder", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 			}
 		}
 
