@@ -457,11 +457,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				m_chk_cpa.Checked = true;
 				m_cbo_cpa.Enabled = true;
-				m_cbo_cpa.SelectedIndex = 1;
+				m_cbo_cpa.SelectedIndex = 0;
 			}
 			else if (text8 == "2")
 			{
-				m_chk_cpa.Checked = false;
+				m_chk_cpa.Checked = true;
 				m_cbo_cpa.Enabled = true;
 				m_cbo_cpa.SelectedIndex = 1;
 			}
@@ -1596,8 +1596,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				text10 = "~E";
 			}
-			// When only the second box is checked, none of these cases match and SOM is written as
-			// an empty string, which the constructor reads the same as "1".
+			// When the first box is unchecked, SOM is written as "0" whatever the second box shows.
 			if (m_som_1.Checked && m_som_2.Checked)
 			{
 				text6 = "2";
@@ -1606,7 +1605,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			{
 				text6 = "1";
 			}
-			if (!m_som_1.Checked && !m_som_2.Checked)
+			if (!m_som_1.Checked)
 			{
 				text6 = "0";
 			}
@@ -1655,8 +1654,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			m_snapinhelper.AddValueToCollect("AAB", m_aab.SelectedIndex.ToString());
 			m_snapinhelper.AddValueToCollect("RPN", m_rpn.Value.ToString());
 			// Unchecked is stored as "0", and checked as the combo index plus 1. The constructor
-			// reads "1" as checked with the second entry and "2" as unchecked but with the combo
-			// enabled.
+			// reads "1" as checked with the first entry and "2" as checked with the second entry.
 			if (!m_chk_cpa.Checked)
 			{
 				m_snapinhelper.AddValueToCollect("CPA", "0");
