@@ -109,9 +109,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             {
                 ExecPolicyValue currentpolicy = GetExecutionPolicy();
 
-                if (currentpolicy != ExecPolicyValue.Unrestricted)
+                if (currentpolicy == ExecPolicyValue.Unknown)
                 {
-                    SetExecutionPolicy(ExecPolicyValue.Unrestricted);
+                    SetExecutionPolicy(ExecPolicyValue.RemoteSigned);
                 }
 
                 return true;
