@@ -361,7 +361,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 }
                 else
                 {
-                    m_basenode_menu.Items[5].Enabled = false;
+                    m_basenode_menu.Items[5].Enabled = true;
                 }
                 m_basenode_menu.Items[7].Enabled = true;
                 m_basenode_menu.Items[9].Enabled = true;
