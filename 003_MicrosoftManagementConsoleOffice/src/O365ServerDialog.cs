@@ -907,9 +907,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                         MessageBox.Show(GetString("ids_gatewaynode_format_error"), GetString("ids_error"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                         return;
                                     }
-                                    // The BCS path takes the chapter name from the file. The
-                                    // directory path below uses the list item's name instead and
-                                    // ignores the file's second line.
+                                    // Both paths take the connector name from the file's second
+                                    // line, "Conn=" prefix included.
                                     RecoverLocalGatewayNode(lvi.Path, data, commonName);
                                 }
                                 catch (IOException ex)
@@ -940,7 +939,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                                         MessageBox.Show(GetString("ids_gatewaynode_format_error"), GetString("ids_error"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                         return;
                                     }
-                                    RecoverGatewayNode(lvi.Path, data, lvi.Text);
+                                    RecoverGatewayNode(lvi.Path, data, commonNamesettings);
                                 }
                                 catch (IOException ex)
                                 {
@@ -1093,10 +1092,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             string newGatewayData = "";
             string newData = "";
             string cn = "";
-            // Keeps the first 22 characters ("Conn=Connector for UMS".Length) and then drops
-            // "Conn=", which leaves the first 17 characters of the connector name. A line shorter
-            // than 22 characters throws here.
-            string sourceName = SourceCommonName.Substring(0, "Conn=Connector for UMS".Length);
+            // Keeps the first 22 characters ("Conn=Connector for UMS".Length) of the "Conn=..." line,
+            // or the whole of a shorter line, and then drops "Conn=".
+            string sourceName = SourceCommonName.Substring(0, Math.Min(SourceCommonName.Length, "Conn=Connector for UMS".Length));
             sourceName = sourceName.Substring("Conn=".Length);
             int bareCount = 0;
 
@@ -1318,9 +1316,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                             ConnectorListViewItem lvi = (ConnectorListViewItem)this.m_connector_list.Items[GetSelectedConnectorItemIndex()];
                             if (lvi.Type != ConnectorType.BCSConnector)
                             {
-                                if (GetSendConnectorDN() != "")
+                                string sendConnectorDN = GetSendConnectorDN();
+                                if (sendConnectorDN != "")
                                 {
-                                    ADSecurityDialog sec = new ADSecurityDialog(lvi.Path.Substring("CN=Settings,".Length));
+                                    ADSecurityDialog sec = new ADSecurityDialog(sendConnectorDN.Substring("LDAP://".Length));
                                     sec.ShowDialog(this);
                                 }
                             }
