@@ -30,8 +30,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         {
             byte[] saltBytes = new byte[8];
             // Salt 0 draws a random 8-byte salt. Any other value uses the 4 bytes of the int in
-            // machine byte order, so the salt part is 8 hex characters, not 16. Callers parsing
-            // the string must allow for both lengths.
+            // machine byte order followed by 4 zero bytes, so the salt part is always 16 hex
+            // characters.
             if (Salt == 0)
             {
                 using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
@@ -39,7 +39,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             }
             else
             {
-                saltBytes = BitConverter.GetBytes(Salt);
+                BitConverter.GetBytes(Salt).CopyTo(saltBytes, 0);
             }
             
             var rfcPBKDF2 = new System.Security.Cryptography.Rfc2898DeriveBytes(Password, saltBytes, Iterations);
