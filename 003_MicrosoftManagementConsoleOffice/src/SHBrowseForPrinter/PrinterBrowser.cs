@@ -250,7 +250,7 @@ namespace SHBrowseForPrinter
                 bool result = false;
                 IntPtr root = IntPtr.Zero;
                 // start at the printers folder
-                Win32API.SHGetSpecialFolderLocation(hwndOwner, 18, ref root);
+                Win32API.SHGetSpecialFolderLocation(hwndOwner, 4, ref root);
                 // Some systems give no pidl for the printers folder, so the desktop is used as the
                 // root instead.
                 if(root == IntPtr.Zero)
@@ -298,14 +298,14 @@ namespace SHBrowseForPrinter
                     
                     // Returns the pidl of the chosen item, or zero when the user cancels.
                     handle = Win32API.SHBrowseForFolder(browse);
-                    // This display-name string is read but never used.
+                    // The display name stands in for an item that has no file-system path.
                     String path = Marshal.PtrToStringAuto(pszDisplayName);
                     if(handle != IntPtr.Zero)
                     {
-                        // For a printer the pidl may not map to a file system path, so szBuffer
-                        // may come back empty.
-                        Win32API.SHGetPathFromIDList(handle, szBuffer);
-                        m_selectedPath = Marshal.PtrToStringAuto(szBuffer);
+                        // For a printer the pidl may not map to a file system path; then the
+                        // display name is taken.
+                        bool hasPath = Win32API.SHGetPathFromIDList(handle, szBuffer);
+                        m_selectedPath = hasPath ? Marshal.PtrToStringAuto(szBuffer) : path;
                         result = true;
                     }
                     // These frees run only when no exception is thrown; the finally block frees
