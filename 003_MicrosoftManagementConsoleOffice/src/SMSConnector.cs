@@ -203,6 +203,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			}
 
 			DisableAll ();
+			ResetModified ();
 		}
 
 		private static string EscapeLdapFilter (string Value)
@@ -529,16 +530,19 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			string h1 = ((AddressResolutionItem)m_usd_list.Items[selected - 1]).Text;
 			bool h2 = ((AddressResolutionItem)m_usd_list.Items[selected - 1]).Checked;
 			string h3 = ((AddressResolutionItem)m_usd_list.Items[selected - 1]).Info;
+			string h4 = ((AddressResolutionItem)m_usd_list.Items[selected - 1]).Path;
 
 			((AddressResolutionItem)m_usd_list.Items[selected - 1]).ImageIndex = ((AddressResolutionItem)m_usd_list.Items[selected]).ImageIndex;
 			((AddressResolutionItem)m_usd_list.Items[selected - 1]).Text = ((AddressResolutionItem)m_usd_list.Items[selected]).Text;
 			((AddressResolutionItem)m_usd_list.Items[selected - 1]).Checked = ((AddressResolutionItem)m_usd_list.Items[selected]).Checked;
 			((AddressResolutionItem)m_usd_list.Items[selected - 1]).Info = ((AddressResolutionItem)m_usd_list.Items[selected]).Info;
+			((AddressResolutionItem)m_usd_list.Items[selected - 1]).Path = ((AddressResolutionItem)m_usd_list.Items[selected]).Path;
 
 			((AddressResolutionItem)m_usd_list.Items[selected]).ImageIndex = help;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Text = h1;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Checked = h2;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Info = h3;
+			((AddressResolutionItem)m_usd_list.Items[selected]).Path = h4;
 
 			// set new cursor
 			//---------------
@@ -576,16 +580,19 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			string h1 = ((AddressResolutionItem)m_usd_list.Items[selected + 1]).Text;
 			bool h2 = ((AddressResolutionItem)m_usd_list.Items[selected + 1]).Checked;
 			string h3 = ((AddressResolutionItem)m_usd_list.Items[selected + 1]).Info;
+			string h4 = ((AddressResolutionItem)m_usd_list.Items[selected + 1]).Path;
 
 			((AddressResolutionItem)m_usd_list.Items[selected + 1]).ImageIndex = ((AddressResolutionItem)m_usd_list.Items[selected]).ImageIndex;
 			((AddressResolutionItem)m_usd_list.Items[selected + 1]).Text = ((AddressResolutionItem)m_usd_list.Items[selected]).Text;
 			((AddressResolutionItem)m_usd_list.Items[selected + 1]).Checked = ((AddressResolutionItem)m_usd_list.Items[selected]).Checked;
 			((AddressResolutionItem)m_usd_list.Items[selected + 1]).Info = ((AddressResolutionItem)m_usd_list.Items[selected]).Info;
+			((AddressResolutionItem)m_usd_list.Items[selected + 1]).Path = ((AddressResolutionItem)m_usd_list.Items[selected]).Path;
 
 			((AddressResolutionItem)m_usd_list.Items[selected]).ImageIndex = help;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Text = h1;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Checked = h2;
 			((AddressResolutionItem)m_usd_list.Items[selected]).Info = h3;
+			((AddressResolutionItem)m_usd_list.Items[selected]).Path = h4;
 
 			// set new cursor
 			//---------------
