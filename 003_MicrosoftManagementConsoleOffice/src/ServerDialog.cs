@@ -1234,10 +1234,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             string GatewaynodeData      = "";
             string GatewayName          = "";
             
-            // The expected name is the first 22 characters of the "Conn=..." line, with the
-            // "Conn=" prefix then removed. Example: "Conn=Connector for UMS 1" becomes "Connector
-            // for UMS". A line shorter than 22 characters throws here.
-            string ExpectedGatewayName  = SourceCommonName.Substring(0, "Conn=Connector for UMS".Length);
+            // The expected name is the first 22 characters of the "Conn=..." line (the whole line
+            // if shorter), with the "Conn=" prefix then removed. Example: "Conn=Connector for UMS 1"
+            // becomes "Connector for UMS".
+            string ExpectedGatewayName  = SourceCommonName.Substring(0, Math.Min(SourceCommonName.Length, "Conn=Connector for UMS".Length));
             ExpectedGatewayName         = ExpectedGatewayName.Substring("Conn=".Length);
 
             int n                       = 0;
@@ -1460,12 +1460,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         lvi                         = (ConnectorListViewItem)this.m_connector_list.Items[this.GetSelectedConnectorItemIndex()];
                         if (lvi.Type != ConnectorType.BCSConnector)
                         {
-                            // Only the existence of a send connector is checked. The dialog is
-                            // still opened on the selected connector's parent object, not on the
-                            // DN that was found.
-                            if (this.GetSendConnectorDN() != "")
+                            // The dialog is opened on the send connector DN that was found.
+                            string sendConnectorDN = this.GetSendConnectorDN();
+                            if (sendConnectorDN != "")
                             {
-                                ADSecurityDialog security   = new ADSecurityDialog(lvi.Path.Substring("CN=Settings,".Length));
+                                ADSecurityDialog security   = new ADSecurityDialog(sendConnectorDN.Substring("LDAP://".Length));
                                 security.ShowDialog(this);
                             }
                         }

@@ -166,6 +166,16 @@ public class DelegateControlTests : IDisposable
                 });
                 console.Host.InvokeAction("Delegate configuration");
                 Assert.Equal(0, Rights(connector));
+
+                // The send connector is the routing group's connection of the same name.
+                string sendConnector = null;
+                Console.WhenOpen<ADSecurityDialog>(dialog =>
+                {
+                    sendConnector = Console.Field<string>(dialog, "m_dn");
+                    Console.Find<Button>(dialog, "m_cancel").PerformClick();
+                });
+                console.Host.InvokeAction("Delegate send connector");
+                Assert.StartsWith("CN=" + ums.Text + ",CN=Connections,", sendConnector);
                 Assert.Empty(console.Host.Errors);
             }
             finally
