@@ -438,7 +438,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 
                     //for Remote AD Connections use a different Prefix
-                    Regex Ids = new Regex(@"^LDAP:\/\/([a-zA-Z0-9\.]+)\/(.*)$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+                    Regex Ids = new Regex(@"^LDAP:\/\/([^\/=]+)\/(.*)$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
                     MatchCollection mcIds = Ids.Matches(strExchSrv);
                     if ((mcIds.Count == 1) && (mcIds[0].Groups.Count == 3))
                     {
