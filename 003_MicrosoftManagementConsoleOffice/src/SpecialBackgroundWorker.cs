@@ -43,6 +43,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 // worker thread.
                 System.Threading.Thread.ResetAbort();
             }
+            finally
+            {
+                workerThread = null;
+            }
         }
         /// <summary>
         /// Abort does nothing if no work has started or it was already aborted. Clearing the field
