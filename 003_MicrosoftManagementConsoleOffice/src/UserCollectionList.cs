@@ -156,7 +156,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     // name appear twice.
                     if (Filter.ToLower() == Attribute.ToLower())
                     {
-                        m_value[c] = Value;
+                        m_value[c] = Value == "" ? "~E" : Value;
                         found = true;
                     }
                     c++;
