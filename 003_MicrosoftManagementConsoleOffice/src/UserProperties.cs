@@ -826,6 +826,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 CsLog.Log(string.Format("UserPropertiesDialog: Disabling all controls. There is no access to base node."));
                 DisableOM();
             }
+            if (e.Error != null)
+            {
+                CsLog.Log(string.Format("UserPropertiesDialog: Disabling all controls. Loading failed: {0}", e.Error.Message));
+                DisableAll();
+            }
 
             m_info_progress.Value = 0;
             // The printable display name is always shown read-only, whatever the access level.
@@ -1448,13 +1453,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             AddressEdit edialog = new AddressEdit("", "SMTP");
             if (edialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
-                if (m_snapinhelper.MSGraphIsRequired() && edialog.AddressType != "smtp")
+                string primarydomain = this.RetrievePrimaryDomain();
+                if (m_snapinhelper.MSGraphIsRequired() && edialog.AddressType != "smtp" && primarydomain != "")
                 {
-                    string primarydomain = this.RetrievePrimaryDomain();
                     string address = edialog.Address;
                     string addresstype = edialog.AddressType;
-                    // The primary domain is empty for directory objects, which gives a result
-                    // ending in "@".
+                    // Only reached when a primary domain is known, so the result never ends in
+                    // "@".
                     string smtpAddress = string.Format("{0}{1}@{2}", addresstype, address, primarydomain);
                     this.AddProxyAddress(smtpAddress, "smtp");
                 }
