@@ -247,9 +247,18 @@ internal class _dNSRecord
 
                 var endpos = pos + DatLength;
 
-                // Get Name...
-                info = GetNameString(pos);
-                m_Value = info.Data;
+                // Get Text strings within the record data...
+                var Text = "";
+                while (pos < endpos)
+                {
+                    var len = System.Math.Min((int)m_data[pos], endpos - pos - 1);
+                    pos++;
+                    if (Text.Length > 0)
+                        Text += ".";
+                    Text += enc.GetString(m_data, pos, len);
+                    pos += len;
+                }
+                m_Value = Text;
 
 
                 m_Length = endpos - m_pos;
@@ -262,8 +271,8 @@ internal class _dNSRecord
             {
                 var TTL = GetBigEndianDWord(m_data, pos);
                 pos += 4;
-                b = m_data[pos];
-                pos++;
+                b = GetBigEndianWord(m_data, pos);
+                pos += 2;
 
                 if (m_Record_Type != 0)
                 {
