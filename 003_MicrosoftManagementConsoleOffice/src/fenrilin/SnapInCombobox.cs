@@ -516,7 +516,8 @@ namespace fenrilin
 
                 // Raised on every selection change while enabled, including SetCurSel and
                 // UpdateItem.
-                OnModified(m_combobox, new EventArgs());
+                if (OnModified != null)
+                    OnModified(m_combobox, new EventArgs());
             }
         }
 
