@@ -506,7 +506,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 		/// </summary>
 		private void m_usd_worker_finished(object sender, RunWorkerCompletedEventArgs e)
 		{
-			DomainList dlist = (DomainList)e.Result;
+			DomainList dlist = e.Error == null ? (DomainList)e.Result : new DomainList();
 
 			m_domainlist = dlist;
 			string[] dns = dlist.GetDistinguishedNameArray();
@@ -628,7 +628,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			string objtxt = m_snapinhelper.GetResourceString("ids_domain_object");
 			string trustxt = m_snapinhelper.GetResourceString("ids_domain_trust");
 
-			if (USD != "~E" || USD.Length == 0)
+			if (USD != "~E" && USD.Length != 0)
 			{
 				string[] parts = USD.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -1287,8 +1287,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 			browser.Owner = this;
 			browser.InitBrowser(ADRootType.rootDomain,
-				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
 				""
 			);
 			browser.SetFilterObjectClass("user", "publicFolder", "contact");
@@ -1346,8 +1346,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				browser.DomainList = m_domainlist;
 
 			browser.InitBrowser(ADRootType.rootDomain,
-				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(objectClass=contact))(!(cn=*$)))",
-				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(objectClass=contact))(!(cn=*$)))",
+				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*))(objectClass=organizationalUnit)(objectClass=container))(!(cn=*$)))",
+				"(&(|(&(objectClass=user)(proxyAddresses=SMTP:*))(&(objectClass=contact)(proxyAddresses=SMTP:*))(&(objectClass=publicFolder)(proxyAddresses=SMTP:*)))(!(cn=*$)))",
 				""
 			);
 			browser.SetFilterObjectClass("user", "publicFolder", "contact");
@@ -1786,9 +1786,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 		void OnUSDClick(object sender, EventArgs e)
 		{
-			// Only the first and last rows enable a button here: the first enables Down, the last
-			// enables Up. Middle rows leave both disabled. A click with no selection throws on
-			// SelectedIndices[0], which is swallowed.
+			// Every row but the last enables Down, every row but the first enables Up. A click
+			// with no selection throws on SelectedIndices[0], which is swallowed.
 			if (m_usd_list.Items.Count <= 1)
 			{
 				m_resolution_dn.Enabled = false;
@@ -1801,9 +1800,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				try
 				{
 					int i = m_usd_list.SelectedIndices[0];
-					if (i == 0)
+					if (i < (m_usd_list.Items.Count - 1))
 					{
 						m_resolution_dn.Enabled = true;
+						m_resolution_up.Enabled = (i > 0);
 					}
 					if (i >= (m_usd_list.Items.Count - 1))
 					{
@@ -2155,12 +2155,14 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 		#endregion
 
 		/// <summary>
-		/// Closes even when OnApply returned early because of a warning, so those warnings do not
-		/// stop OK from closing.
+		/// Stays open when OnApply returned early because of a warning, as Apply is then still
+		/// enabled.
 		/// </summary>
 		void OnOK(object sender, EventArgs e)
 		{
 			OnApply(sender, e);
+			if (m_apply.Enabled)
+				return;
 			Close();
 		}
 
@@ -2508,8 +2510,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 				atmp = "1";
 			m_snapinhelper.AddValueToCollect("UIS", atmp);
 
-			// Written on every apply. OnClickUIS may have cleared it before this point.
-			m_snapinhelper.AddValueToCollect("SRS", m_srs_collection.EncodedSRS);
+			// Written on every apply once the defaults were read. OnClickUIS may have cleared it
+			// before this point.
+			if (m_srs_collection != null)
+				m_snapinhelper.AddValueToCollect("SRS", m_srs_collection.EncodedSRS);
 
 			// Address Resolution
 			atmp = GetUSDValue();
