@@ -250,7 +250,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             if (n > -1)
             {
 
-                ushort[] bins = new ushort[n];
+                uint[] bins = new uint[n];
                 // Media type names use 64-byte slots, unlike the 24-byte bin names.
                 byte[] bin_names = new byte[n*64];
 
@@ -274,12 +274,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         {
                             if (i < names.Length)
                             {
-                                PrinterItemData b = new PrinterItemData(names[i], bins[i]);
+                                PrinterItemData b = new PrinterItemData(names[i], (ushort)bins[i]);
                                 this.m_media_type.Items.Add(b);
                             }
                             else
                             {
-                                PrinterItemData b = new PrinterItemData(this.GetString("ids_unnamed_tray"), bins[i]);
+                                PrinterItemData b = new PrinterItemData(this.GetString("ids_unnamed_tray"), (ushort)bins[i]);
                                 this.m_media_type.Items.Add(b);
                             }
                         }
@@ -314,6 +314,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
         private static extern int DeviceCapabilitiesA([MarshalAs(UnmanagedType.LPStr)]string device, string port, ushort capability, ushort[] outputBuffer, IntPtr deviceMode);
+
+        [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
+        private static extern int DeviceCapabilitiesA([MarshalAs(UnmanagedType.LPStr)]string device, string port, ushort capability, uint[] outputBuffer, IntPtr deviceMode);
 
         [DllImport("winspool.drv", CharSet = CharSet.Ansi, SetLastError = true)]
         private static extern int DeviceCapabilitiesA([MarshalAs(UnmanagedType.LPStr)]string device, string port, ushort capability, byte[] outputBuffer, IntPtr deviceMode);
@@ -356,6 +359,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         /// </summary>
         private void OnLostPrinterpathFocus(object sender, EventArgs e)
         {
+            this.m_full_printerpath = this.GetPrinterPath();
             this.UpdateTrays();
             this.UpdateMediaTypes();
         }
