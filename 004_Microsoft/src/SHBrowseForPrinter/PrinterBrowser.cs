@@ -215,7 +215,7 @@ namespace SHBrowseForPrinter
                 // The shell owns the returned root ID list, and the finally block frees it with
                 // the shell allocator.
                 Win32API.SHGetSpecialFolderLocation(hwndOwner,
-                   18, ref root);
+                   4, ref root);
                 // If the first folder location cannot be obtained, the second call is the
                 // fallback; with neither there is no root for the dialog and it cannot run.
                 if (root == IntPtr.Zero)
@@ -264,10 +264,10 @@ namespace SHBrowseForPrinter
                     // exception leaves them allocated.
                     if (pidlRetVal != IntPtr.Zero)
                     {
-                        Win32API.SHGetPathFromIDList(pidlRetVal, pszPathRetVal);
+                        Boolean hasPath = Win32API.SHGetPathFromIDList(pidlRetVal, pszPathRetVal);
                         // The selected path is updated only when the user confirms, so after
                         // Cancel it keeps its earlier value.
-                        m_selectedPath = Marshal.PtrToStringAuto(pszPathRetVal);
+                        m_selectedPath = hasPath ? Marshal.PtrToStringAuto(pszPathRetVal) : s;
                         Marshal.FreeHGlobal(pszPathRetVal);
                         Marshal.FreeHGlobal(pszDisplayName);
 
