@@ -83,6 +83,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 config.Load();
                 config.HideInitialConfigurationMessage = !ShowInitial;
                 config.Save();
+                m_show_initialsetup = ShowInitial;
                 return;
             }
             // Clearing m_show_local is saved together with the imported tenant by
