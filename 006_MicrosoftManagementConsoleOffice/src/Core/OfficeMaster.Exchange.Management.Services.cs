@@ -164,7 +164,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
         // Pretty-prints the raw reply for Result; a non-JSON reply throws here and is handled by
         // the catch.
         m_result = JsonConvert.SerializeObject( JsonConvert.DeserializeObject( m_result ), Newtonsoft.Json.Formatting.Indented );
-        Data = JsonConvert.DeserializeObject<FmsrvConnectionLoginMessage>( result );
+        Data = JsonConvert.DeserializeObject<FmsrvConnectionLoginMessage>( result ) ?? new FmsrvConnectionLoginMessage();
         // A reply without info throws a NullReferenceException, which is reported as a failed
         // login.
         m_access_token = Data.info.sessionToken;
@@ -222,6 +222,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
         {
           m_result = JsonConvert.SerializeObject( JsonConvert.DeserializeObject( m_result ), Newtonsoft.Json.Formatting.Indented );
           Data = JsonConvert.DeserializeObject<FmsrvConnectionRegCompMessage>( result );
+          // SendRequest's own failure reply carries neither Response nor ErrText.
+          if( Data.Response == null && Data.ErrText == null )
+          {
+            Data.Response = new FmsrvConnectionRegCompMessageRespose();
+            Data.Response.Result = 999;
+            Data.ErrText = m_result;
+          }
         }
         else
         {
