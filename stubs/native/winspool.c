@@ -75,8 +75,12 @@ int DeviceCapabilitiesA(const char *device, const char *port, unsigned short cap
         return ppd_entries(device, "*InputSlot ", output, NULL, 0);
     case DC_BINNAMES:
         return ppd_entries(device, "*InputSlot ", NULL, output, 24);
-    case DC_MEDIATYPES:
-        return ppd_entries(device, "*MediaType ", output, NULL, 0);
+    case DC_MEDIATYPES: {  /* DWORD ids, unlike the WORD ids of DC_BINS */
+        int n = ppd_entries(device, "*MediaType ", NULL, NULL, 0);
+        for (int i = 0; output && i < n; i++)
+            ((unsigned int *)output)[i] = DM_USER + i;
+        return n;
+    }
     case DC_MEDIATYPENAMES:
         return ppd_entries(device, "*MediaType ", NULL, output, 64);
     default:
