@@ -515,8 +515,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     m_localConfig.OpenSystemChapter();
 
                     useratttr = m_localConfig.GetAttribute("UserAttributeType");
-                    // The empty check has to come before Substring(3), which would throw on "".
-                    if (useratttr == "")
+                    // The length check has to come before Substring(3), which would throw on a shorter value.
+                    if (useratttr.Length < 3)
                     {
                         Log("Error in CheckBaseNode(): The local basenode cannot be read!");
                         return (false);
