@@ -13,7 +13,7 @@
 #include <sys/wait.h>
 
 #define CSIDL_DESKTOP 0
-#define CSIDL_PRINTERS 18
+#define CSIDL_PRINTERS 4
 #define MAX_PATH 260
 #define MAX_PRINTERS 100
 #define E_INVALIDARG ((int)0x80070057)
