@@ -20,6 +20,10 @@ public class ConfigurationPathTests
         Assert.Equal("MSX=srv2##LOC=gw", cfg.GetRawData());
         Assert.Equal("srv2", cfg.GetPrirozaAttribute("msx"));
         Assert.Equal("", cfg.GetPrirozaAttribute("XYZ"));
+        Assert.True(cfg.SetPrirozaAttribute("OC", "long"));
+        Assert.Equal("MSX=srv2##LOC=gw##OC=long", cfg.GetRawData());
+        Assert.Equal("long", cfg.GetPrirozaAttribute("OC"));
+        Assert.Equal("gw", cfg.GetPrirozaAttribute("LOC"));
 
         cfg.OpenSystemChapter();
         cfg.ResetCache();

@@ -115,9 +115,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
 			{
 				foreach (string param in params1)
 				{
-					if (param.Contains(Name.ToUpper () + "="))
+					if (param.StartsWith(Name.ToUpper () + "="))
 					{
-						return param.Substring (4);
+						return param.Substring (Name.Length + 1);
 					}
 				}
 			}
@@ -145,7 +145,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
 		}
 
 		/// <summary>
-		/// Replaces each pair containing "AttributeName=" or appends a new pair, then writes at
+		/// Replaces each pair starting with "AttributeName=" or appends a new pair, then writes at
 		/// once. Example: "MSX=a##LOC=b" with LOC set to c becomes "MSX=a##LOC=c".
 		/// </summary>
 		public bool SetPrirozaAttribute(string AttributeName, string Value)
@@ -154,12 +154,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
 			if (data.Length > 0)
 			{
 				string [] params1 = data.Split (new string [] {"##"}, StringSplitOptions.RemoveEmptyEntries);
-				if (data.Contains (AttributeName + "="))
+				if (("##" + data).Contains ("##" + AttributeName + "="))
 				{
 					data = "";
 					foreach (string param in params1)
 					{
-						if (param.Contains (AttributeName + "="))
+						if (param.StartsWith (AttributeName + "="))
 						{
 							if (data.Length > 0) data += "##" + AttributeName + "=" + Value;
 							else data = AttributeName + "=" + Value;
@@ -196,12 +196,12 @@ namespace Microsoft.ManagementConsole.OfficeMaster.Core
 			if (data.Length > 0)
 			{
 				string [] params1 = data.Split (new string [] {"##"}, StringSplitOptions.RemoveEmptyEntries);
-				if (data.Contains (AttributeName + "="))
+				if (("##" + data).Contains ("##" + AttributeName + "="))
 				{
 					data = "";
 					foreach (string param in params1)
 					{
-						if (param.Contains (AttributeName + "="))
+						if (param.StartsWith (AttributeName + "="))
 						{
 							if (data.Length > 0) data += "##" + AttributeName + "=" + Value;
 							else data = AttributeName + "=" + Value;
