@@ -210,8 +210,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 		/// <summary>
 		/// Tests the directory credentials only when the panel is in use. Then it signs in to the
-		/// tenant, or treats the tenant as signed in when m_overwrite_auth is checked. When item is
-		/// null, the button stays disabled and the wait cursor stays.
+		/// tenant, or treats the tenant as signed in when m_overwrite_auth is checked.
 		/// </summary>
 		private void OnAuthenticate(object sender, EventArgs e)
 		{
@@ -307,6 +306,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 {
                     this.AuthenticationSucceeded(currentConnection);
                 }
+            }
+            else
+            {
+                m_authenticate.Enabled = true;
+                this.Cursor = Cursors.Default;
             }
 		}
 
