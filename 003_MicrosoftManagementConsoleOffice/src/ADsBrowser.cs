@@ -860,7 +860,11 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
         private void OnResultClick(object sender, EventArgs e)
         {
-            // Reading SelectedItems[0] assumes the click landed on an item.
+            // A click that leaves no item selected changes nothing.
+            if (this.m_result_list.SelectedItems.Count == 0)
+            {
+                return;
+            }
             ADResultItem item = (ADResultItem) this.m_result_list.SelectedItems[0];
             if (item != null)
             {
