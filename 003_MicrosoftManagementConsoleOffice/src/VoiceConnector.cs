@@ -468,23 +468,26 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			if(selitem<0)
 				return;
 
-			// The rows are not moved; image, text, check state and Info are exchanged between the
+			// The rows are not moved; image, text, check state, Info and Path are exchanged between the
 			// two items in place, then the selection follows the moved row.
 			AddressResolutionItem item=(AddressResolutionItem)m_usd_list.Items[selitem-1];
 			int item_image=item.ImageIndex;
 			string item_text=item.Text;
 			bool item_check=item.Checked;
 			string item_info=item.Info;
+			string item_path=item.Path;
 			
 			m_usd_list.Items[selitem-1].ImageIndex=m_usd_list.Items[selitem].ImageIndex;
 			m_usd_list.Items[selitem-1].Text=m_usd_list.Items[selitem].Text;
 			m_usd_list.Items[selitem-1].Checked=m_usd_list.Items[selitem].Checked;
 			((AddressResolutionItem)m_usd_list.Items[selitem-1]).Info=((AddressResolutionItem)m_usd_list.Items[selitem]).Info;
+			((AddressResolutionItem)m_usd_list.Items[selitem-1]).Path=((AddressResolutionItem)m_usd_list.Items[selitem]).Path;
 
 			m_usd_list.Items[selitem].ImageIndex=item_image;
 			m_usd_list.Items[selitem].Text=item_text;
 			m_usd_list.Items[selitem].Checked=item_check;
 			((AddressResolutionItem)m_usd_list.Items[selitem]).Info=item_info;
+			((AddressResolutionItem)m_usd_list.Items[selitem]).Path=item_path;
 			
 			m_usd_list.Items[selitem].Selected=false;
 			m_usd_list.Items[selitem-1].Selected=true;
@@ -511,16 +514,19 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			string item_text=item.Text;
 			bool item_check=item.Checked;
 			string item_info=item.Info;
+			string item_path=item.Path;
 
 			m_usd_list.Items[selitem+1].ImageIndex=m_usd_list.Items[selitem].ImageIndex;
 			m_usd_list.Items[selitem+1].Text=m_usd_list.Items[selitem].Text;
 			m_usd_list.Items[selitem+1].Checked=m_usd_list.Items[selitem].Checked;
 			((AddressResolutionItem)m_usd_list.Items[selitem+1]).Info=((AddressResolutionItem)m_usd_list.Items[selitem]).Info;
+			((AddressResolutionItem)m_usd_list.Items[selitem+1]).Path=((AddressResolutionItem)m_usd_list.Items[selitem]).Path;
 
 			m_usd_list.Items[selitem].ImageIndex=item_image;
 			m_usd_list.Items[selitem].Text=item_text;
 			m_usd_list.Items[selitem].Checked=item_check;
 			((AddressResolutionItem)m_usd_list.Items[selitem]).Info=item_info;
+			((AddressResolutionItem)m_usd_list.Items[selitem]).Path=item_path;
 
 			m_usd_list.Items[selitem].Selected=false;
 			m_usd_list.Items[selitem+1].Selected=true;
