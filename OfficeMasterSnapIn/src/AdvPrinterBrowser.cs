@@ -39,8 +39,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
         private System.Windows.Forms.ComboBox m_tray;
 
         /// <summary>
-        /// Four overloads of the same ANSI export let one entry point fill a null, ushort[], uint[] or
-        /// byte[] output buffer.
+        /// Four overloads of the same ANSI export let one entry point fill a null, ushort[],
+        /// uint[] or byte[] output buffer.
         /// </summary>
         [DllImport("winspool.drv", CharSet=CharSet.Ansi, SetLastError=true)]
         private static extern

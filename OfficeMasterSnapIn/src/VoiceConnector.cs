@@ -468,8 +468,8 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			if(selitem<0)
 				return;
 
-			// The rows are not moved; image, text, check state, Info and Path are exchanged between the
-			// two items in place, then the selection follows the moved row.
+			// The rows are not moved; image, text, check state, Info and Path are exchanged between
+			// the two items in place, then the selection follows the moved row.
 			AddressResolutionItem item=(AddressResolutionItem)m_usd_list.Items[selitem-1];
 			int item_image=item.ImageIndex;
 			string item_text=item.Text;

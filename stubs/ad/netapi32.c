@@ -1,6 +1,7 @@
 /* Stand-in for Windows Netapi32.dll: DsGetDcName (plain, A and W entry points) and
- * NetApiBufferFree, as the extension snap-in's DSGetDCName/WinAPIDCService.cs calls them. It describes the local
- * Samba AD DC (stubs/ad/samba-ad.sh) from environment settings, defaults in brackets:
+ * NetApiBufferFree, as the extension snap-in's DSGetDCName/WinAPIDCService.cs calls them. It
+ * describes the local Samba AD DC (stubs/ad/samba-ad.sh) from environment settings, defaults
+ * in brackets:
  *   AD_DOMAIN [OFFICEMASTER]   NetBIOS domain name
  *   AD_REALM  [OFFICEMASTER.TEST]  DNS domain (lower-cased in results), also the forest name
  *   AD_HOST   [DC1]            DC host name;  AD_SERVER [127.0.0.1]  DC address

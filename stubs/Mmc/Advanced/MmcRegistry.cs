@@ -10,8 +10,9 @@ namespace Microsoft.ManagementConsole.Advanced
         public const string SnapIns = @"SOFTWARE\Microsoft\MMC\SnapIns";
         public const string NodeTypesRoot = @"SOFTWARE\Microsoft\MMC\NodeTypes";
 
-        // Value names under SnapIns\FX:{guid} (the standalone snap-in's ToolNodeView reads NameString, Description,
-        // ApplicationBase and ModuleName; IconIndirect and ExtensionType are the tools' own).
+        // Value names under SnapIns\FX:{guid} (the standalone snap-in's ToolNodeView reads
+        // NameString, Description, ApplicationBase and ModuleName; IconIndirect and ExtensionType
+        // are the tools' own).
         public const string NameString = "NameString";
         public const string Description = "Description";
         public const string ApplicationBase = "ApplicationBase";
