@@ -2622,10 +2622,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         // A start beyond the value yields "" instead of an exception.
                         if (extended_sid_set.StartPoint < currentvalue.Length)
                         {
-                            // This runs only when the value is longer than CharCount, but
-                            // StartPoint + CharCount can still go past the end and make Substring
-                            // throw.
-                            currentvalue = currentvalue.Substring(extended_sid_set.StartPoint, extended_sid_set.CharCount);
+                            // When StartPoint + CharCount goes past the end, the rest of the value
+                            // from StartPoint is taken.
+                            currentvalue = currentvalue.Substring(extended_sid_set.StartPoint, Math.Min(extended_sid_set.CharCount, currentvalue.Length - extended_sid_set.StartPoint));
                         }
                         else
                         {

@@ -249,6 +249,25 @@ public class BulkConfigureTests : IDisposable
         }
         Assert.Equal("VAS=de##BCO=1##SID=+49 30 5559001", Chain(TestRecipients.One));
         Assert.Equal("SID=+49 30 5550", Chain(TestRecipients.Two));
+
+        // Four characters from position 8 of "+4930999001" run past its end: the rest is taken.
+        using (AdminWizard wizard = Open(TestRecipients.Group))
+        {
+            Console.WhenOpen(f => f is CSIDEx, f =>
+            {
+                Console.Field<TextBox>(f, "m_prefix").Text = "+49 30 555";
+                Console.Field<ComboBox>(f, "m_extension_index").SelectedIndex = 6;
+                Console.Field<RadioButton>(f, "m_partly_extension").Checked = true;
+                Console.Field<DomainUpDown>(f, "m_chars").SelectedIndex = 17;
+                Console.Field<ComboBox>(f, "m_from").SelectedIndex = 2;
+                Console.Field<NumericUpDown>(f, "m_position").Value = 8;
+                Console.Field<Button>(f, "m_ok").PerformClick();
+            });
+            Console.Find<Button>(wizard, "m_next").PerformClick();
+            Console.Field<Button>(wizard, "m_brs_sid").PerformClick();
+            Finish(wizard);
+        }
+        Assert.Equal("VAS=de##BCO=1##SID=+49 30 555001", Chain(TestRecipients.One));
     }
 
     [Fact]
