@@ -409,9 +409,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                         systemattr = m_global.GetPrirozaAttributeAddress();
 
                         m_uspobj.SetPrirozaAttributeType(useratttr);
-                        // In the domain branch m_object must not be null; the organisation and
-                        // local branches check for null first.
-                        m_object.SetPrirozaAttributeType(useratttr);
+                        // m_object is null for a helper built with a cloud constructor; the
+                        // organisation and local branches check for null too.
+                        if (m_object != null)
+                            m_object.SetPrirozaAttributeType(useratttr);
 
                         if (!m_global.OpenObject(systemattr))
                         {
@@ -420,13 +421,13 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                             return (false);
                         }
 
-                        if (!m_object.OpenObject(m_ObjPath))
+                        if (m_object != null && !m_object.OpenObject(m_ObjPath))
                         {
                             Log("Error in CheckBaseNode(): The object path cannot be opened (" + m_object.GetLastError().ToString() + ")!");
                             Log("                     -->  " + m_object.GetLastErrorMessage());
                             return (false);
                         }
-                        else
+                        else if (m_object != null)
                         {
                             systemattrtype = m_object.GetPrirozaAttribute("USP");
                             // A USP value of the form "~A" + DN links to a settings object, opened

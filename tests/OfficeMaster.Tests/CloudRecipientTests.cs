@@ -294,6 +294,11 @@ public class CloudRecipientTests : IDisposable
         }
         Assert.Contains("VLG=1", File.ReadAllText(Path.Combine(m_store, "anna.berg@omtest.example")));
         Assert.Equal("Only messages", readBack);
+
+        // The tenant's settings in the directory's domain base node: the cloud helper opens it
+        // with no directory object of its own.
+        var domainNode = new CSSnapinHelper(CSUserSnapInType.SnapInTypeUser, "anna.berg@omtest.example", new Fadsi2(), true, null, new EWSCredentials());
+        Assert.True(domainNode.CheckBaseNode());
     }
 
     [Fact]
