@@ -588,8 +588,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 								// ReadLine returns null at end of file, so a file with fewer than
 								// four lines, or a wrong first line, is rejected before anything
-								// is written.
-								if (FileType != "Type=Basenode" || BasenodeData == null || UserAttributeType == null || Version == null)
+								// is written. So are, for a local item, the empty lines Save as
+								// writes for an unreadable object.
+								if (FileType != "Type=Basenode" || BasenodeData == null || UserAttributeType == null || Version == null
+									|| (li.BasenodeType == BasenodeType.LocalConfig && !(Version.StartsWith("Version=") && UserAttributeType.StartsWith("UserAttributeType="))))
 								{
 									MessageBox.Show(GetString("ids_basenode_format_error"),GetString("ids_error"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 								}

@@ -676,15 +676,16 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 							try
 							{
 								// The file must hold the four lines Save as writes, in that order:
-								// Type, BasenodeData, UserAttributeType, Version. Only the first
-								// line is checked; a file with fewer lines leaves later values
-								// null.
+								// Type, BasenodeData, UserAttributeType, Version. A wrong first
+								// line, fewer lines, or for a local item the empty lines Save as
+								// writes for an unreadable object, are refused.
 								string text = streamReader.ReadLine();
 								string text2 = streamReader.ReadLine();
 								string text3 = streamReader.ReadLine();
 								string version = streamReader.ReadLine();
 								streamReader.Close();
-								if (text != "Type=Basenode")
+								if (text != "Type=Basenode" || version == null || (BasenodeItem.BasenodeType == BasenodeType.LocalConfig
+									&& !(version.StartsWith("Version=") && text3.StartsWith("UserAttributeType="))))
 								{
 									MessageBox.Show(GetString("ids_basenode_format_error"), GetString("ids_error"), 
 													MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -225,12 +225,15 @@ public class BaseNodeTests : IDisposable
             Assert.Equal(coreBefore.OrderBy(v => v), Values(core).OrderBy(v => v));
             SetValues(data, dataBefore);
 
-            // a foreign backup (a connector's) and an unreadable one change nothing
-            foreach (string bad in new[] { Backup("connector.bak", "Type=Gatewaynode", "Conn=FAX1", "GatewaynodeData=MSX=SRV1"), Backup("binary.bak", "\u0001\u0002\u0000") })
+            // a foreign backup (a connector's), an unreadable one and one cut short change nothing
+            foreach (string bad in new[] { Backup("connector.bak", "Type=Gatewaynode", "Conn=FAX1", "GatewaynodeData=MSX=SRV1"), Backup("binary.bak", "\u0001\u0002\u0000"),
+                                           Backup("short.bak", "Type=Basenode", "BasenodeData=SOY=5") })
             {
                 Assert.Equal("The file does not have the expected format.", Recover(dialog, 1, bad));
                 Assert.Equal("The file does not have the expected format.", Recover(dialog, 2, bad));
             }
+            // the backup Save as writes for an unreadable object (empty type and version lines)
+            Assert.Equal("The file does not have the expected format.", Recover(dialog, 2, Backup("unreadable.bak", "Type=Basenode", "BasenodeData=SOY=6", "", "")));
             Assert.Equal(dataBefore, Values(data));
             Assert.Equal("SOY=7##LAN=1", cfg.GetAttribute("BasenodeData"));
         }
@@ -412,6 +415,7 @@ public class BaseNodeTests : IDisposable
         Assert.Null(Recover(dialog, 2, Backup("cloud-new.bak", "Type=Basenode", "BasenodeData=SOY=2##LAN=1", "UserAttributeType=0##extensionAttribute13", "Version=1")));
         var cfg = new ConfigurationPath(file);
         cfg.OpenSystemChapter();
+        Assert.Equal("The file does not have the expected format.", Recover(dialog, 2, Backup("cloud-unreadable.bak", "Type=Basenode", "BasenodeData=SOY=3", "", "")));
         Assert.Equal("SOY=2##LAN=1", cfg.GetAttribute("BasenodeData"));
 
         GlobalSettings settings = Properties(dialog, 2);
