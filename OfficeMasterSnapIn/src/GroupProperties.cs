@@ -1890,6 +1890,26 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			m_object.SetAttribute("mailNickname", m_mailNickname.Text);
 			m_object.SetAttribute("sAMAccountName", m_sAMAccountName.Text);
 			m_object.SetAttribute("info", m_info.Text);
+			// In the cloud the group has no directory object: names and changed addresses go to
+			// the distribution group, the notes to the group. A failure shows the connection's
+			// text.
+			if (m_o365 != null)
+			{
+				List<O365ValueItem> groupValues = new List<O365ValueItem>();
+				groupValues.Add(new O365ValueItem("DisplayName", m_displayName.Text));
+				groupValues.Add(new O365ValueItem("Alias", m_mailNickname.Text));
+				groupValues.Add(new O365ValueItem("SamAccountName", m_sAMAccountName.Text));
+				if (m_proxy_changed && GetProxyAddressList() != null)
+				{
+					groupValues.Add(new O365ValueItem("EmailAddresses", GetProxyAddressList()));
+				}
+				List<O365ValueItem> notesValues = new List<O365ValueItem>();
+				notesValues.Add(new O365ValueItem("Notes", m_info.Text));
+				if (!m_o365.SetValues("Set-DistributionGroup", m_address, groupValues) || !m_o365.SetValues("Set-Group", m_address, notesValues))
+				{
+					MessageBox.Show(this, m_o365.GetLastErrorText(), GetResourceString("ids_error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+			}
 			// On-premises, the whole member attribute is replaced. In the cloud, only the
 			// differences from the member list loaded at open are sent, one call per address. Each
 			// failure shows its own message, and the remaining calls continue.

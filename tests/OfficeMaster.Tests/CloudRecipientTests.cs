@@ -328,6 +328,8 @@ public class CloudRecipientTests : IDisposable
                 Console.Pump();
                 members.Items.Cast<ListViewItem>().Single(m => m.Text == "Anna Berg").Selected = true;
                 Console.Field<ToolStripButton>(group, "m_member_remove").PerformClick();
+                Console.Field<TextBox>(group, "m_displayName").Text = "Sales Team (EU)";
+                Console.Field<TextBox>(group, "m_info").Text = "Sales in Europe";
                 Console.Field<Button>(group, "m_ok").PerformClick();
                 Console.Pump();
                 find.Close();
@@ -335,6 +337,7 @@ public class CloudRecipientTests : IDisposable
             Assert.True(console.Host.Errors.Count == 0, string.Join("\n", console.Host.Errors));
         }
         Assert.Equal(new[] { "Carl Doe" }, Recipient("Sales Team")["Members"].Select(m => (string)m));
+        Assert.Equal(new[] { "Sales Team (EU)", "Sales in Europe" }, new[] { (string)Recipient("Sales Team")["DisplayName"], (string)Recipient("Sales Team")["Notes"] });
     }
 
     /// <summary>
