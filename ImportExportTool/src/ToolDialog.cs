@@ -1514,7 +1514,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 
 					// FilterIndex is 1-based and follows the order of the filter string above. 1
 					// is Western Europe, 2 is US-ASCII and 3 is Unicode. Any other value falls
-					// back to code page 1250.
+					// back to code page 1252.
 					switch(dialog.FilterIndex)
 					{
 						case 2:
@@ -1524,9 +1524,9 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 							exporter.FileEncoding = System.Text.Encoding.Unicode;
 							break;
 						default:// 1
-							// Code page 1250 is the encoding used for the first filter entry,
+							// Code page 1252 is the encoding used for the first filter entry,
 							// labelled Western Europe.
-							exporter.FileEncoding = System.Text.Encoding.GetEncoding(1250);
+							exporter.FileEncoding = System.Text.Encoding.GetEncoding(1252);
 							break;
 					}
 			
@@ -1588,7 +1588,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 							importer.FileEncoding = System.Text.Encoding.Unicode;
 							break;
 						default://1:
-							importer.FileEncoding = System.Text.Encoding.GetEncoding(1250);
+							importer.FileEncoding = System.Text.Encoding.GetEncoding(1252);
 							break;
 					}
 			

@@ -147,7 +147,7 @@ public class ImportExportToolTests : IClassFixture<RegisteredTool>
             string ian = ou.AddUser("Ian Import", "proxyAddresses", "SMTP:ian-" + ou.Name + "@officemaster.test", "proxyAddresses", "FAX:+4930100001", "extensionAttribute15", "SID=old##LAN=0");
             string olga = ou.AddUser("Olga Append", "proxyAddresses", "SMTP:olga-" + ou.Name + "@officemaster.test", "proxyAddresses", "FAX:+4930100002");
             const string head = "DistinguishedName;DisplayName;AD_SURNAME;AD_GIVENNAME;AD_TELEPHONE;SMTP1;SMTP2;SMTP3;FAX1;FAX2;FAX3;FF_CSID;FF_LANGUAGE";
-            string overwrite = WriteCsv(head, ian + ";Ian Imported;Import;Ian;+49 30 555;ian.new-" + ou.Name + "@officemaster.test;ian.alias-" + ou.Name + "@officemaster.test;;+4930200001;;;+49 30 999;ENGLISH");
+            string overwrite = WriteCsv(head, ian + ";Ian Muñoz;Import;Ian;+49 30 555;ian.new-" + ou.Name + "@officemaster.test;ian.alias-" + ou.Name + "@officemaster.test;;+4930200001;;;+49 30 999;ENGLISH");
             string append = WriteCsv(head, olga + ";Olga Appended;Append;Olga;+49 30 556;olga.new-" + ou.Name + "@officemaster.test;olga.alias-" + ou.Name + "@officemaster.test;;+4930200002;;;+49 30 998;FRENCH");
             try
             {
@@ -162,10 +162,15 @@ public class ImportExportToolTests : IClassFixture<RegisteredTool>
                         Tool.Import(dialog, append);
                         Assert.DoesNotContain(Tool.Log(dialog, "m_log_import"), l => l.Item1 == 2);
                         Assert.Contains(Tool.Log(dialog, "m_log_import"), l => l.Item2 == "Object: 'Olga Append' opened.");
+
+                        // Western European names are read and written back in their code page.
+                        Console.Find<TextBox>(dialog, "m_root_context").Text = ou.Dn;
+                        Tool.Check(dialog, "m_export_");
+                        Assert.Contains(Export(dialog), r => r.StartsWith(ian + ";Ian Muñoz;"));
                     });
                 }
 
-                Assert.Equal("Ian Imported", TestContainer.Value(ian, "displayName"));
+                Assert.Equal("Ian Muñoz", TestContainer.Value(ian, "displayName"));
                 Assert.Equal("Import", TestContainer.Value(ian, "sn"));
                 Assert.Equal("Ian", TestContainer.Value(ian, "givenName"));
                 Assert.Equal("+49 30 555", TestContainer.Value(ian, "telephoneNumber"));
@@ -192,7 +197,7 @@ public class ImportExportToolTests : IClassFixture<RegisteredTool>
     internal static string WriteCsv(params string[] lines)
     {
         string file = Tool.TempFile(".csv");
-        File.WriteAllLines(file, lines, Encoding.GetEncoding(1250));
+        File.WriteAllLines(file, lines, Encoding.GetEncoding(1252));
         return file;
     }
 

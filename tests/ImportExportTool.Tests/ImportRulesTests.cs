@@ -29,7 +29,7 @@ public class ImportRulesTests
             object importer = Activator.CreateInstance(type, file, options);
             var log = new List<Tuple<LogType, string>>();
             bool done = false;
-            type.GetProperty("FileEncoding").SetValue(importer, Encoding.GetEncoding(1250));
+            type.GetProperty("FileEncoding").SetValue(importer, Encoding.GetEncoding(1252));
             type.GetProperty("Log").SetValue(importer, new AddLogTextType((t, text) => log.Add(Tuple.Create(t, text))));
             type.GetProperty("EnableCallBack").SetValue(importer, new EnableDialogType(enable => done |= enable));
             type.GetMethod("Import").Invoke(importer, null);

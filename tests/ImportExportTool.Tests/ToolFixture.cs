@@ -147,7 +147,7 @@ public static class Tool
     /// <summary>The CSV file as the exporter wrote it (default choice: Western Europe code page).</summary>
     public static string[] ReadCsv(string file)
     {
-        return File.ReadAllLines(file, Encoding.GetEncoding(1250));
+        return File.ReadAllLines(file, Encoding.GetEncoding(1252));
     }
 
     public static string TempFile(string extension)
