@@ -667,9 +667,10 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             // handlers may also have set it earlier.
             this.m_ObjectPath = "";
             this.m_open.Enabled = false;
-            // The returned path depends on the selected tab index. Index 0 is the tree, index 1
-            // the result list, and anything else the component list. Component entries return
-            // their registered name rather than a directory path.
+            // The returned path depends on the selected tab. Index 0 is the tree, the find page
+            // the result list, and anything else the component list (index 1 where the find page
+            // was removed). Component entries return their registered name rather than a
+            // directory path.
             if (this.m_tabpages.SelectedIndex == 0)
             {
                 ADTreeNode selectedNode = (ADTreeNode) this.m_tree.SelectedNode;
@@ -678,7 +679,7 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                     this.m_ObjectPath = selectedNode.Address;
                 }
             }
-            else if (this.m_tabpages.SelectedIndex == 1)
+            else if (this.m_tabpages.SelectedTab == this.m_find)
             {
                 if (this.m_result_list.SelectedItems.Count > 0)
                 {

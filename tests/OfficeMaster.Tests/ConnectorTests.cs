@@ -186,6 +186,32 @@ public class ConnectorTests : IDisposable
         });
         Assert.Equal("localhost", server);
         Assert.Contains("msxbcs-localhost", found);
+
+        // Under the administrative groups there is no find page, so the component page comes
+        // second: Open returns the component picked there.
+        When<ADsBrowser>(browser =>
+        {
+            Console.Field<TabControl>(browser, "m_tabpages").SelectedIndex = 1;
+            Console.Field<CheckBox>(browser, "m_use_cached_credentials").Checked = false;
+            When<WindowsLoginDialog>(login =>
+            {
+                Console.Field<TextBox>(login, "m_username").Text = "fmsrvadmin";
+                Console.Field<TextBox>(login, "m_password").Text = "Fmsrv-Pa55word";
+                Press(login, "m_ok");
+            });
+            Console.Click(Console.Field<Button>(browser, "m_fmsrv_find"));
+            ListView components = Console.Field<ListView>(browser, "m_component_list");
+            components.Items.Cast<ListViewItem>().First(i => i.Text == "msxbcs-localhost").Selected = true;
+            Console.Click(components);
+            Press(browser, "m_open");
+        });
+        using (var browser = new ADsBrowser())
+        {
+            browser.EnableComponentFinder("localhost");
+            browser.InitBrowser(ADRootType.rootAdmGroups, "(objectClass=msExchAdminGroup)", "", "");
+            browser.ShowDialog();
+            Assert.Equal("msxbcs-localhost", browser.GetObjectPath());
+        }
     }
 
     /// <summary>Answers the directory picker: finds the name and opens the first hit.</summary>
