@@ -43,7 +43,17 @@ internal class AddressResolutionItem : ListViewItem
 		}
 	}
 
-	public DomainType DomainType => m_domain_type;
+	public DomainType DomainType
+	{
+		get
+		{
+			return m_domain_type;
+		}
+		set
+		{
+			m_domain_type = value;
+		}
+	}
 
 	public AddressResolutionItem(string Display, string Path, string Info, DomainType Type)
 	{

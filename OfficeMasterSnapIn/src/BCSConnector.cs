@@ -1025,24 +1025,27 @@ namespace Microsoft.ManagementConsole.OfficeMaster
                 return;
             }
 
-            // Swaps the image, text, check state, Info and Path of the two rows in place. The item
-            // objects themselves stay in their positions.
+            // Swaps the image, text, check state, Info, Path and domain type of the two rows in
+            // place. The item objects themselves stay in their positions.
             AddressResolutionItem up = (AddressResolutionItem)m_usd_list.Items[x - 1];
             int image_idx = up.ImageIndex;
             string up_text = up.Text;
             bool up_checked = up.Checked;
             string up_info = up.Info;
             string up_path = up.Path;
+            DomainType up_type = up.DomainType;
             m_usd_list.Items[x - 1].ImageIndex = m_usd_list.Items[x].ImageIndex;
             m_usd_list.Items[x - 1].Text = m_usd_list.Items[x].Text;
             m_usd_list.Items[x - 1].Checked = m_usd_list.Items[x].Checked;
             ((AddressResolutionItem)m_usd_list.Items[x - 1]).Info = ((AddressResolutionItem)m_usd_list.Items[x]).Info;
             ((AddressResolutionItem)m_usd_list.Items[x - 1]).Path = ((AddressResolutionItem)m_usd_list.Items[x]).Path;
+            ((AddressResolutionItem)m_usd_list.Items[x - 1]).DomainType = ((AddressResolutionItem)m_usd_list.Items[x]).DomainType;
             m_usd_list.Items[x].ImageIndex = image_idx;
             m_usd_list.Items[x].Text = up_text;
             m_usd_list.Items[x].Checked = up_checked;
             ((AddressResolutionItem)m_usd_list.Items[x]).Info = up_info;
             ((AddressResolutionItem)m_usd_list.Items[x]).Path = up_path;
+            ((AddressResolutionItem)m_usd_list.Items[x]).DomainType = up_type;
             m_usd_list.Items[x].Selected = false;
             m_usd_list.Items[x - 1].Selected = true;
             SetModified();
@@ -1071,16 +1074,19 @@ namespace Microsoft.ManagementConsole.OfficeMaster
             bool down_checked = down.Checked;
             string down_info = down.Info;
             string down_path = down.Path;
+            DomainType down_type = down.DomainType;
             m_usd_list.Items[x + 1].ImageIndex = m_usd_list.Items[x].ImageIndex;
             m_usd_list.Items[x + 1].Text = m_usd_list.Items[x].Text;
             m_usd_list.Items[x + 1].Checked = m_usd_list.Items[x].Checked;
             ((AddressResolutionItem)m_usd_list.Items[x + 1]).Info = ((AddressResolutionItem)m_usd_list.Items[x]).Info;
             ((AddressResolutionItem)m_usd_list.Items[x + 1]).Path = ((AddressResolutionItem)m_usd_list.Items[x]).Path;
+            ((AddressResolutionItem)m_usd_list.Items[x + 1]).DomainType = ((AddressResolutionItem)m_usd_list.Items[x]).DomainType;
             m_usd_list.Items[x].ImageIndex = image_idx;
             m_usd_list.Items[x].Text = down_text;
             m_usd_list.Items[x].Checked = down_checked;
             ((AddressResolutionItem)m_usd_list.Items[x]).Info = down_info;
             ((AddressResolutionItem)m_usd_list.Items[x]).Path = down_path;
+            ((AddressResolutionItem)m_usd_list.Items[x]).DomainType = down_type;
             m_usd_list.Items[x].Selected = false;
             m_usd_list.Items[x + 1].Selected = true;
             SetModified();

@@ -1048,18 +1048,21 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			bool b_chk = item.Checked;
 			string s_inf = item.Info;
 			string s_pat = item.Path;
+			DomainType s_typ = item.DomainType;
 
 			m_usd_list.Items[index - 1].ImageIndex = m_usd_list.Items[index].ImageIndex;
 			m_usd_list.Items[index - 1].Text = m_usd_list.Items[index].Text;
 			m_usd_list.Items[index - 1].Checked = m_usd_list.Items[index].Checked;
 			((AddressResolutionItem)m_usd_list.Items[index - 1]).Info = ((AddressResolutionItem)m_usd_list.Items[index]).Info;
 			((AddressResolutionItem)m_usd_list.Items[index - 1]).Path = ((AddressResolutionItem)m_usd_list.Items[index]).Path;
+			((AddressResolutionItem)m_usd_list.Items[index - 1]).DomainType = ((AddressResolutionItem)m_usd_list.Items[index]).DomainType;
 
 			m_usd_list.Items[index].ImageIndex = tias_img;
 			m_usd_list.Items[index].Text = s_txt;
 			m_usd_list.Items[index].Checked = b_chk;
 			((AddressResolutionItem)m_usd_list.Items[index]).Info = s_inf;
 			((AddressResolutionItem)m_usd_list.Items[index]).Path = s_pat;
+			((AddressResolutionItem)m_usd_list.Items[index]).DomainType = s_typ;
 
 			m_usd_list.Items[index].Selected = false;
 			m_usd_list.Items[index - 1].Selected = true;
@@ -1083,18 +1086,21 @@ namespace Microsoft.ManagementConsole.OfficeMaster
 			bool b_chk = item.Checked;
 			string s_inf = item.Info;
 			string s_pat = item.Path;
+			DomainType s_typ = item.DomainType;
 
 			m_usd_list.Items[index + 1].ImageIndex = m_usd_list.Items[index].ImageIndex;
 			m_usd_list.Items[index + 1].Text = m_usd_list.Items[index].Text;
 			m_usd_list.Items[index + 1].Checked = m_usd_list.Items[index].Checked;
 			((AddressResolutionItem)m_usd_list.Items[index + 1]).Info = ((AddressResolutionItem)m_usd_list.Items[index]).Info;
 			((AddressResolutionItem)m_usd_list.Items[index + 1]).Path = ((AddressResolutionItem)m_usd_list.Items[index]).Path;
+			((AddressResolutionItem)m_usd_list.Items[index + 1]).DomainType = ((AddressResolutionItem)m_usd_list.Items[index]).DomainType;
 
 			m_usd_list.Items[index].ImageIndex = tias_img;
 			m_usd_list.Items[index].Text = s_txt;
 			m_usd_list.Items[index].Checked = b_chk;
 			((AddressResolutionItem)m_usd_list.Items[index]).Info = s_inf;
 			((AddressResolutionItem)m_usd_list.Items[index]).Path = s_pat;
+			((AddressResolutionItem)m_usd_list.Items[index]).DomainType = s_typ;
 
 			m_usd_list.Items[index].Selected = false;
 			m_usd_list.Items[index + 1].Selected = true;

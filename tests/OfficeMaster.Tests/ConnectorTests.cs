@@ -370,6 +370,23 @@ public class ConnectorTests : IDisposable
                 Assert.True(Console.Field<ListView>(ums, "m_usd_list").Items.Cast<ListViewItem>().Single(d => d.Text == "officemaster.test").Checked);
                 Press(ums, "m_cancel");
             });
+
+            // a trust moved below the directory's domain stays the one that can be removed
+            Write(SettingsOf(connector), "serviceBindingInformation", Read(SettingsOf(connector), "serviceBindingInformation")
+                .Select(v => System.Text.RegularExpressions.Regex.Replace(v, "(^|##)USD=[^#]*", "$1USD=DC=partner,DC=example;" + Domain)).ToArray());
+            Open<UMSConnector>(servers, connector, ums =>
+            {
+                Console.Field<TabControl>(ums, "m_tab").SelectedTab = Console.Field<TabPage>(ums, "m_tab_5");
+                Console.Pump(100);
+                ListView domains = Console.Field<ListView>(ums, "m_usd_list");
+                Assert.Equal("partner.example", domains.Items[0].Text);
+                PressItem(ums, "m_resolution_dn");
+                Assert.Equal(new[] { "officemaster.test", "partner.example" }, domains.Items.Cast<ListViewItem>().Select(d => d.Text));
+                Assert.True(Console.Field<ToolStripButton>(ums, "m_remove_domain").Enabled);
+                domains.Items[0].Selected = true;
+                Assert.False(Console.Field<ToolStripButton>(ums, "m_remove_domain").Enabled);
+                Press(ums, "m_cancel");
+            });
         });
     }
 
@@ -502,7 +519,7 @@ public class ConnectorTests : IDisposable
         string folder = Path.Combine(Path.GetTempPath(), "i14b-" + Path.GetRandomFileName());
         Directory.CreateDirectory(folder);
         string file = Path.Combine(folder, "connector.cfg");
-        File.WriteAllText(file, "[" + bcs + "]\r\nType=Gatewaynode\r\nConn=" + bcs + "\r\nGatewaynodeData=MSX=i14b-BCSSRV##LOC=i14b-LOC##VER=7100##COC=+49##USD=~E\r\n");
+        File.WriteAllText(file, "[" + bcs + "]\r\nType=Gatewaynode\r\nConn=" + bcs + "\r\nGatewaynodeData=MSX=i14b-BCSSRV##LOC=i14b-LOC##VER=7100##COC=+49##USD=DC=partner,DC=example;" + Domain + "\r\n");
         Assert.True(new LocalConfig().AddConnectorToReg(file, "i14b-BCSSRV", bcs));
         try
         {
@@ -540,6 +557,15 @@ public class ConnectorTests : IDisposable
                     Assert.Equal("Dave Dawson", Shown(Console.Field<Control>(dialog, "m_pom")));
                     Assert.Equal(Printer + "//258", Shown(Console.Field<Control>(dialog, "m_pri")));
                     Assert.Equal("bcs.i14b.test", Console.Field<ListView>(dialog, "m_tdm_list").Items[0].SubItems[1].Text);
+                    // the trust moved below the directory's domain stays the one that can be removed
+                    Console.Field<TabControl>(dialog, "m_tab").SelectedTab = Console.Field<TabPage>(dialog, "m_tab_5");
+                    Console.Pump(100);
+                    ListView domains = Console.Field<ListView>(dialog, "m_usd_list");
+                    Assert.Equal("partner.example", domains.Items[0].Text);
+                    PressItem(dialog, "m_resolution_dn");
+                    Assert.True(Console.Field<ToolStripButton>(dialog, "m_remove_domain").Enabled);
+                    domains.Items[0].Selected = true;
+                    Assert.False(Console.Field<ToolStripButton>(dialog, "m_remove_domain").Enabled);
                     Press(dialog, "m_cancel");
                 });
                 Assert.Empty(console.Host.Errors);
