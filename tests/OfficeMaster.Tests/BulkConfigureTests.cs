@@ -228,8 +228,11 @@ public class BulkConfigureTests : IDisposable
         }
     }
 
-    [Fact]
-    public void IndividualSenderIdFromEachMembersFaxAddress()
+    /// <summary>
+    /// Runs the wizard with an individual sender id of four characters of each member's fax
+    /// number, taken from the position the From box picks (0 the end, 2 the given position).
+    /// </summary>
+    static void IndividualSenderId(int from, int position)
     {
         using (AdminWizard wizard = Open(TestRecipients.Group))
         {
@@ -240,33 +243,25 @@ public class BulkConfigureTests : IDisposable
                 Console.Field<TextBox>(f, "m_default_extension").Text = "0";
                 Console.Field<RadioButton>(f, "m_partly_extension").Checked = true;
                 Console.Field<DomainUpDown>(f, "m_chars").SelectedIndex = 17;
-                Console.Field<ComboBox>(f, "m_from").SelectedIndex = 0;
+                Console.Field<ComboBox>(f, "m_from").SelectedIndex = from;
+                Console.Field<NumericUpDown>(f, "m_position").Value = position;
                 Console.Field<Button>(f, "m_ok").PerformClick();
             });
             Console.Find<Button>(wizard, "m_next").PerformClick();
             Console.Field<Button>(wizard, "m_brs_sid").PerformClick();
             Finish(wizard);
         }
+    }
+
+    [Fact]
+    public void IndividualSenderIdFromEachMembersFaxAddress()
+    {
+        IndividualSenderId(0, 1);
         Assert.Equal("VAS=de##BCO=1##SID=+49 30 5559001", Chain(TestRecipients.One));
         Assert.Equal("SID=+49 30 5550", Chain(TestRecipients.Two));
 
         // Four characters from position 8 of "+4930999001" run past its end: the rest is taken.
-        using (AdminWizard wizard = Open(TestRecipients.Group))
-        {
-            Console.WhenOpen(f => f is CSIDEx, f =>
-            {
-                Console.Field<TextBox>(f, "m_prefix").Text = "+49 30 555";
-                Console.Field<ComboBox>(f, "m_extension_index").SelectedIndex = 6;
-                Console.Field<RadioButton>(f, "m_partly_extension").Checked = true;
-                Console.Field<DomainUpDown>(f, "m_chars").SelectedIndex = 17;
-                Console.Field<ComboBox>(f, "m_from").SelectedIndex = 2;
-                Console.Field<NumericUpDown>(f, "m_position").Value = 8;
-                Console.Field<Button>(f, "m_ok").PerformClick();
-            });
-            Console.Find<Button>(wizard, "m_next").PerformClick();
-            Console.Field<Button>(wizard, "m_brs_sid").PerformClick();
-            Finish(wizard);
-        }
+        IndividualSenderId(2, 8);
         Assert.Equal("VAS=de##BCO=1##SID=+49 30 555001", Chain(TestRecipients.One));
     }
 

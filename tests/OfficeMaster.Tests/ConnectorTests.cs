@@ -157,6 +157,23 @@ public class ConnectorTests : IDisposable
         Console.Field<ToolStripItem>(form, item).PerformClick();
     }
 
+    /// <summary>
+    /// On the search domain page listing the trust partner.example before the directory's domain:
+    /// the trust moved below the domain stays the one that can be removed.
+    /// </summary>
+    private static void TrustMovedBelowTheDomainStaysRemovable(Form connector)
+    {
+        Console.Field<TabControl>(connector, "m_tab").SelectedTab = Console.Field<TabPage>(connector, "m_tab_5");
+        Console.Pump(100);
+        ListView domains = Console.Field<ListView>(connector, "m_usd_list");
+        Assert.Equal("partner.example", domains.Items[0].Text);
+        PressItem(connector, "m_resolution_dn");
+        Assert.Equal(new[] { "officemaster.test", "partner.example" }, domains.Items.Cast<ListViewItem>().Select(d => d.Text));
+        Assert.True(Console.Field<ToolStripButton>(connector, "m_remove_domain").Enabled);
+        domains.Items[0].Selected = true;
+        Assert.False(Console.Field<ToolStripButton>(connector, "m_remove_domain").Enabled);
+    }
+
     [Fact]
     public void UmsConnectorFindsTheComponentsOfItsMessagingServer()
     {
@@ -376,15 +393,7 @@ public class ConnectorTests : IDisposable
                 .Select(v => System.Text.RegularExpressions.Regex.Replace(v, "(^|##)USD=[^#]*", "$1USD=DC=partner,DC=example;" + Domain)).ToArray());
             Open<UMSConnector>(servers, connector, ums =>
             {
-                Console.Field<TabControl>(ums, "m_tab").SelectedTab = Console.Field<TabPage>(ums, "m_tab_5");
-                Console.Pump(100);
-                ListView domains = Console.Field<ListView>(ums, "m_usd_list");
-                Assert.Equal("partner.example", domains.Items[0].Text);
-                PressItem(ums, "m_resolution_dn");
-                Assert.Equal(new[] { "officemaster.test", "partner.example" }, domains.Items.Cast<ListViewItem>().Select(d => d.Text));
-                Assert.True(Console.Field<ToolStripButton>(ums, "m_remove_domain").Enabled);
-                domains.Items[0].Selected = true;
-                Assert.False(Console.Field<ToolStripButton>(ums, "m_remove_domain").Enabled);
+                TrustMovedBelowTheDomainStaysRemovable(ums);
                 Press(ums, "m_cancel");
             });
         });
@@ -557,15 +566,7 @@ public class ConnectorTests : IDisposable
                     Assert.Equal("Dave Dawson", Shown(Console.Field<Control>(dialog, "m_pom")));
                     Assert.Equal(Printer + "//258", Shown(Console.Field<Control>(dialog, "m_pri")));
                     Assert.Equal("bcs.i14b.test", Console.Field<ListView>(dialog, "m_tdm_list").Items[0].SubItems[1].Text);
-                    // the trust moved below the directory's domain stays the one that can be removed
-                    Console.Field<TabControl>(dialog, "m_tab").SelectedTab = Console.Field<TabPage>(dialog, "m_tab_5");
-                    Console.Pump(100);
-                    ListView domains = Console.Field<ListView>(dialog, "m_usd_list");
-                    Assert.Equal("partner.example", domains.Items[0].Text);
-                    PressItem(dialog, "m_resolution_dn");
-                    Assert.True(Console.Field<ToolStripButton>(dialog, "m_remove_domain").Enabled);
-                    domains.Items[0].Selected = true;
-                    Assert.False(Console.Field<ToolStripButton>(dialog, "m_remove_domain").Enabled);
+                    TrustMovedBelowTheDomainStaysRemovable(dialog);
                     Press(dialog, "m_cancel");
                 });
                 Assert.Empty(console.Host.Errors);
